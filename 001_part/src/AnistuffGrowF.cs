@@ -1,0 +1,140 @@
+using System;
+using System.Collections;
+
+[System.Serializable]
+public class AnistuffGrowF : UnityEngine.MonoBehaviour
+{
+    public float ScreenSizePop = 1;
+    public float speedN = 10;
+    public float posX2 = 2;
+    public float posY2 = 2;
+    public float Screenwidth;
+    public float Screenheight;
+    public bool HideShowPosOnly;
+    private float w;
+    private float h;
+    private float y;
+    private bool blb;
+    public bool GO;
+    /// <summary>
+    /// The three-second wait means GO stays false until then, so Update and ShowSelectedFighter do
+    /// nothing earlier.
+    /// </summary>
+    public virtual System.Collections.IEnumerator Start()
+    {
+        yield return new UnityEngine.WaitForSeconds(3);
+        w = ((UnityEngine.Component)this).guiTexture.pixelInset.width;
+        h = ((UnityEngine.Component)this).guiTexture.pixelInset.height;
+        y = ((UnityEngine.Component)this).guiTexture.pixelInset.y;
+        UnityEngine.Vector3 position = ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position;
+        position.x = 0;
+        ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position = position;
+        position = ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position;
+        position.y = 0;
+        ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position = position;
+        Screenwidth = w;
+        Screenheight = h;
+        float centerX = (UnityEngine.Screen.width - ((UnityEngine.Component)this).guiTexture.pixelInset.width) / 2;
+        UnityEngine.Rect inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        inset.x = centerX;
+        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        float centerY = (UnityEngine.Screen.height - ((UnityEngine.Component)this).guiTexture.pixelInset.height) / 2;
+        inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        inset.y = centerY;
+        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        GO = true;
+    }
+    public virtual void ShowSelectedFighter()
+    {
+        if (!GO)
+            return;
+        UnityEngine.Rect inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        inset.width = w;
+        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        inset.height = h;
+        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        HideShowPosOnly = false;
+        blb = false;
+    }
+    public virtual void Update()
+    {
+        if (!GO)
+            return;
+        // Once the width reaches the target size (within 0.1), the panel switches to the
+        // position-only mode.
+        if (!(((UnityEngine.Component)this).guiTexture.pixelInset.width < Screenwidth * ScreenSizePop - 0.1f) && !blb)
+        {
+            blb = true;
+            HideShowPosOnly = true;
+        }
+        // The 25-pixel margin gives hysteresis, so blb resets only after the panel has shrunk
+        // almost back to its start width.
+        if (!(((UnityEngine.Component)this).guiTexture.pixelInset.width > w + 25) && blb)
+            blb = false;
+        UnityEngine.Rect inset;
+        if (HideShowPosOnly)
+        {
+            float divisorX = default(float);
+            float divisorY = default(float);
+            // In 2 of the 6 outcomes, the X divisor gets +5 and the Y divisor stays at 0, so posY
+            // becomes infinite, or NaN if the difference is zero.
+            if (UnityEngine.Random.Range(0, 6) > 1)
+            {
+                divisorX = posX2;
+                divisorY = posY2;
+            }
+            else
+            {
+                divisorX = posX2 + 5;
+            }
+            float posX = (UnityEngine.Screen.width - ((UnityEngine.Component)this).guiTexture.pixelInset.width) / divisorX;
+            inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+            inset.x = posX;
+            ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+            float posY = (UnityEngine.Screen.height - ((UnityEngine.Component)this).guiTexture.pixelInset.height) / divisorY;
+            inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+            inset.y = posY;
+            ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        }
+        else
+        {
+            if (!blb)
+            {
+                // Lerp with deltaTime / speedN moves a small fraction of the way each frame; at
+                // speedN 10 and 60 fps, that is about 0.17% per frame.
+                float width = UnityEngine.Mathf.Lerp(((UnityEngine.Component)this).guiTexture.pixelInset.width, Screenwidth * ScreenSizePop, UnityEngine.Time.deltaTime / speedN);
+                inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+                inset.width = width;
+                ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+                float height = UnityEngine.Mathf.Lerp(((UnityEngine.Component)this).guiTexture.pixelInset.height, Screenheight * ScreenSizePop, UnityEngine.Time.deltaTime / speedN);
+                inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+                inset.height = height;
+                ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+            }
+            else
+            {
+                // Dividing by 0.5 makes the shrink twice as fast as the growth.
+                float width = UnityEngine.Mathf.Lerp(((UnityEngine.Component)this).guiTexture.pixelInset.width, w, UnityEngine.Time.deltaTime / speedN / 0.5f);
+                inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+                inset.width = width;
+                ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+                float height = UnityEngine.Mathf.Lerp(((UnityEngine.Component)this).guiTexture.pixelInset.height, h, UnityEngine.Time.deltaTime / speedN / 0.5f);
+                inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+                inset.height = height;
+                ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+            }
+            float posX = (UnityEngine.Screen.width - ((UnityEngine.Component)this).guiTexture.pixelInset.width) / posX2;
+            inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+            inset.x = posX;
+            ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+            float posY = (UnityEngine.Screen.height - ((UnityEngine.Component)this).guiTexture.pixelInset.height) / posY2;
+            inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+            inset.y = posY;
+            ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        }
+    }
+    public virtual void Main()
+    {
+    }
+}

@@ -1,0 +1,15 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PreLoading : MonoBehaviour
+{
+void  Start()
+{
+// Resets the stored "Online" flag to 0 every time this object starts.
+PlayerPrefs.SetInt("Online",0);
+}
+
+void  Update()
+{
+}
+}

@@ -1,0 +1,597 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+using System;
+using Boo.Lang;
+
+public partial class AB : MonoBehaviour
+{
+	internal sealed partial class j : GenericGenerator<WWW>
+	{
+		internal sealed partial class k : GenericGeneratorEnumerator<WWW>, IEnumerator
+		{
+			/// <summary>
+			/// This is a state machine. State 0 (default) builds and sends the request, state 2
+			/// resumes once the WWW reply is in, and state 1 means finished. The panel code after
+			/// the switch runs after a reply, and also straight away when no request is sent.
+			/// </summary>
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 1:
+						return false;
+					case 2:
+						if (!string.IsNullOrEmpty(eo.error))
+						{
+							dz = "err:" + eo.error;
+						}
+						else
+						{
+							MonoBehaviour.print("w.text:" + eo.text);
+							dz = eo.text;
+							// TrimStart with an empty char array trims leading whitespace, so
+							// blank lines before the prefix are ignored.
+							dz = eo.text.TrimStart(new char[0]);
+							// The reply needs at least 5 characters: the 4-character prefix plus
+							// some data. A bare "OKAY" is treated like a bad reply because ea
+							// becomes "-1".
+							if (dz.Length >= 5)
+							{
+								ea = dz.Substring(0, 4);
+							}
+							else
+							{
+								ea = "-1";
+							}
+							if (ea == "OKAY")
+							{
+								// This strips the prefix, so "OKAYa~b~..." leaves "a~b~...".
+								dz = dz.Substring(4, dz.Length - 4);
+								MonoBehaviour.print("data: " + dz);
+							}
+							else
+							{
+								MonoBehaviour.print("Invalid daata! ");
+							}
+						}
+						if (ea == "OKAY")
+						{
+							// "~"[0] is the char '~'. Fields 0 to 12 are read, so the reply needs
+							// at least 13 '~'-separated fields.
+							dw = dz.Split("~"[0]);
+							eb = dw[0];
+							ec = dw[1];
+							ed = dw[2];
+							ee = dw[3];
+							ef = dw[4];
+							eg = dw[5];
+							eh = dw[6];
+							ei = dw[7];
+							ej = dw[8];
+							ek = dw[9];
+							el = dw[10];
+							em = dw[11];
+							en = dw[12];
+						}
+						break;
+					default:
+						cy = string.Empty;
+						cz = null;
+						da = null;
+						db = null;
+						dc = null;
+						dd = null;
+						de = null;
+						df = null;
+						dg = null;
+						dh = null;
+						di = null;
+						dj = null;
+						dk = null;
+						dl = null;
+						dm = null;
+						dn = null;
+						dp = null;
+						dq = null;
+						dr = null;
+						ds = null;
+						dt = null;
+						du = null;
+						dv = null;
+						dw = null;
+						dx = null;
+						dy = null;
+						dz = string.Empty;
+						ea = string.Empty;
+						// These placeholders stay in the panel when there is no request, the
+						// request fails, or the reply lacks the "OKAY" prefix.
+						eb = "n/a";
+						ec = string.Empty;
+						ed = "0";
+						ee = "n/a";
+						ef = "0";
+						eg = "0";
+						eh = "0";
+						ei = "0";
+						ej = "0";
+						ek = "0";
+						el = "0";
+						em = "n/a";
+						en = "none";
+						dy = new WWWForm();
+						// An opponent id of "0" sends no request. The panel is then built from the
+						// placeholder values set above.
+						if (ep.OppIDSt.Trim() != "0")
+						{
+							dy.AddField("userid", ep.OppIDSt.Trim());
+							dy.AddField("kt", DeEnCrypJ.phpEn(ep.OppIDSt.Trim()));
+							eo = new WWW("http://game-server.example/stats/userinfo.php", dy);
+							return Yield(2, eo);
+						}
+						break;
+				}
+				cz = ep.OrgFighterNameA + " (" + ep.LevelSt(ep.LevelA) + " - " + ep.OrgFighterPlaceA + ")";
+				dk = ep.OrgFighterNameB + " (" + ep.LevelSt(ep.LevelB) + " - " + ep.OrgFighterPlaceB + ")";
+				// RightControl swaps sides. Without it, the saved local stats fill the da..dj
+				// column and the opponent's reply fills dl..dv. With it, the columns are reversed.
+				if (!ep.RightControl)
+				{
+					da = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("173"));
+					// The join value is cut to 10 characters, so a longer stored value shows only
+					// its first 10.
+					if (da.Length > 10)
+					{
+						da = da.Substring(0, 10);
+					}
+					db = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("172"));
+					dc = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("171"));
+					dd = "(" + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("170")) + ") " + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("169")) + "/" + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("164")) + " - " + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("162")) + " - " + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("168")) + "/" + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("166"));
+					de = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("160"));
+					dl = ec;
+					if (dl.Length > 10)
+					{
+						dl = dl.Substring(0, 10);
+					}
+					dm = ee;
+					dn = ed;
+					// This is the same layout as the local record: "(f) g/h - i - j/k", for
+					// example "(3) 10/4 - 2 - 1/0".
+					dp = "(" + ef + ") " + eg + "/" + eh + " - " + ei + " - " + ej + "/" + ek;
+					dq = en;
+					// DataOfFighterX must return at least 5 '~'-separated fields, because indexes
+					// 0 to 4 are read.
+					dx = ep.DataOfFighterX(ep.MainCharacter).Split("~"[0]);
+					df = dx[0];
+					dg = dx[1];
+					dh = dx[2];
+					di = dx[3];
+					dj = dx[4];
+					dx = ep.DataOfFighterX(ep.OppFighterSt).Split("~"[0]);
+					dr = dx[0];
+					ds = dx[1];
+					dt = dx[2];
+					du = dx[3];
+					dv = dx[4];
+				}
+				else
+				{
+					dl = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("173"));
+					if (dl.Length > 10)
+					{
+						dl = dl.Substring(0, 10);
+					}
+					dm = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("172"));
+					dn = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("171"));
+					dp = "(" + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("170")) + ") " + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("169")) + "/" + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("164")) + " - " + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("162")) + " - " + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("168")) + "/" + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("166"));
+					dq = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("160"));
+					da = ec;
+					if (da.Length > 10)
+					{
+						da = da.Substring(0, 10);
+					}
+					db = ee;
+					dc = ed;
+					dd = "(" + ef + ") " + eg + "/" + eh + " - " + ei + " - " + ej + "/" + ek;
+					de = en;
+					dx = ep.DataOfFighterX(ep.MainCharacter).Split("~"[0]);
+					dr = dx[0];
+					ds = dx[1];
+					dt = dx[2];
+					du = dx[3];
+					dv = dx[4];
+					dx = ep.DataOfFighterX(ep.OppFighterSt).Split("~"[0]);
+					df = dx[0];
+					dg = dx[1];
+					dh = dx[2];
+					di = dx[3];
+					dj = dx[4];
+				}
+				cy = "\n" + ".: FIGHTER_PLAYER INFORMATION :.";
+				cy = cy + "\n";
+				// Each row pads the shorter side with spaces so both sides match in width and the
+				// label stays in the middle when centred. For example, a 12-character left value
+				// and a 9-character right value get 3 spaces after the right value.
+				if (dd.Length > dp.Length)
+				{
+					cy = cy + "\n" + dd + "   .RECORD *.   " + dp + ep.TXTaddspace(dd.Length - dp.Length);
+				}
+				else
+				{
+					cy = cy + "\n" + ep.TXTaddspaceL(dp.Length - dd.Length) + dd + "   .RECORD *.   " + dp;
+				}
+				if (de.Length > dq.Length)
+				{
+					cy = cy + "\n" + de + "   .CHAMPIONSHIP *.   " + dq + ep.TXTaddspace(de.Length - dq.Length);
+				}
+				else
+				{
+					cy = cy + "\n" + ep.TXTaddspaceL(dq.Length - de.Length) + de + "   .CHAMPIONSHIP *.   " + dq;
+				}
+				if (db.Length > dm.Length)
+				{
+					cy = cy + "\n" + db + "   .RANK *.   " + dm + ep.TXTaddspace(db.Length - dm.Length);
+				}
+				else
+				{
+					cy = cy + "\n" + ep.TXTaddspaceL(dm.Length - db.Length) + db + "   .RANK *.   " + dm;
+				}
+				if (dc.Length > dn.Length)
+				{
+					cy = cy + "\n" + dc + "   .OKAYs.   " + dn + ep.TXTaddspace(dc.Length - dn.Length);
+				}
+				else
+				{
+					cy = cy + "\n" + ep.TXTaddspaceL(dn.Length - dc.Length) + dc + "   .OKAYs.   " + dn;
+				}
+				if (da.Length > dl.Length)
+				{
+					cy = cy + "\n" + da + "   .JOINED.   " + dl + ep.TXTaddspace(da.Length - dl.Length);
+				}
+				else
+				{
+					cy = cy + "\n" + ep.TXTaddspaceL(dl.Length - da.Length) + da + "   .BBVS-JOINED.   " + dl;
+				}
+				if (di.Length > du.Length)
+				{
+					cy = cy + "\n" + di + "   .STYLE.   " + du + ep.TXTaddspace(di.Length - du.Length);
+				}
+				else
+				{
+					cy = cy + "\n" + ep.TXTaddspaceL(du.Length - di.Length) + di + "   .STYLE.   " + du;
+				}
+				cy = cy + "\n" + "\n" + "(*) Stat from tournament joined.";
+				ep.TxtResultPoint.SendMessage(string.Empty, cy, SendMessageOptions.DontRequireReceiver);
+				ep.TxtResultPoint.alignment = TextAlignment.Center;
+				// With a Duration of 0 the full text is written at once. Otherwise WriteText gets
+				// an empty string.
+				if (ep.Duration == 0)
+				{
+					ep.TxtResultPoint.SendMessage("WriteText", cy, SendMessageOptions.DontRequireReceiver);
+				}
+				else
+				{
+					ep.TxtResultPoint.SendMessage("WriteText", string.Empty, SendMessageOptions.DontRequireReceiver);
+				}
+				// This marks the generator finished, so the next MoveNext returns false.
+				YieldDefault(1);
+				return false;
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class l : GenericGenerator<WaitForSeconds>
+	{
+		internal bool showAll;
+
+		internal AB owner;
+
+		public l(bool b, AB self_)
+		{
+			showAll = b;
+			owner = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new m(showAll, owner);
+		}
+
+		[Serializable]
+		internal sealed class m : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal float slideSpeed;
+
+			internal int startHeightA;
+
+			internal Rect startInsetA;
+
+			internal int startHeightB;
+
+			internal Rect startInsetB;
+
+			internal float grownHeightA;
+
+			internal Rect grownInsetA;
+
+			internal float grownHeightB;
+
+			internal Rect grownInsetB;
+
+			internal float raisedYA;
+
+			internal Rect raisedInsetA;
+
+			internal float raisedYB;
+
+			internal Rect raisedInsetB;
+
+			internal int depthA;
+
+			internal Vector3 positionA;
+
+			internal int depthB;
+
+			internal Vector3 positionB;
+
+			internal float slideXA;
+
+			internal Rect slideInsetA;
+
+			internal float slideXB;
+
+			internal Rect slideInsetB;
+
+			internal bool showAll;
+
+			internal AB owner;
+
+			public m(bool b, AB self_)
+			{
+				showAll = b;
+				owner = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 1:
+						return false;
+					case 2:
+						return GrowPictures();
+					case 3:
+						// Both portraits get the same z of -5 before sliding, which sets their
+						// draw depth among the GUI elements.
+						depthA = -5;
+						positionA = owner.guiPICAX.transform.position;
+						positionA.z = depthA;
+						owner.guiPICAX.transform.position = positionA;
+						depthB = -5;
+						positionB = owner.guiPICBX.transform.position;
+						positionB.z = depthB;
+						owner.guiPICBX.transform.position = positionB;
+						// State 3 runs after the 3-second pause. Sliding starts only if portrait A
+						// reached full height; otherwise the generator ends.
+						if (owner.guiPICAX.guiTexture.pixelInset.height < Screen.height / 7)
+						{
+							YieldDefault(1);
+							return false;
+						}
+						return SlidePictures();
+					case 4:
+						return SlidePictures();
+					default:
+						// Unity's bool conversion is false for an unassigned or destroyed object,
+						// so nothing animates without portrait A.
+						if (!owner.guiPICAX)
+						{
+							return false;
+						}
+						if (!owner.Ready1A || !owner.Ready2B)
+						{
+							return false;
+						}
+						// ControlPadX forces the grow animation even when hiding was asked for.
+						if (owner.ControlPadX)
+						{
+							showAll = true;
+						}
+						slideSpeed = 1f;
+						if (!showAll)
+						{
+							// The hide path collapses both portraits to zero height and ends
+							// without animating.
+							startHeightA = 0;
+							startInsetA = owner.guiPICAX.guiTexture.pixelInset;
+							startInsetA.height = startHeightA;
+							owner.guiPICAX.guiTexture.pixelInset = startInsetA;
+							startHeightB = 0;
+							startInsetB = owner.guiPICBX.guiTexture.pixelInset;
+							startInsetB.height = startHeightB;
+							owner.guiPICBX.guiTexture.pixelInset = startInsetB;
+							owner.ShowOffAllPlayer();
+							YieldDefault(1);
+							return false;
+						}
+						owner.ShowAllPlayer();
+						return GrowPictures();
+				}
+			}
+
+			/// <summary>
+			/// Portrait A grows 5 px per step until it reaches Screen.height / 7, with integer
+			/// division. Portrait B copies A's height and y, so the two always match.
+			/// </summary>
+			private bool GrowPictures()
+			{
+				if (owner.guiPICAX.guiTexture.pixelInset.height < Screen.height / 7)
+				{
+					grownHeightA = owner.guiPICAX.guiTexture.pixelInset.height + 5f;
+					grownInsetA = owner.guiPICAX.guiTexture.pixelInset;
+					grownInsetA.height = grownHeightA;
+					owner.guiPICAX.guiTexture.pixelInset = grownInsetA;
+					grownHeightB = owner.guiPICAX.guiTexture.pixelInset.height;
+					grownInsetB = owner.guiPICBX.guiTexture.pixelInset;
+					grownInsetB.height = grownHeightB;
+					owner.guiPICBX.guiTexture.pixelInset = grownInsetB;
+					// This keeps the top edge fixed while the height grows. With a 700 px screen
+					// the top stays at 525 + 100 = 625, so y drops as the height rises.
+					raisedYA = Screen.height * 0.75f + Screen.height / 7 - owner.guiPICAX.guiTexture.pixelInset.height;
+					raisedInsetA = owner.guiPICAX.guiTexture.pixelInset;
+					raisedInsetA.y = raisedYA;
+					owner.guiPICAX.guiTexture.pixelInset = raisedInsetA;
+					raisedYB = owner.guiPICAX.guiTexture.pixelInset.y;
+					raisedInsetB = owner.guiPICBX.guiTexture.pixelInset;
+					raisedInsetB.y = raisedYB;
+					owner.guiPICBX.guiTexture.pixelInset = raisedInsetB;
+					// Each step waits 0.01 s multiplied by Time.timeScale.
+					return Yield(2, new WaitForSeconds(0.01f * Time.timeScale));
+				}
+				// Without ControlPadX the portraits stay grown and never slide apart.
+				if (!owner.ControlPadX)
+				{
+					YieldDefault(1);
+					return false;
+				}
+				return Yield(3, new WaitForSeconds(3f * Time.timeScale));
+			}
+
+			/// <summary>
+			/// The portraits move apart horizontally until A's x is at or below Screen.width / 9. B
+			/// moves right by the same amount.
+			/// </summary>
+			private bool SlidePictures()
+			{
+				if (owner.guiPICAX.guiTexture.pixelInset.x > Screen.width / 9)
+				{
+					// Speed rises 20% per step from 1: 1.2, 1.44, 1.728 and so on, so the slide
+					// accelerates.
+					slideSpeed *= 1.2f;
+					slideXA = owner.guiPICAX.guiTexture.pixelInset.x - slideSpeed;
+					slideInsetA = owner.guiPICAX.guiTexture.pixelInset;
+					slideInsetA.x = slideXA;
+					owner.guiPICAX.guiTexture.pixelInset = slideInsetA;
+					slideXB = owner.guiPICBX.guiTexture.pixelInset.x + slideSpeed;
+					slideInsetB = owner.guiPICBX.guiTexture.pixelInset;
+					slideInsetB.x = slideXB;
+					owner.guiPICBX.guiTexture.pixelInset = slideInsetB;
+					return Yield(4, new WaitForSeconds(0.01f * Time.timeScale));
+				}
+				YieldDefault(1);
+				return false;
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed class n : GenericGenerator<WaitForSeconds>
+	{
+		internal AB owner;
+
+		public n(AB self_)
+		{
+			owner = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new o(owner);
+		}
+
+		[Serializable]
+		internal sealed class o : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal AB owner;
+
+			public o(AB self_)
+			{
+				owner = self_;
+			}
+
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 1:
+						return false;
+					case 2:
+						// Controls are re-enabled only when RingOutNo is false. The portraits are
+						// shown with showAll either way.
+						if (!owner.RingOutNo)
+						{
+							owner.ControlPadX = true;
+						}
+						owner.StartCoroutine_Auto(owner.ShowPicFighter(true));
+						YieldDefault(1);
+						return false;
+					default:
+						// Input is disabled for 3 seconds (scaled by Time.timeScale) before the
+						// portraits run again.
+						owner.ControlPad = false;
+						if (owner.GuiTextPretendSwitch)
+						{
+							owner.GuiTextPretendSwitch.active = false;
+						}
+						return Yield(2, new WaitForSeconds(3f * Time.timeScale));
+				}
+			}
+		}
+	}
+
+	[Serializable]
+	internal sealed partial class t : GenericGenerator<WaitForSeconds>
+	{
+		internal AB ft;
+
+		public t(AB self_)
+		{
+			ft = self_;
+		}
+
+		public override IEnumerator<WaitForSeconds> GetEnumerator()
+		{
+			return new u(ft);
+		}
+
+		[Serializable]
+		internal sealed partial class u : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		{
+			internal GameObject fu;
+
+			internal GameObject fv;
+
+			internal string fw;
+
+			internal bool fx;
+
+			internal int fy;
+
+			internal string[] fz;
+
+			internal string[] ga;
+
+			internal string gb;
+
+			internal int gc;
+
+			internal string gd;
+
+			internal int ge;
+
+			internal int gf;
+
+			internal string gg;
+
+			internal string gh;
+
+			internal AB gi;
+
+			public u(AB self_)
+			{
+				gi = self_;
+			}
+		}
+	}
+}
