@@ -35,42 +35,42 @@ public class BonusShop : MonoBehaviour
 		string strZz1 = opp;
 		if (strZz1 == "Ms. J.")
 		{
-			jtxtxxA = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("29").ToString());
+			jtxtxxA = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("29").ToString());
 		}
 		else
 			if (strZz1 == "Mr. M.")
 			{
-				jtxtxxA = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("28").ToString());
+				jtxtxxA = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("28").ToString());
 			}
 			else
 				if (strZz1 == "Mr. T.")
 				{
-					jtxtxxA = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("26").ToString());
+					jtxtxxA = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("26").ToString());
 				}
 				else
 					if (strZz1 == "Mr. B.")
 					{
-						jtxtxxA = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("14").ToString());
+						jtxtxxA = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("14").ToString());
 					}
 					else
 						if (strZz1 == "Mr. R.")
 						{
-							jtxtxxA = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("75").ToString());
+							jtxtxxA = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("75").ToString());
 						}
 						else
 							if (strZz1 == "Ms. A.")
 							{
-								jtxtxxA = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("12").ToString());
+								jtxtxxA = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("12").ToString());
 							}
 							else
 								if (strZz1 == "Mr. D.")
 								{
-									jtxtxxA = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("76").ToString());
+									jtxtxxA = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("76").ToString());
 								}
 								else
 									if (strZz1 == "Ms. I.")
 									{
-										jtxtxxA = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("97").ToString());
+										jtxtxxA = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("97").ToString());
 									}
 									else
 									{
@@ -85,14 +85,14 @@ public class BonusShop : MonoBehaviour
 	
 	public virtual int StyleCnt()
 	{
-		string usrPK11 = DeEnCrypJ.DeMd5XXSum(DeEnCrypJ.DataOfFighterStyle(Opp));
+		string usrPK11 = DeEnCryp.DeMd5XXSum(DeEnCryp.DataOfFighterStyle(Opp));
 		string[] usrArr11 = usrPK11.Split("~"[0]);
 		return System.Linq.Enumerable.ToArray(usrArr11).Length - 1;
 	}
 	
 	public virtual void  ShowProp()
 	{
-		amt = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
+		amt = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
 		StyleCntX = StyleCnt();
 		IntLevel = int.Parse(LevelOrg(Opp));
 		prop.guiText.text = (((((((( Opp + " (") + LevelSt(IntLevel)) + ")") + ShowStyleCnt(StyleCntX)) + "\n") + "Coins (c.): ") + amt.ToString()) + ".");
@@ -102,11 +102,11 @@ public class BonusShop : MonoBehaviour
 	{
 		guistatus = GameObject.Find("guistatus");
 		guistatus.guiText.text = "";
-		Opp = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("Opp"));
+		Opp = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("Opp"));
 		prop = GameObject.Find("guiProperties");
 		if (NoX == 6)
 		{
-			PlayerPrefs.SetString("803", DeEnCrypJ.Md5XSum("803", ""));
+			PlayerPrefs.SetString("803", DeEnCryp.Md5XSum("803", ""));
 		}
 		StyleCntX = StyleCnt();
 		IntLevel = int.Parse(LevelOrg(Opp));
@@ -136,7 +136,7 @@ public class BonusShop : MonoBehaviour
 		{
 			ShowProp();
 		}
-		if (NoX == -1 && int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("16").ToString())) > 0)
+		if (NoX == -1 && int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("16").ToString())) > 0)
 		{
 			gameObject.SendMessage("blbrunAnistuffY", (bool)true);
 		}
@@ -194,42 +194,42 @@ public class BonusShop : MonoBehaviour
 		string strZz1 = Opp;
 		if (strZz1 == "Ms. J.")
 		{
-			PlayerPrefs.SetString("29", DeEnCrypJ.Md5XSum("29", IntLevel.ToString()));
+			PlayerPrefs.SetString("29", DeEnCryp.Md5XSum("29", IntLevel.ToString()));
 		}
 		else
 			if (strZz1 == "Mr. M.")
 			{
-				PlayerPrefs.SetString("28", DeEnCrypJ.Md5XSum("28", IntLevel.ToString()));
+				PlayerPrefs.SetString("28", DeEnCryp.Md5XSum("28", IntLevel.ToString()));
 			}
 			else
 				if (strZz1 == "Mr. T.")
 				{
-					PlayerPrefs.SetString("26", DeEnCrypJ.Md5XSum("26", IntLevel.ToString()));
+					PlayerPrefs.SetString("26", DeEnCryp.Md5XSum("26", IntLevel.ToString()));
 				}
 				else
 					if (strZz1 == "Mr. B.")
 					{
-						PlayerPrefs.SetString("14", DeEnCrypJ.Md5XSum("14", IntLevel.ToString()));
+						PlayerPrefs.SetString("14", DeEnCryp.Md5XSum("14", IntLevel.ToString()));
 					}
 					else
 						if (strZz1 == "Mr. R.")
 						{
-							PlayerPrefs.SetString("75", DeEnCrypJ.Md5XSum("75", IntLevel.ToString()));
+							PlayerPrefs.SetString("75", DeEnCryp.Md5XSum("75", IntLevel.ToString()));
 						}
 						else
 							if (strZz1 == "Ms. A.")
 							{
-								PlayerPrefs.SetString("12", DeEnCrypJ.Md5XSum("12", IntLevel.ToString()));
+								PlayerPrefs.SetString("12", DeEnCryp.Md5XSum("12", IntLevel.ToString()));
 							}
 							else
 								if (strZz1 == "Mr. D.")
 								{
-									PlayerPrefs.SetString("76", DeEnCrypJ.Md5XSum("76", IntLevel.ToString()));
+									PlayerPrefs.SetString("76", DeEnCryp.Md5XSum("76", IntLevel.ToString()));
 								}
 								else
 									if (strZz1 == "Ms. I.")
 									{
-										PlayerPrefs.SetString("97", DeEnCrypJ.Md5XSum("97", IntLevel.ToString()));
+										PlayerPrefs.SetString("97", DeEnCryp.Md5XSum("97", IntLevel.ToString()));
 									}
 									else
 									{
@@ -317,7 +317,7 @@ public class BonusShop : MonoBehaviour
 	
 	public virtual IEnumerator WWWRecBuy(int NoXX)
 	{
-		string ID = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("21"));
+		string ID = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("21"));
 		if (blb_run2 || ID == "0")
 		yield break;;
 		blb_run2 = true;
@@ -325,7 +325,7 @@ public class BonusShop : MonoBehaviour
 		form = new WWWForm();
 		form.AddField("playerid", ID);
 		form.AddField("my", NoXX.ToString());
-		form.AddField("kt", DeEnCrypJ.phpEn(ID));
+		form.AddField("kt", DeEnCryp.phpEn(ID));
 		RS1A = "";
 		WWW w = new WWW("http://game-server.example/shop/userm.php", form);
 		yield return w;
@@ -372,9 +372,9 @@ public class BonusShop : MonoBehaviour
 				SaveStyleFull();
 				StyleCntX = 8;
 			}
-			amt = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
+			amt = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
 			amt = amt + 60;
-			PlayerPrefs.SetString("23", DeEnCrypJ.Md5XSum("23", amt.ToString()));
+			PlayerPrefs.SetString("23", DeEnCryp.Md5XSum("23", amt.ToString()));
 			StartCoroutine_Auto(WWWRecBuy(NoX));
 			ShowProp();
 			gameObject.guiTexture.active = false;
@@ -407,9 +407,9 @@ public class BonusShop : MonoBehaviour
 							{
 								amtAdd = 2300;
 							}
-			amt = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
+			amt = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
 			amt = amt + amtAdd;
-			PlayerPrefs.SetString("23", DeEnCrypJ.Md5XSum("23", amt.ToString()));
+			PlayerPrefs.SetString("23", DeEnCryp.Md5XSum("23", amt.ToString()));
 			StartCoroutine_Auto(WWWRecBuy(NoX));
 			ShowProp();
 		}
@@ -430,13 +430,13 @@ public class BonusShop : MonoBehaviour
 		blbRunningM = true;
 		if (NoX == -1)
 		{
-			amt = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("16").ToString()));
+			amt = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("16").ToString()));
 			guistatus.guiText.text = " + " + amt.ToString() + " coin(s)";
 			if (amt > 0)
 			{
-				amt = amt + int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
-				PlayerPrefs.SetString("23", DeEnCrypJ.Md5XSum("23", amt.ToString()));
-				PlayerPrefs.SetString("16", DeEnCrypJ.Md5XSum("16", "0"));
+				amt = amt + int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
+				PlayerPrefs.SetString("23", DeEnCryp.Md5XSum("23", amt.ToString()));
+				PlayerPrefs.SetString("16", DeEnCryp.Md5XSum("16", "0"));
 			}
 			else
 			{

@@ -600,7 +600,7 @@ public class BtnHitX : MonoBehaviour
 			// Reads a launch counter stored under "200". It is shown as the b_gui3 pop-up while it
 			// is 20 or less, and it is increased each intro either way. If the stored value does
 			// not parse, int.Parse throws and the H intro stops here.
-			mx = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("200")));
+			mx = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("200")));
 			if (ABm.tournamentID > 0)
 			{
 				UnityEngine.Object.Instantiate(Resources.Load("ufcsay"), transform.position, transform.rotation);
@@ -765,11 +765,11 @@ public class BtnHitX : MonoBehaviour
 					{
 						b_gui3.active = true;
 						b_gui3.SendMessage("AloneSeqPop");
-						PlayerPrefs.SetString("200", DeEnCrypJ.Md5XSum("200", (mx + 1).ToString()));
+						PlayerPrefs.SetString("200", DeEnCryp.Md5XSum("200", (mx + 1).ToString()));
 					}
 					else
 					{
-						PlayerPrefs.SetString("200", DeEnCrypJ.Md5XSum("200", (mx + 1).ToString()));
+						PlayerPrefs.SetString("200", DeEnCryp.Md5XSum("200", (mx + 1).ToString()));
 					}
 				}
 				yield return new WaitForSeconds(3f);
@@ -921,11 +921,11 @@ public class BtnHitX : MonoBehaviour
 					{
 						b_gui3.active = true;
 						b_gui3.SendMessage("AloneSeqPop");
-						PlayerPrefs.SetString("200", DeEnCrypJ.Md5XSum("200", (mx + 1).ToString()));
+						PlayerPrefs.SetString("200", DeEnCryp.Md5XSum("200", (mx + 1).ToString()));
 					}
 					else
 					{
-						PlayerPrefs.SetString("200", DeEnCrypJ.Md5XSum("200", (mx + 1).ToString()));
+						PlayerPrefs.SetString("200", DeEnCryp.Md5XSum("200", (mx + 1).ToString()));
 					}
 				}
 				yield return new WaitForSeconds(3f);
@@ -1206,7 +1206,7 @@ public class BtnHitX : MonoBehaviour
 					// decoded style data.
 					if (!ABm.PhotonNetworkofflineMode && BtnAtt == "H" && o && o1 && o1.tag != "Player_Kururu" && o1.tag != o.tag)
 					{
-						string text = DeEnCrypJ.DeMd5XXSum(ABm.DataOfFighterStyleByTag(o1.tag));
+						string text = DeEnCryp.DeMd5XXSum(ABm.DataOfFighterStyleByTag(o1.tag));
 						if (text.Length > 0)
 						{
 							string text2 = ABm.StyleStByTag(o.tag);

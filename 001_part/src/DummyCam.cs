@@ -576,7 +576,7 @@ public class DummyCam : MonoBehaviour
 		}
 		// The file name comes from the stored preference. The ".mp3" suffix is swapped for ".wav"
 		// because the local cache is saved as WAV.
-		string MyCS = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("801"));
+		string MyCS = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("801"));
 		if (MyCS == "gohome.mp3" && ABm.tournamentID == 0)
 		{
 			BlbStoneThrow = true;

@@ -57,7 +57,7 @@ public class HitBody : MonoBehaviour {
 		// mx picks the torBal ranges below (thresholds 20 and 30). Parsing throws if the stored
 		// value is not an integer.
 		mx=int.Parse(
-			 DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("200")));
+			 DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("200")));
 		
 		gameObject.rigidbody.drag=0;
 		gameObject.rigidbody.angularDrag=0;

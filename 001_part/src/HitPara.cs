@@ -1771,9 +1771,9 @@ public class HitPara : MonoBehaviour
 	[RPC]
 	public virtual void InjuredCurrentX(string para)
 	{
-		Injured1 = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("117")));
-		Injured2 = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("118")));
-		Injured3 = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("119")));
+		Injured1 = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("117")));
+		Injured2 = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("118")));
+		Injured3 = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("119")));
 		InjuredCurrent = int.Parse(para);
 		if (InjuredCurrent == 0)
 		{
@@ -3557,39 +3557,39 @@ public class HitPara : MonoBehaviour
 	public virtual void UpdateMileStone()
 	{
 		// The stored time is rounded real time since startup, saved per fighter tag.
-		PlayerPrefs.SetString("09", DeEnCrypJ.Md5XSum("09", "0"));
+		PlayerPrefs.SetString("09", DeEnCryp.Md5XSum("09", "0"));
 		string text = ((Component)this).gameObject.tag;
 		if (RuntimeServices.EqualityOperator((object)text, (object)"Player_I"))
 		{
-			PlayerPrefs.SetString("131", DeEnCrypJ.Md5XSum("131", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
+			PlayerPrefs.SetString("131", DeEnCryp.Md5XSum("131", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_D"))
 		{
-			PlayerPrefs.SetString("132", DeEnCrypJ.Md5XSum("132", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
+			PlayerPrefs.SetString("132", DeEnCryp.Md5XSum("132", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_A"))
 		{
-			PlayerPrefs.SetString("133", DeEnCrypJ.Md5XSum("133", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
+			PlayerPrefs.SetString("133", DeEnCryp.Md5XSum("133", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_R"))
 		{
-			PlayerPrefs.SetString("134", DeEnCrypJ.Md5XSum("134", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
+			PlayerPrefs.SetString("134", DeEnCryp.Md5XSum("134", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_Tomo"))
 		{
-			PlayerPrefs.SetString("135", DeEnCrypJ.Md5XSum("135", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
+			PlayerPrefs.SetString("135", DeEnCryp.Md5XSum("135", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_Big"))
 		{
-			PlayerPrefs.SetString("136", DeEnCrypJ.Md5XSum("136", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
+			PlayerPrefs.SetString("136", DeEnCryp.Md5XSum("136", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_Kururu"))
 		{
-			PlayerPrefs.SetString("137", DeEnCrypJ.Md5XSum("137", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
+			PlayerPrefs.SetString("137", DeEnCryp.Md5XSum("137", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_Marcus"))
 		{
-			PlayerPrefs.SetString("138", DeEnCrypJ.Md5XSum("138", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
+			PlayerPrefs.SetString("138", DeEnCryp.Md5XSum("138", Mathf.RoundToInt(Time.realtimeSinceStartup).ToString()));
 		}
 	}
 
@@ -3878,35 +3878,35 @@ public class HitPara : MonoBehaviour
 		string text = tagX;
 		if (RuntimeServices.EqualityOperator((object)text, (object)"Player_I"))
 		{
-			PlayerPrefs.SetString("01", DeEnCrypJ.Md5XSum("01", Injured.ToString()));
+			PlayerPrefs.SetString("01", DeEnCryp.Md5XSum("01", Injured.ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_D"))
 		{
-			PlayerPrefs.SetString("02", DeEnCrypJ.Md5XSum("02", Injured.ToString()));
+			PlayerPrefs.SetString("02", DeEnCryp.Md5XSum("02", Injured.ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_A"))
 		{
-			PlayerPrefs.SetString("03", DeEnCrypJ.Md5XSum("03", Injured.ToString()));
+			PlayerPrefs.SetString("03", DeEnCryp.Md5XSum("03", Injured.ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_R"))
 		{
-			PlayerPrefs.SetString("04", DeEnCrypJ.Md5XSum("04", Injured.ToString()));
+			PlayerPrefs.SetString("04", DeEnCryp.Md5XSum("04", Injured.ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_Tomo"))
 		{
-			PlayerPrefs.SetString("05", DeEnCrypJ.Md5XSum("05", Injured.ToString()));
+			PlayerPrefs.SetString("05", DeEnCryp.Md5XSum("05", Injured.ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_Big"))
 		{
-			PlayerPrefs.SetString("06", DeEnCrypJ.Md5XSum("06", Injured.ToString()));
+			PlayerPrefs.SetString("06", DeEnCryp.Md5XSum("06", Injured.ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_Kururu"))
 		{
-			PlayerPrefs.SetString("07", DeEnCrypJ.Md5XSum("07", Injured.ToString()));
+			PlayerPrefs.SetString("07", DeEnCryp.Md5XSum("07", Injured.ToString()));
 		}
 		else if (RuntimeServices.EqualityOperator((object)text, (object)"Player_Marcus"))
 		{
-			PlayerPrefs.SetString("08", DeEnCrypJ.Md5XSum("08", Injured.ToString()));
+			PlayerPrefs.SetString("08", DeEnCryp.Md5XSum("08", Injured.ToString()));
 		}
 	}
 

@@ -31,8 +31,8 @@ public class LoadPlay : MonoBehaviour
 		prop = GameObject.Find("guiProperties");
 		// Both versions are stored encoded in PlayerPrefs; Single.Parse throws if a decoded value
 		// is empty or not a number, which aborts Start.
-		fNewVersion = System.Single.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("61")));
-		fOldVersion = System.Single.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("63")));
+		fNewVersion = System.Single.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("61")));
+		fOldVersion = System.Single.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("63")));
 	}
 	
 	void Update(){
@@ -91,15 +91,15 @@ public class LoadPlay : MonoBehaviour
 			PlayerPrefs.SetString("NextAction","bbsite");
 			// Offline players go to login first; NextAction and NA tell the login flow where to
 			// continue. When online, the scene loads only if key "60" decodes to "1".
-			if (DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("Online"))!="1") Application.LoadLevel("bbLogin");
-				else if (DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("60").ToString())=="1") Application.LoadLevel("bbsite");
+			if (DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("Online"))!="1") Application.LoadLevel("bbLogin");
+				else if (DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("60").ToString())=="1") Application.LoadLevel("bbsite");
 
 		}
 		if(ScnNo == 33) {
 			PlayerPrefs.SetString("NA","TO");
 			PlayerPrefs.SetString("NextAction","bbTour");
-			if (DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("Online"))!="1" || DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("Guest"))=="1") Application.LoadLevel("bbLogin");
-				else if (DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("60").ToString())=="1") Application.LoadLevel("bbTour");
+			if (DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("Online"))!="1" || DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("Guest"))=="1") Application.LoadLevel("bbLogin");
+				else if (DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("60").ToString())=="1") Application.LoadLevel("bbTour");
 		}
 		if(ScnNo == 1010) {
 			GameObject Ob;
@@ -111,14 +111,14 @@ public class LoadPlay : MonoBehaviour
 		if(ScnNo == 3234) {
 			PlayerPrefs.SetString("NextAction","bbPUNoff");
 			PlayerPrefs.SetString("NA","OF");
-			if (DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("Online"))!="1") Application.LoadLevel("bbLogin");
-				else if (DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("60").ToString())=="1") Application.LoadLevel("bbPUNoff");
+			if (DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("Online"))!="1") Application.LoadLevel("bbLogin");
+				else if (DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("60").ToString())=="1") Application.LoadLevel("bbPUNoff");
 		}
 		if(ScnNo == 323) {
 			PlayerPrefs.SetString("NA","LU");
 			PlayerPrefs.SetString("NextAction","bbsite");
-			if (DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("Online"))!="1") Application.LoadLevel("bbLogin");
-				else if (DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("60").ToString())=="1") Application.LoadLevel("bbsite");
+			if (DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("Online"))!="1") Application.LoadLevel("bbLogin");
+				else if (DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("60").ToString())=="1") Application.LoadLevel("bbsite");
 		}
 		if(ScnNo == 4) //Multiplayer
 		{
@@ -175,45 +175,45 @@ public class LoadPlay : MonoBehaviour
 		// The test commands run only after fCodeBVS has set the matching code.
 		if(ScnNo == 101 && CodeBVS=="454758") { 
 		//101 + Level in tour
-			Opp = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("Opp"));
+			Opp = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("Opp"));
 			// Throws if Opp matches none of the names in LevelOrg, since that returns an empty
 			// string. Example: a stored level 3 becomes 4, shown as "B+1".
 			IntLevel = 1 + int.Parse(LevelOrg(Opp));
 			SaveLevel();
-			amt = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
+			amt = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
 			if (prop) prop.guiText.text = Opp + " (" + LevelSt(IntLevel) + ")" + "\n" + "Coins (c.): " + amt.ToString() + ".";
 		}
 		if(ScnNo == 102 && CodeBVS=="454758") { 
 		//102 - Level in Tour
-			Opp = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("Opp"));
+			Opp = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("Opp"));
 			IntLevel = int.Parse(LevelOrg(Opp));
 			// The level never goes below 1.
 			if (IntLevel>1){
 				IntLevel-=1;
 				SaveLevel();
-				amt = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
+				amt = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
 				if (prop) prop.guiText.text = Opp + " (" + LevelSt(IntLevel) + ")" + "\n" + "Coins (c.): " + amt.ToString() + ".";
 				
 			}
 		}
 		if(ScnNo == 10200 && CodeBVS=="454758") { 
 		//10200 - +5 Coin
-			Opp = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("Opp"));
+			Opp = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("Opp"));
 			IntLevel = int.Parse(LevelOrg(Opp));
-			amt = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
+			amt = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
 			amt +=5;
-			PlayerPrefs.SetString("23", DeEnCrypJ.Md5XSum("23",amt.ToString()));
+			PlayerPrefs.SetString("23", DeEnCryp.Md5XSum("23",amt.ToString()));
 			if (prop) prop.guiText.text = Opp + " (" + LevelSt(IntLevel) + ")" + "\n" + "Coins (c.): " + amt.ToString() + ".";
 		}
 		if(ScnNo == 10201 && CodeBVS=="454758") { 
 		//10201 - -5 Coin
-			Opp = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("Opp"));
+			Opp = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("Opp"));
 			IntLevel = int.Parse(LevelOrg(Opp));
-			amt = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
+			amt = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("23").ToString()));
 			// Coins never go below zero: a balance of 3 stays 3.
 			if (amt>=5) {
 				amt-=5;
-				PlayerPrefs.SetString("23", DeEnCrypJ.Md5XSum("23",amt.ToString()));
+				PlayerPrefs.SetString("23", DeEnCryp.Md5XSum("23",amt.ToString()));
 				if (prop) prop.guiText.text = Opp + " (" + LevelSt(IntLevel) + ")" + "\n" + "Coins (c.): " + amt.ToString() + ".";
 			}
 		}
@@ -319,28 +319,28 @@ public class LoadPlay : MonoBehaviour
 		switch (opp)
 		{
 		case "Ms. J.":
-			LF=DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("29").ToString());
+			LF=DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("29").ToString());
 			break;
 		case "Mr. M.":
-			LF=DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("28").ToString());
+			LF=DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("28").ToString());
 			break;
 		case "Mr. T.":
-			LF=DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("26").ToString());
+			LF=DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("26").ToString());
 			break;
 		case "Mr. B.":
-			LF=DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("14").ToString());
+			LF=DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("14").ToString());
 			break;
 		case "Mr. R.":
-			LF=DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("75").ToString());
+			LF=DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("75").ToString());
 			break;
 		case "Ms. A.":
-			LF=DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("12").ToString());
+			LF=DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("12").ToString());
 			break;
 		case "Mr. D.":
-			LF=DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("76").ToString());
+			LF=DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("76").ToString());
 			break;
 		case "Ms. I.":
-			LF=DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("97").ToString());
+			LF=DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("97").ToString());
 			break;
 		default:
 			break;
@@ -358,28 +358,28 @@ public class LoadPlay : MonoBehaviour
 		switch (Opp)
 		{
 		case "Ms. J.":
-			PlayerPrefs.SetString("29", DeEnCrypJ.Md5XSum("29",IntLevel.ToString()));
+			PlayerPrefs.SetString("29", DeEnCryp.Md5XSum("29",IntLevel.ToString()));
 			break;
 		case "Mr. M.":
-			PlayerPrefs.SetString("28", DeEnCrypJ.Md5XSum("28",IntLevel.ToString()));
+			PlayerPrefs.SetString("28", DeEnCryp.Md5XSum("28",IntLevel.ToString()));
 			break;
 		case "Mr. T.":
-			PlayerPrefs.SetString("26", DeEnCrypJ.Md5XSum("26",IntLevel.ToString()));
+			PlayerPrefs.SetString("26", DeEnCryp.Md5XSum("26",IntLevel.ToString()));
 			break;
 		case "Mr. B.":
-			PlayerPrefs.SetString("14", DeEnCrypJ.Md5XSum("14",IntLevel.ToString()));
+			PlayerPrefs.SetString("14", DeEnCryp.Md5XSum("14",IntLevel.ToString()));
 			break;
 		case "Mr. R.":
-			PlayerPrefs.SetString("75", DeEnCrypJ.Md5XSum("75",IntLevel.ToString()));
+			PlayerPrefs.SetString("75", DeEnCryp.Md5XSum("75",IntLevel.ToString()));
 			break;
 		case "Ms. A.":
-			PlayerPrefs.SetString("12", DeEnCrypJ.Md5XSum("12",IntLevel.ToString()));
+			PlayerPrefs.SetString("12", DeEnCryp.Md5XSum("12",IntLevel.ToString()));
 			break;
 		case "Mr. D.":
-			PlayerPrefs.SetString("76" , DeEnCrypJ.Md5XSum("76",IntLevel.ToString()) );
+			PlayerPrefs.SetString("76" , DeEnCryp.Md5XSum("76",IntLevel.ToString()) );
 			break;
 		case "Ms. I.":
-			PlayerPrefs.SetString("97",DeEnCrypJ.Md5XSum("97",IntLevel.ToString()));
+			PlayerPrefs.SetString("97",DeEnCryp.Md5XSum("97",IntLevel.ToString()));
 			break;
 		default:
 			break;

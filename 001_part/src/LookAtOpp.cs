@@ -108,7 +108,7 @@ public class LookAtOpp : MonoBehaviour
 		// mx is the skill value that UpdateX compares against the thresholds 10, 20 and 30.
 		// int.Parse throws if the stored text is not a plain integer, and Start then stops before
 		// HitParam is assigned.
-		mx = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("200")));
+		mx = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("200")));
 		HitParam = gameObject.GetComponent("HitPara") as HitPara;
 		HitParam.BtnIdle = true;
 	}

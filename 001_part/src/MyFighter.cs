@@ -60,7 +60,7 @@ public class MyFighter : UnityEngine.MonoBehaviour
 
 		guiMain = UnityEngine.GameObject.Find("fmain");
 		GUIResultX = UnityEngine.GameObject.Find("GUIResult");
-		User = DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("User"));
+		User = DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("User"));
 		prop = UnityEngine.GameObject.Find("guiProperties");
 		// These three values are the upper bounds used by LevelofKOinjured. int.Parse throws if a
 		// decoded value is not an integer.
@@ -72,7 +72,7 @@ public class MyFighter : UnityEngine.MonoBehaviour
 		// itself. It only reselects if it was the fighter stored under "Opp".
 		yield return new UnityEngine.WaitForSeconds(1.5F);
 
-		if (NameOpp == DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("Opp")))
+		if (NameOpp == DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("Opp")))
 			OnMouseDown();
 	}
 
@@ -103,21 +103,21 @@ public class MyFighter : UnityEngine.MonoBehaviour
 		string? DataOpp = opp;
 
 		if (DataOpp == "Ms. J.")
-			LevelX = DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("29".ToString()).ToString());
+			LevelX = DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("29".ToString()).ToString());
 		else if (DataOpp == "Mr. M.")
-			LevelX = DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("28".ToString()).ToString());
+			LevelX = DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("28".ToString()).ToString());
 		else if (DataOpp == "Mr. T.")
-			LevelX = DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("26".ToString()).ToString());
+			LevelX = DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("26".ToString()).ToString());
 		else if (DataOpp == "Mr. B.")
-			LevelX = DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("14".ToString()).ToString());
+			LevelX = DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("14".ToString()).ToString());
 		else if (DataOpp == "Mr. R.")
-			LevelX = DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("75".ToString()).ToString());
+			LevelX = DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("75".ToString()).ToString());
 		else if (DataOpp == "Ms. A.")
-			LevelX = DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("12".ToString()).ToString());
+			LevelX = DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("12".ToString()).ToString());
 		else if (DataOpp == "Mr. D.")
-			LevelX = DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("76".ToString()).ToString());
+			LevelX = DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("76".ToString()).ToString());
 		else if (DataOpp == "Ms. I.")
-			LevelX = DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("97".ToString()).ToString());
+			LevelX = DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("97".ToString()).ToString());
 
 		return LevelX;
 	}
@@ -207,7 +207,7 @@ public class MyFighter : UnityEngine.MonoBehaviour
 
 	public virtual void Refresh()
 	{
-		int MoneyB = int.Parse(DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("23".ToString()).ToString()));
+		int MoneyB = int.Parse(DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("23".ToString()).ToString()));
 
 		prop.guiText.text = string.Concat(Opp, StInjuredCurrent, " (", LevelSt(IntLevel), ")", ShowStyleCnt(StyleCntX), "\n", "Coins (c.): ", MoneyB.ToString(), ".");
 	}
@@ -255,7 +255,7 @@ public class MyFighter : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual int StyleCnt()
 	{
-		string stList = DeEnCrypJ.DeMd5XXSum(DeEnCrypJ.DataOfFighterStyle(Opp));
+		string stList = DeEnCryp.DeMd5XXSum(DeEnCryp.DataOfFighterStyle(Opp));
 		string[] allst = stList.Split('~');
 		int stCntStudy = allst.Length - 1;
 		return stCntStudy;
@@ -267,7 +267,7 @@ public class MyFighter : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual string StyleExSt()
 	{
-		string stList = DeEnCrypJ.DeMd5XXSum(DeEnCrypJ.DataOfFighterStyle(Opp));
+		string stList = DeEnCryp.DeMd5XXSum(DeEnCryp.DataOfFighterStyle(Opp));
 		string? stY3 = string.Empty;
 		string[] StyleOppX = stList.Split('~');
 
@@ -327,7 +327,7 @@ public class MyFighter : UnityEngine.MonoBehaviour
 		if ((InjuredCurrentLevel > 0) && (UnityEngine.GUI.Button(new UnityEngine.Rect(UnityEngine.Screen.width - (390 * SR), 60 * SR, 250 * SR, 40 * SR), "Heal injured fighter (-2 c.)") && !HealthPlus))
 		{
 			int MoneyX = default(int);
-			MoneyX = int.Parse(DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("23")));
+			MoneyX = int.Parse(DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("23")));
 
 			// Healing costs 2 coins. For example, a balance of 1 is refused.
 			if ((MoneyX - 2) < 0)
@@ -368,9 +368,9 @@ public class MyFighter : UnityEngine.MonoBehaviour
 		int CoinB = default(int);
 		// The balance is read again here instead of reusing the value checked in OnGUI, and it is
 		// written back re-encoded under its own key.
-		CoinB = int.Parse(DeEnCrypJ.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("23")));
+		CoinB = int.Parse(DeEnCryp.DeMd5XXSum(UnityEngine.PlayerPrefs.GetString("23")));
 		CoinB -= 2;
-		UnityEngine.PlayerPrefs.SetString("23", DeEnCrypJ.Md5XSum("23", CoinB.ToString()));
+		UnityEngine.PlayerPrefs.SetString("23", DeEnCryp.Md5XSum("23", CoinB.ToString()));
 		yield return new UnityEngine.WaitForSeconds(0.9F);
 		// Reselecting reloads the level, injury and coins, so the heal button disappears when the
 		// level reaches 0.
@@ -384,25 +384,25 @@ public class MyFighter : UnityEngine.MonoBehaviour
 	/// </summary>
 	public virtual void UpdateMileStone()
 	{
-		UnityEngine.PlayerPrefs.SetString("09", DeEnCrypJ.Md5XSum("09", "0"));
+		UnityEngine.PlayerPrefs.SetString("09", DeEnCryp.Md5XSum("09", "0"));
 		string? x = Opp;
 
 		if (x == "Ms. I.")
-			UnityEngine.PlayerPrefs.SetString("131", DeEnCrypJ.Md5XSum("131", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
+			UnityEngine.PlayerPrefs.SetString("131", DeEnCryp.Md5XSum("131", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
 		else if (x == "Mr. D.")
-			UnityEngine.PlayerPrefs.SetString("132", DeEnCrypJ.Md5XSum("132", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
+			UnityEngine.PlayerPrefs.SetString("132", DeEnCryp.Md5XSum("132", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
 		else if (x == "Ms. A.")
-			UnityEngine.PlayerPrefs.SetString("133", DeEnCrypJ.Md5XSum("133", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
+			UnityEngine.PlayerPrefs.SetString("133", DeEnCryp.Md5XSum("133", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
 		else if (x == "Mr. R.")
-			UnityEngine.PlayerPrefs.SetString("134", DeEnCrypJ.Md5XSum("134", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
+			UnityEngine.PlayerPrefs.SetString("134", DeEnCryp.Md5XSum("134", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
 		else if (x == "Mr. T.")
-			UnityEngine.PlayerPrefs.SetString("135", DeEnCrypJ.Md5XSum("135", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
+			UnityEngine.PlayerPrefs.SetString("135", DeEnCryp.Md5XSum("135", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
 		else if (x == "Mr. B.")
-			UnityEngine.PlayerPrefs.SetString("136", DeEnCrypJ.Md5XSum("136", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
+			UnityEngine.PlayerPrefs.SetString("136", DeEnCryp.Md5XSum("136", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
 		else if (x == "Ms. J.")
-			UnityEngine.PlayerPrefs.SetString("137", DeEnCrypJ.Md5XSum("137", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
+			UnityEngine.PlayerPrefs.SetString("137", DeEnCryp.Md5XSum("137", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
 		else if (x == "Mr. M.")
-			UnityEngine.PlayerPrefs.SetString("138", DeEnCrypJ.Md5XSum("138", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
+			UnityEngine.PlayerPrefs.SetString("138", DeEnCryp.Md5XSum("138", UnityEngine.Mathf.RoundToInt(UnityEngine.Time.realtimeSinceStartup).ToString()));
 	}
 
 	public virtual void UpdateFighterInjuredValue(string? oppx, int Injured)
@@ -410,21 +410,21 @@ public class MyFighter : UnityEngine.MonoBehaviour
 		string? x = oppx;
 
 		if (x == "Ms. I.")
-			UnityEngine.PlayerPrefs.SetString("01", DeEnCrypJ.Md5XSum("01", Injured.ToString()));
+			UnityEngine.PlayerPrefs.SetString("01", DeEnCryp.Md5XSum("01", Injured.ToString()));
 		else if (x == "Mr. D.")
-			UnityEngine.PlayerPrefs.SetString("02", DeEnCrypJ.Md5XSum("02", Injured.ToString()));
+			UnityEngine.PlayerPrefs.SetString("02", DeEnCryp.Md5XSum("02", Injured.ToString()));
 		else if (x == "Ms. A.")
-			UnityEngine.PlayerPrefs.SetString("03", DeEnCrypJ.Md5XSum("03", Injured.ToString()));
+			UnityEngine.PlayerPrefs.SetString("03", DeEnCryp.Md5XSum("03", Injured.ToString()));
 		else if (x == "Mr. R.")
-			UnityEngine.PlayerPrefs.SetString("04", DeEnCrypJ.Md5XSum("04", Injured.ToString()));
+			UnityEngine.PlayerPrefs.SetString("04", DeEnCryp.Md5XSum("04", Injured.ToString()));
 		else if (x == "Mr. T.")
-			UnityEngine.PlayerPrefs.SetString("05", DeEnCrypJ.Md5XSum("05", Injured.ToString()));
+			UnityEngine.PlayerPrefs.SetString("05", DeEnCryp.Md5XSum("05", Injured.ToString()));
 		else if (x == "Mr. B.")
-			UnityEngine.PlayerPrefs.SetString("06", DeEnCrypJ.Md5XSum("06", Injured.ToString()));
+			UnityEngine.PlayerPrefs.SetString("06", DeEnCryp.Md5XSum("06", Injured.ToString()));
 		else if (x == "Ms. J.")
-			UnityEngine.PlayerPrefs.SetString("07", DeEnCrypJ.Md5XSum("07", Injured.ToString()));
+			UnityEngine.PlayerPrefs.SetString("07", DeEnCryp.Md5XSum("07", Injured.ToString()));
 		else if (x == "Mr. M.")
-			UnityEngine.PlayerPrefs.SetString("08", DeEnCrypJ.Md5XSum("08", Injured.ToString()));
+			UnityEngine.PlayerPrefs.SetString("08", DeEnCryp.Md5XSum("08", Injured.ToString()));
 	}
 
 	public virtual string? DataOfFighterX(string? Chac)
@@ -477,7 +477,7 @@ public class MyFighter : UnityEngine.MonoBehaviour
 			inset.x = left;
 			gameObject.guiTexture.pixelInset = inset;
 
-			UnityEngine.PlayerPrefs.SetString("Opp", DeEnCrypJ.Md5XSum("Opp", NameOpp));
+			UnityEngine.PlayerPrefs.SetString("Opp", DeEnCryp.Md5XSum("Opp", NameOpp));
 			guiMain.guiTexture.texture = Texfighter;
 		}
 

@@ -38,28 +38,28 @@ public class NewBonus : MonoBehaviour {
 		var saltkey1  = 3 ; 
 		var fighter  =   OppM ; 
 		if(fighter == "Ms. J." )
-		PlayerPrefs.SetString("29" , DeEnCrypJ.Md5XSum("29" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("29" , DeEnCryp.Md5XSum("29" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Mr. M." )
-		PlayerPrefs.SetString("28" , DeEnCrypJ.Md5XSum("28" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("28" , DeEnCryp.Md5XSum("28" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Mr. T." )
-		PlayerPrefs.SetString("26" , DeEnCrypJ.Md5XSum("26" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("26" , DeEnCryp.Md5XSum("26" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Mr. B." )
-		PlayerPrefs.SetString("14" , DeEnCrypJ.Md5XSum("14" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("14" , DeEnCryp.Md5XSum("14" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Mr. R." )
-		PlayerPrefs.SetString("75" , DeEnCrypJ.Md5XSum("75" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("75" , DeEnCryp.Md5XSum("75" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Ms. A." )
-		PlayerPrefs.SetString("12" , DeEnCrypJ.Md5XSum("12" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("12" , DeEnCryp.Md5XSum("12" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Mr. D." )
-		PlayerPrefs.SetString("76" , DeEnCrypJ.Md5XSum("76" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("76" , DeEnCryp.Md5XSum("76" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Ms. I." )
-		PlayerPrefs.SetString("97" , DeEnCrypJ.Md5XSum("97" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("97" , DeEnCryp.Md5XSum("97" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		{ 
 		}
@@ -75,28 +75,28 @@ public class NewBonus : MonoBehaviour {
 		var saltkey1  = LevelX ; 
 		var fighter  =   Opp ; 
 		if(fighter == "Ms. J." )
-		PlayerPrefs.SetString("29" , DeEnCrypJ.Md5XSum("29" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("29" , DeEnCryp.Md5XSum("29" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Mr. M." )
-		PlayerPrefs.SetString("28" , DeEnCrypJ.Md5XSum("28" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("28" , DeEnCryp.Md5XSum("28" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Mr. T." )
-		PlayerPrefs.SetString("26" , DeEnCrypJ.Md5XSum("26" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("26" , DeEnCryp.Md5XSum("26" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Mr. B." )
-		PlayerPrefs.SetString("14" , DeEnCrypJ.Md5XSum("14" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("14" , DeEnCryp.Md5XSum("14" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Mr. R." )
-		PlayerPrefs.SetString("75" , DeEnCrypJ.Md5XSum("75" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("75" , DeEnCryp.Md5XSum("75" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Ms. A." )
-		PlayerPrefs.SetString("12" , DeEnCrypJ.Md5XSum("12" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("12" , DeEnCryp.Md5XSum("12" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Mr. D." )
-		PlayerPrefs.SetString("76" , DeEnCrypJ.Md5XSum("76" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("76" , DeEnCryp.Md5XSum("76" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		if(fighter == "Ms. I." )
-		PlayerPrefs.SetString("97" , DeEnCrypJ.Md5XSum("97" ,  ((saltkey1).ToString()) )) ; 
+		PlayerPrefs.SetString("97" , DeEnCryp.Md5XSum("97" ,  ((saltkey1).ToString()) )) ; 
 		else 
 		{ 
 		}
@@ -138,28 +138,28 @@ public class NewBonus : MonoBehaviour {
 		string st  =  string.Empty ;
 		var fighter  =   opp ; 
 		if(fighter == "Ms. J." )
-		st = DeEnCrypJ.DeMd5XXSum( ((PlayerPrefs.GetString("29") ).ToString())) ; 
+		st = DeEnCryp.DeMd5XXSum( ((PlayerPrefs.GetString("29") ).ToString())) ; 
 		else 
 		if(fighter == "Mr. M." )
-		st = DeEnCrypJ.DeMd5XXSum( ((PlayerPrefs.GetString("28") ).ToString())) ; 
+		st = DeEnCryp.DeMd5XXSum( ((PlayerPrefs.GetString("28") ).ToString())) ; 
 		else 
 		if(fighter == "Mr. T." )
-		st = DeEnCrypJ.DeMd5XXSum( ((PlayerPrefs.GetString("26") ).ToString())) ; 
+		st = DeEnCryp.DeMd5XXSum( ((PlayerPrefs.GetString("26") ).ToString())) ; 
 		else 
 		if(fighter == "Mr. B." )
-		st = DeEnCrypJ.DeMd5XXSum( ((PlayerPrefs.GetString("14") ).ToString())) ; 
+		st = DeEnCryp.DeMd5XXSum( ((PlayerPrefs.GetString("14") ).ToString())) ; 
 		else 
 		if(fighter == "Mr. R." )
-		st = DeEnCrypJ.DeMd5XXSum( ((PlayerPrefs.GetString("75") ).ToString())) ; 
+		st = DeEnCryp.DeMd5XXSum( ((PlayerPrefs.GetString("75") ).ToString())) ; 
 		else 
 		if(fighter == "Ms. A." )
-		st = DeEnCrypJ.DeMd5XXSum( ((PlayerPrefs.GetString("12") ).ToString())) ; 
+		st = DeEnCryp.DeMd5XXSum( ((PlayerPrefs.GetString("12") ).ToString())) ; 
 		else 
 		if(fighter == "Mr. D." )
-		st = DeEnCrypJ.DeMd5XXSum( ((PlayerPrefs.GetString("76") ).ToString())) ; 
+		st = DeEnCryp.DeMd5XXSum( ((PlayerPrefs.GetString("76") ).ToString())) ; 
 		else 
 		if(fighter == "Ms. I." )
-		st = DeEnCrypJ.DeMd5XXSum( ((PlayerPrefs.GetString("97") ).ToString())) ; 
+		st = DeEnCryp.DeMd5XXSum( ((PlayerPrefs.GetString("97") ).ToString())) ; 
 		else 
 		{ 
 		}
@@ -175,28 +175,28 @@ public class NewBonus : MonoBehaviour {
 		int st  =  0 ;
 		var fighter  =   fighterOpp ; 
 		if(fighter == "Ms. I." )
-		st = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("131")))) ; 
+		st = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("131")))) ; 
 		else 
 		if(fighter == "Mr. D." )
-		st = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("132")))) ; 
+		st = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("132")))) ; 
 		else 
 		if(fighter == "Ms. A." )
-		st = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("133")))) ; 
+		st = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("133")))) ; 
 		else 
 		if(fighter == "Mr. R." )
-		st = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("134")))) ; 
+		st = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("134")))) ; 
 		else 
 		if(fighter == "Mr. T." )
-		st = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("135")))) ; 
+		st = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("135")))) ; 
 		else 
 		if(fighter == "Mr. B." )
-		st = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("136")))) ; 
+		st = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("136")))) ; 
 		else 
 		if(fighter == "Ms. J." )
-		st = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("137")))) ; 
+		st = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("137")))) ; 
 		else 
 		if(fighter == "Mr. M." )
-		st = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("138")))) ; 
+		st = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("138")))) ; 
 		return  st ; 
 	}	 	
 	
@@ -216,7 +216,7 @@ public class NewBonus : MonoBehaviour {
 	/// and gives 2.
 	/// </summary>
 	public virtual   int  StyleCnt(   )  {
-		string styleData  = DeEnCrypJ.DeMd5XXSum(   DeEnCrypJ.DataOfFighterStyle(  Opp  )  ) ; 
+		string styleData  = DeEnCryp.DeMd5XXSum(   DeEnCryp.DataOfFighterStyle(  Opp  )  ) ; 
 		string[] xt  =  styleData.Split(("~")[0]);
 		return  xt.Length -1; 
 	}
@@ -237,7 +237,7 @@ public class NewBonus : MonoBehaviour {
 		// timer stays unchanged.
 		int currTm   =  Mathf.RoundToInt(Time.realtimeSinceStartup) ;
 		int elapsed ;
-		t_injured  = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("01")))) ;
+		t_injured  = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("01")))) ;
 		// When milestone_clear is "1", the current fighter's countdown starts from now instead of
 		// its stored milestone. The flag and key "09" are cleared at once, so only the first
 		// matching fighter is affected.
@@ -245,7 +245,7 @@ public class NewBonus : MonoBehaviour {
 		{
 			startTm  =  currTm ;
 			milestone_clear = "0"  ;
-			PlayerPrefs.SetString("09" , DeEnCrypJ.Md5XSum("09" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("09" , DeEnCryp.Md5XSum("09" ,  (("0").ToString()) )) ; 
 		}
 		else
 		startTm = GetMileStone("Ms. I.");
@@ -254,17 +254,17 @@ public class NewBonus : MonoBehaviour {
 		if(elapsed  > 0 ) {
 			t_injured -= elapsed ; 
 			if(t_injured > 0)
-			PlayerPrefs.SetString("01" , DeEnCrypJ.Md5XSum("01" ,  ((t_injured).ToString()) )) ; 
+			PlayerPrefs.SetString("01" , DeEnCryp.Md5XSum("01" ,  ((t_injured).ToString()) )) ; 
 			else 
-			PlayerPrefs.SetString("01" , DeEnCrypJ.Md5XSum("01" ,  (("0").ToString()) )) ; 
-			PlayerPrefs.SetString("131" , DeEnCrypJ.Md5XSum("131" ,  ((currTm).ToString()) )) ; 
+			PlayerPrefs.SetString("01" , DeEnCryp.Md5XSum("01" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("131" , DeEnCryp.Md5XSum("131" ,  ((currTm).ToString()) )) ; 
 		}
-		t_injured = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("02")))) ;
+		t_injured = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("02")))) ;
 		if(milestone_clear == "1"  && Opp  == "Mr. D." )
 		{
 			startTm  =  currTm ;
 			milestone_clear = "0"  ;
-			PlayerPrefs.SetString("09" , DeEnCrypJ.Md5XSum("09" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("09" , DeEnCryp.Md5XSum("09" ,  (("0").ToString()) )) ; 
 		}
 		else
 		startTm = GetMileStone("Mr. D.");
@@ -272,17 +272,17 @@ public class NewBonus : MonoBehaviour {
 		if(elapsed  > 0 ) {
 			t_injured -= elapsed ; 
 			if(t_injured > 0)
-			PlayerPrefs.SetString("02" , DeEnCrypJ.Md5XSum("02" ,  ((t_injured).ToString()) )) ; 
+			PlayerPrefs.SetString("02" , DeEnCryp.Md5XSum("02" ,  ((t_injured).ToString()) )) ; 
 			else 
-			PlayerPrefs.SetString("02" , DeEnCrypJ.Md5XSum("02" ,  (("0").ToString()) )) ; 
-			PlayerPrefs.SetString("132" , DeEnCrypJ.Md5XSum("132" ,  ((currTm).ToString()) )) ; 
+			PlayerPrefs.SetString("02" , DeEnCryp.Md5XSum("02" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("132" , DeEnCryp.Md5XSum("132" ,  ((currTm).ToString()) )) ; 
 		}
-		t_injured = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("03")))) ;
+		t_injured = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("03")))) ;
 		if(milestone_clear == "1"  && Opp  == "Ms. A." )
 		{
 			startTm  =  currTm ;
 			milestone_clear = "0"  ;
-			PlayerPrefs.SetString("09" , DeEnCrypJ.Md5XSum("09" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("09" , DeEnCryp.Md5XSum("09" ,  (("0").ToString()) )) ; 
 		}
 		else
 		startTm = GetMileStone("Ms. A.");
@@ -290,17 +290,17 @@ public class NewBonus : MonoBehaviour {
 		if(elapsed  > 0 ) {
 			t_injured -= elapsed ; 
 			if(t_injured > 0)
-			PlayerPrefs.SetString("03" , DeEnCrypJ.Md5XSum("03" ,  ((t_injured).ToString()) )) ; 
+			PlayerPrefs.SetString("03" , DeEnCryp.Md5XSum("03" ,  ((t_injured).ToString()) )) ; 
 			else 
-			PlayerPrefs.SetString("03" , DeEnCrypJ.Md5XSum("03" ,  (("0").ToString()) )) ; 
-			PlayerPrefs.SetString("133" , DeEnCrypJ.Md5XSum("133" ,  ((currTm).ToString()) )) ; 
+			PlayerPrefs.SetString("03" , DeEnCryp.Md5XSum("03" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("133" , DeEnCryp.Md5XSum("133" ,  ((currTm).ToString()) )) ; 
 		}
-		t_injured = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("04")))) ;
+		t_injured = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("04")))) ;
 		if(milestone_clear == "1"  && Opp  == "Mr. R." )
 		{
 			startTm  =  currTm ;
 			milestone_clear = "0"  ;
-			PlayerPrefs.SetString("09" , DeEnCrypJ.Md5XSum("09" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("09" , DeEnCryp.Md5XSum("09" ,  (("0").ToString()) )) ; 
 		}
 		else
 		startTm = GetMileStone("Mr. R.");
@@ -308,17 +308,17 @@ public class NewBonus : MonoBehaviour {
 		if(elapsed  > 0 ) {
 			t_injured -= elapsed ; 
 			if(t_injured > 0)
-			PlayerPrefs.SetString("04" , DeEnCrypJ.Md5XSum("04" ,  ((t_injured).ToString()) )) ; 
+			PlayerPrefs.SetString("04" , DeEnCryp.Md5XSum("04" ,  ((t_injured).ToString()) )) ; 
 			else 
-			PlayerPrefs.SetString("04" , DeEnCrypJ.Md5XSum("04" ,  (("0").ToString()) )) ; 
-			PlayerPrefs.SetString("134" , DeEnCrypJ.Md5XSum("134" ,  ((currTm).ToString()) )) ; 
+			PlayerPrefs.SetString("04" , DeEnCryp.Md5XSum("04" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("134" , DeEnCryp.Md5XSum("134" ,  ((currTm).ToString()) )) ; 
 		}
-		t_injured = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("05")))) ;
+		t_injured = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("05")))) ;
 		if(milestone_clear == "1"  && Opp  == "Mr. T." )
 		{
 			startTm  =  currTm ;
 			milestone_clear = "0"  ;
-			PlayerPrefs.SetString("09" , DeEnCrypJ.Md5XSum("09" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("09" , DeEnCryp.Md5XSum("09" ,  (("0").ToString()) )) ; 
 		}
 		else
 		startTm = GetMileStone("Mr. T.");
@@ -326,17 +326,17 @@ public class NewBonus : MonoBehaviour {
 		if(elapsed  > 0 ) {
 			t_injured -= elapsed ; 
 			if(t_injured > 0)
-			PlayerPrefs.SetString("05" , DeEnCrypJ.Md5XSum("05" ,  ((t_injured).ToString()) )) ; 
+			PlayerPrefs.SetString("05" , DeEnCryp.Md5XSum("05" ,  ((t_injured).ToString()) )) ; 
 			else 
-			PlayerPrefs.SetString("05" , DeEnCrypJ.Md5XSum("05" ,  (("0").ToString()) )) ; 
-			PlayerPrefs.SetString("135" , DeEnCrypJ.Md5XSum("135" ,  ((currTm).ToString()) )) ; 
+			PlayerPrefs.SetString("05" , DeEnCryp.Md5XSum("05" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("135" , DeEnCryp.Md5XSum("135" ,  ((currTm).ToString()) )) ; 
 		}
-		t_injured = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("06")))) ;
+		t_injured = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("06")))) ;
 		if(milestone_clear == "1"  && Opp  == "Mr. B." )
 		{
 			startTm  =  currTm ;
 			milestone_clear = "0"  ;
-			PlayerPrefs.SetString("09" , DeEnCrypJ.Md5XSum("09" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("09" , DeEnCryp.Md5XSum("09" ,  (("0").ToString()) )) ; 
 		}
 		else
 		startTm = GetMileStone("Mr. B.");
@@ -344,17 +344,17 @@ public class NewBonus : MonoBehaviour {
 		if(elapsed  > 0 ) {
 			t_injured -= elapsed ; 
 			if(t_injured > 0)
-			PlayerPrefs.SetString("06" , DeEnCrypJ.Md5XSum("06" ,  ((t_injured).ToString()) )) ; 
+			PlayerPrefs.SetString("06" , DeEnCryp.Md5XSum("06" ,  ((t_injured).ToString()) )) ; 
 			else 
-			PlayerPrefs.SetString("06" , DeEnCrypJ.Md5XSum("06" ,  (("0").ToString()) )) ; 
-			PlayerPrefs.SetString("136" , DeEnCrypJ.Md5XSum("136" ,  ((currTm).ToString()) )) ; 
+			PlayerPrefs.SetString("06" , DeEnCryp.Md5XSum("06" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("136" , DeEnCryp.Md5XSum("136" ,  ((currTm).ToString()) )) ; 
 		}
-		t_injured = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("07")))) ;
+		t_injured = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("07")))) ;
 		if(milestone_clear == "1"  && Opp  == "Ms. J." )
 		{
 			startTm  =  currTm ;
 			milestone_clear = "0"  ;
-			PlayerPrefs.SetString("09" , DeEnCrypJ.Md5XSum("09" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("09" , DeEnCryp.Md5XSum("09" ,  (("0").ToString()) )) ; 
 		}
 		else
 		startTm = GetMileStone("Ms. J.");
@@ -362,17 +362,17 @@ public class NewBonus : MonoBehaviour {
 		if(elapsed  > 0 ) {
 			t_injured -= elapsed ; 
 			if(t_injured > 0)
-			PlayerPrefs.SetString("07" , DeEnCrypJ.Md5XSum("07" ,  ((t_injured).ToString()) )) ; 
+			PlayerPrefs.SetString("07" , DeEnCryp.Md5XSum("07" ,  ((t_injured).ToString()) )) ; 
 			else 
-			PlayerPrefs.SetString("07" , DeEnCrypJ.Md5XSum("07" ,  (("0").ToString()) )) ; 
-			PlayerPrefs.SetString("137" , DeEnCrypJ.Md5XSum("137" ,  ((currTm).ToString()) )) ; 
+			PlayerPrefs.SetString("07" , DeEnCryp.Md5XSum("07" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("137" , DeEnCryp.Md5XSum("137" ,  ((currTm).ToString()) )) ; 
 		}
-		t_injured = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("08")))) ;
+		t_injured = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("08")))) ;
 		if(milestone_clear == "1"  && Opp  == "Mr. M." )
 		{
 			startTm  =  currTm ;
 			milestone_clear = "0"  ;
-			PlayerPrefs.SetString("09" , DeEnCrypJ.Md5XSum("09" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("09" , DeEnCryp.Md5XSum("09" ,  (("0").ToString()) )) ; 
 		}
 		else
 		startTm = GetMileStone("Mr. M.");
@@ -380,22 +380,22 @@ public class NewBonus : MonoBehaviour {
 		if(elapsed  > 0 ) {
 			t_injured -= elapsed ; 
 			if(t_injured > 0)
-			PlayerPrefs.SetString("08" , DeEnCrypJ.Md5XSum("08" ,  ((t_injured).ToString()) )) ; 
+			PlayerPrefs.SetString("08" , DeEnCryp.Md5XSum("08" ,  ((t_injured).ToString()) )) ; 
 			else 
-			PlayerPrefs.SetString("08" , DeEnCrypJ.Md5XSum("08" ,  (("0").ToString()) )) ; 
-			PlayerPrefs.SetString("138" , DeEnCrypJ.Md5XSum("138" ,  ((currTm).ToString()) )) ; 
+			PlayerPrefs.SetString("08" , DeEnCryp.Md5XSum("08" ,  (("0").ToString()) )) ; 
+			PlayerPrefs.SetString("138" , DeEnCryp.Md5XSum("138" ,  ((currTm).ToString()) )) ; 
 		}
 		
 		
 		
-		lovecnt = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("171")));
-		rank = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("172")));
+		lovecnt = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("171")));
+		rank = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("172")));
 		// Injury level and status text are refreshed after the timers change, so the display
 		// matches the healed values.
 		InjuredCurrentLevel =   LevelofKOinjured(  int.Parse(InjuredbyOpp(Opp))  )  ;
 		ShowInjured();
 		prop.guiText.text = Opp+" "+User+StInjuredCurrent+" ("+LevelSt( LevelX )+")"+ShowStyleCnt(StyleCntX)+"\n"+"Coins (c.): "+CoinB.ToString()+string.Empty;
-		PlayerPrefs.SetString("1001" , DeEnCrypJ.Md5XSum("1001" ,  ((prop.guiText.text).ToString()) )) ; 
+		PlayerPrefs.SetString("1001" , DeEnCryp.Md5XSum("1001" ,  ((prop.guiText.text).ToString()) )) ; 
 		prop.guiText.text += "\nOkay("+lovecnt+") Rank(#"+rank+")";
 		picIndex =    System.Int32.Parse(PlayerPrefs.GetString("101").ToString());
 		myPic = GameObject.Find("MyPic");
@@ -479,28 +479,28 @@ public class NewBonus : MonoBehaviour {
 		string st  = "0" ;
 		var fighter  =   fighterOpp ; 
 		if(fighter == "Ms. I." )
-		st = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("01").ToString())).ToString() ; 
+		st = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("01").ToString())).ToString() ; 
 		else 
 		if(fighter == "Mr. D." )
-		st = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("02").ToString())).ToString() ; 
+		st = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("02").ToString())).ToString() ; 
 		else 
 		if(fighter == "Ms. A." )
-		st = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("03").ToString())).ToString() ; 
+		st = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("03").ToString())).ToString() ; 
 		else 
 		if(fighter == "Mr. R." )
-		st = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("04").ToString())).ToString() ; 
+		st = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("04").ToString())).ToString() ; 
 		else 
 		if(fighter == "Mr. T." )
-		st = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("05").ToString())).ToString() ; 
+		st = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("05").ToString())).ToString() ; 
 		else 
 		if(fighter == "Mr. B." )
-		st = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("06").ToString())).ToString() ; 
+		st = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("06").ToString())).ToString() ; 
 		else 
 		if(fighter == "Ms. J." )
-		st = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("07").ToString())).ToString() ; 
+		st = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("07").ToString())).ToString() ; 
 		else 
 		if(fighter == "Mr. M." )
-		st = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("08").ToString())).ToString() ; 
+		st = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("08").ToString())).ToString() ; 
 		return  st ; 
 	}
 	
@@ -515,22 +515,22 @@ public class NewBonus : MonoBehaviour {
 
 		
 
-		PlayerPrefs.SetString("159" , DeEnCrypJ.Md5XSum("159" ,  (("0").ToString()) )) ; 
-		PlayerPrefs.SetString("126" , DeEnCrypJ.Md5XSum("126" ,  (("0").ToString()) )) ; 
-		PlayerPrefs.SetString("127" , DeEnCrypJ.Md5XSum("127" ,  (("0").ToString()) )) ; 
+		PlayerPrefs.SetString("159" , DeEnCryp.Md5XSum("159" ,  (("0").ToString()) )) ; 
+		PlayerPrefs.SetString("126" , DeEnCryp.Md5XSum("126" ,  (("0").ToString()) )) ; 
+		PlayerPrefs.SetString("127" , DeEnCryp.Md5XSum("127" ,  (("0").ToString()) )) ; 
 		
 		
-		lovecnt = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("171")));
-		rank = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("172")));
+		lovecnt = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("171")));
+		rank = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("172")));
 		
 		
-		milestone_clear = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("09")));
+		milestone_clear = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("09")));
 		
-		userID = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("21").ToString()));
+		userID = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("21").ToString()));
 		
-		Injured1 = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("117")))) ;
-		Injured2 = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("118")))) ;
-		Injured3 = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("119")))) ;
+		Injured1 = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("117")))) ;
+		Injured2 = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("118")))) ;
+		Injured3 = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("119")))) ;
 		// Healing repeats every 15 s after a 3 s delay. By then prop has been found further down
 		// in Start, and UpdateInjuredHeal writes to prop.
 		InvokeRepeating("UpdateInjuredHeal", 3, 15);
@@ -540,29 +540,29 @@ public class NewBonus : MonoBehaviour {
 		// prop must be assigned before the status text is built below and before the direct
 		// UpdateInjuredHeal call at the end.
 		prop = GameObject.Find("guiProperties");
-		User = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("User"))) ;
-		Opp = DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("Opp"))) ;
+		User = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("User"))) ;
+		Opp = DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("Opp"))) ;
 		StyleCntX = StyleCnt();
 		InjuredCurrentLevel =   LevelofKOinjured(  int.Parse(InjuredbyOpp(Opp))  )  ;
 		ShowInjured();
 		LevelX = int.Parse( LevelOrg(Opp) );
-		CoinB = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("23")))) ;
+		CoinB = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("23")))) ;
 		// The amount under "22" is subtracted once here. Line 503 then zeroes "22" and line 504
 		// stores the new balance in "23", so a later Start does not subtract it again.
-		CoinB -= int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("22").ToString()))) ;
+		CoinB -= int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("22").ToString()))) ;
 		prop.guiText.text = Opp+" "+User+StInjuredCurrent+" ("+LevelSt( LevelX )+")"+ShowStyleCnt(StyleCntX)+"\n"+"Coins (c.): "+CoinB.ToString()+string.Empty;
 		// "1001" stores the status text before the likes and rank line is appended. The same order
 		// is used wherever the text is rebuilt.
-		PlayerPrefs.SetString("1001" , DeEnCrypJ.Md5XSum("1001" ,  ((prop.guiText.text).ToString()) )) ; 
+		PlayerPrefs.SetString("1001" , DeEnCryp.Md5XSum("1001" ,  ((prop.guiText.text).ToString()) )) ; 
 		prop.guiText.text += "\nOkay("+lovecnt+") Rank(#"+rank+")" ;
-		PlayerPrefs.SetString("22" , DeEnCrypJ.Md5XSum("22" ,  (("0").ToString()) )) ; 
-		PlayerPrefs.SetString("23" , DeEnCrypJ.Md5XSum("23" ,  ((CoinB).ToString()) )) ; 
-		PlayerPrefs.SetString("122" , DeEnCrypJ.Md5XSum("122" ,  (("0").ToString()) )) ; 
+		PlayerPrefs.SetString("22" , DeEnCryp.Md5XSum("22" ,  (("0").ToString()) )) ; 
+		PlayerPrefs.SetString("23" , DeEnCryp.Md5XSum("23" ,  ((CoinB).ToString()) )) ; 
+		PlayerPrefs.SetString("122" , DeEnCryp.Md5XSum("122" ,  (("0").ToString()) )) ; 
 
 		
 		
-		PlayerPrefs.SetString("19" , DeEnCrypJ.Md5XSum("19" ,  (("0").ToString()) )) ; 
-		PlayerPrefs.SetString("17" , DeEnCrypJ.Md5XSum("17" ,  (("0").ToString()) )) ; 
+		PlayerPrefs.SetString("19" , DeEnCryp.Md5XSum("19" ,  (("0").ToString()) )) ; 
+		PlayerPrefs.SetString("17" , DeEnCryp.Md5XSum("17" ,  (("0").ToString()) )) ; 
 		ShowinfoB();
 		InvokeRepeating("FirstDownLoad",  0,  00.90F);
 		// Called once directly so the timers and display are current right away instead of after
@@ -577,12 +577,12 @@ public class NewBonus : MonoBehaviour {
 	/// blinking is stopped and the effect is hidden.
 	/// </summary>
 	public virtual   void  ShowinfoB(   )  {
-		if(int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("16").ToString()))) > 0 )
+		if(int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("16").ToString()))) > 0 )
 		{
 			
 			gameObject.SendMessage("blbrunAnistuffY" , true ) ; 
 			
-			guiinfoBonus = "You have a bonus : "+DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("16").ToString()))+" coins(c.) >>";
+			guiinfoBonus = "You have a bonus : "+DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("16").ToString()))+" coins(c.) >>";
 			InvokeRepeating("guiinfoB",0,00.90F); 
 			firefootage.active = true;
 			
@@ -667,43 +667,43 @@ public class NewBonus : MonoBehaviour {
 		blb_runFirstDownLoad = true ; 
 		if(PlayerPrefs.GetString("20").Trim() != string.Empty  )
 		{	
-			if(DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("20").ToString())) == "1" )
+			if(DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("20").ToString())) == "1" )
 			{
 				
 				
 				// If key "60" is not "1", nothing is cancelled, so the check repeats every 0.9 s
 				// until it becomes "1".
-				if(DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("60").ToString())) == "1" )
+				if(DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("60").ToString())) == "1" )
 				{
-					t_coins = int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("41").ToString())));
+					t_coins = int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("41").ToString())));
 					if(t_coins  > 0 )    
 					{
 						
 						
 						// Each message is appended to the existing "803" text after a newline, so
 						// earlier messages are kept.
-						PlayerPrefs.SetString("803" , DeEnCrypJ.Md5XSum("803" , DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("803").ToString()))+"\n"+"BBVS gifts you "+t_coins +" coin(s)!!!" )) ; 
+						PlayerPrefs.SetString("803" , DeEnCryp.Md5XSum("803" , DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("803").ToString()))+"\n"+"BBVS gifts you "+t_coins +" coin(s)!!!" )) ; 
 						
 						
 						// The stored gift amount replaces the coin balance rather than adding to
 						// it.
 						CoinB = t_coins;
 						
-						PlayerPrefs.SetString("23" , DeEnCrypJ.Md5XSum("23" ,  ((CoinB).ToString()) )) ; 
+						PlayerPrefs.SetString("23" , DeEnCryp.Md5XSum("23" ,  ((CoinB).ToString()) )) ; 
 						prop.guiText.text = Opp+" "+User+StInjuredCurrent+" ("+LevelSt( LevelX )+")"+ShowStyleCnt(StyleCntX)+"\n"+"Coins (c.): "+CoinB.ToString()+string.Empty;
-						PlayerPrefs.SetString("1001" , DeEnCrypJ.Md5XSum("1001" ,  ((prop.guiText.text).ToString()) )) ; 
+						PlayerPrefs.SetString("1001" , DeEnCryp.Md5XSum("1001" ,  ((prop.guiText.text).ToString()) )) ; 
 						prop.guiText.text += "\nOkay("+lovecnt+") Rank(#"+rank+")";
 					}
 
 					
-					var BLb  =   int.Parse( DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("605").ToString())));
+					var BLb  =   int.Parse( DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("605").ToString())));
 					// Random.Range(1,11) yields 1..10, so BLb is read as a chance out of ten. BLb
 					// 10 or more always grants the belt, and BLb 0 or less never does.
 					if(UnityEngine.Random.Range(1,11) <= BLb)
 					{
 						
 						
-						PlayerPrefs.SetString("803" , DeEnCrypJ.Md5XSum("803" , DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("803").ToString()))+"\n"+"BBVS gifts a ''BLACK BELT'' to your fighter ''"+Opp+"'' !!!" )) ; 
+						PlayerPrefs.SetString("803" , DeEnCryp.Md5XSum("803" , DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("803").ToString()))+"\n"+"BBVS gifts a ''BLACK BELT'' to your fighter ''"+Opp+"'' !!!" )) ; 
 						// The gift only raises the level to Black (3). A fighter already at 3 or
 						// above keeps its level.
 						if(LevelX < 3 )
@@ -756,15 +756,15 @@ public class NewBonus : MonoBehaviour {
 							
 							
 						}
-						PlayerPrefs.SetString("803" , DeEnCrypJ.Md5XSum("803" , DeEnCrypJ.DeMd5XXSum( (PlayerPrefs.GetString("803").ToString()))+"\n"+"  and ''BLACK BELT'' to "+(scBLrand)+" guy(s) else ("+oppst.Trim()+")"+"\n"+"  pls check in ''My Fighter'' !!!" )) ; 
+						PlayerPrefs.SetString("803" , DeEnCryp.Md5XSum("803" , DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("803").ToString()))+"\n"+"  and ''BLACK BELT'' to "+(scBLrand)+" guy(s) else ("+oppst.Trim()+")"+"\n"+"  pls check in ''My Fighter'' !!!" )) ; 
 					}
 					
 	
 					
 					// Resetting "20" to "0" makes the gift one-time. Later calls fall through to
 					// the cancel branch.
-					PlayerPrefs.SetString("20" , DeEnCrypJ.Md5XSum("20" ,  (("0").ToString()) )) ; 
-					PlayerPrefs.SetString("204" , DeEnCrypJ.Md5XSum("204" ,  (("0").ToString()) )) ; 
+					PlayerPrefs.SetString("20" , DeEnCryp.Md5XSum("20" ,  (("0").ToString()) )) ; 
+					PlayerPrefs.SetString("204" , DeEnCryp.Md5XSum("204" ,  (("0").ToString()) )) ; 
 					CancelInvoke("FirstDownLoad");
 				}
 				

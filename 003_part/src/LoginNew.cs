@@ -234,7 +234,7 @@ public class LoginNew : MonoBehaviour {
 				PlayerPrefs.SetString("171",DeEnCryp.Md5XSum("171","0"));
 				PlayerPrefs.SetString("172",DeEnCryp.Md5XSum("172","n/a"));
 				
-				PlayerPrefs.SetString("30",DeEnCrypJ.Md5XSum("30","0"));
+				PlayerPrefs.SetString("30",DeEnCryp.Md5XSum("30","0"));
 				
 				PlayerPrefs.SetString("160",DeEnCryp.Md5XSum("160","none"));
 				PlayerPrefs.SetString("170",DeEnCryp.Md5XSum("170","0"));

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-using DeEnCrypGo;
 using System.Resources;
 
 public class MainMenuP : MonoBehaviour {

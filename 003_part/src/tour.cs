@@ -895,7 +895,7 @@ public class tour : MonoBehaviour {
 				string stset = string.Empty;
 				stset = 			z[ 0] + "~" + z[ 3] + "~" + z[ 5] + "~" + z[ 8] + "~" + z[ 9] + "~" + z[ 10] + "~" + z[ 11] + "~" + 
 					z[12] + "~" + z[13] + "~" + z[14] + "~" + z[26];
-				if (z[27].Trim () != DeEnCrypJ.cs(stset) )
+				if (z[27].Trim () != DeEnCryp.phpEn(stset) )
 				{
 					print ("set not matched!");
 					break;

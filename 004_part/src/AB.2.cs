@@ -103,8 +103,8 @@ public partial class AB : MonoBehaviour
 				{
 				  // The bonus from keys "17" and "22" is added to key "16" only when their sum is
 				  // below 60. blbBonus is set either way, so the board still shows the bonus line.
-				  amt= int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("17").ToString()))+int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("22").ToString()));
-				  if(amt<60) PlayerPrefs.SetString("16",DeEnCrypJ.Md5XSum("16",(int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("16").ToString()))+amt).ToString()));
+				  amt= int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("17").ToString()))+int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("22").ToString()));
+				  if(amt<60) PlayerPrefs.SetString("16",DeEnCryp.Md5XSum("16",(int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("16").ToString()))+amt).ToString()));
 				  blbBonus=true;
 				  if(LevelUp)
 				  {
@@ -120,19 +120,19 @@ public partial class AB : MonoBehaviour
 					{
 						// Offline level-up is consumed once. Key "159" is reset to 0 after use, so
 						// a replayed result can't level up twice.
-						if(int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("159")))==1)
+						if(int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("159")))==1)
 						{
 							if(Level>=IntLevel){IntLevel++;SaveLevel();}
 							prop.guiText.text=Opp+" ("+LevelSt(IntLevel)+") / coins (c.): "+CoinB.ToString();
-							PlayerPrefs.SetString("159",DeEnCrypJ.Md5XSum("159","0"));var_159_int=0;
+							PlayerPrefs.SetString("159",DeEnCryp.Md5XSum("159","0"));var_159_int=0;
 						}
 					}
-					else if(SeqFightOff && (int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("159")))==1))
+					else if(SeqFightOff && (int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("159")))==1))
 					{
-						  amt= int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("17").ToString()));
-						  if(amt<60) PlayerPrefs.SetString("16",DeEnCrypJ.Md5XSum("16",(int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("16").ToString()))+amt).ToString()));
+						  amt= int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("17").ToString()));
+						  if(amt<60) PlayerPrefs.SetString("16",DeEnCryp.Md5XSum("16",(int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("16").ToString()))+amt).ToString()));
 						  blbBonus=true;
-						  PlayerPrefs.SetString("159",DeEnCrypJ.Md5XSum("159","0"));var_159_int=0;
+						  PlayerPrefs.SetString("159",DeEnCryp.Md5XSum("159","0"));var_159_int=0;
 					}
 				}
 		        // A clean knockout (Stt is empty, so there was no points decision) reports 3 for a
@@ -149,9 +149,9 @@ public partial class AB : MonoBehaviour
 			}
 			else
 			{
-				if(PhotonNetworkofflineMode) if(LevelUpOff|| SeqFightOff){PlayerPrefs.SetString("159",DeEnCrypJ.Md5XSum("159","0"));var_159_int=0;}
+				if(PhotonNetworkofflineMode) if(LevelUpOff|| SeqFightOff){PlayerPrefs.SetString("159",DeEnCryp.Md5XSum("159","0"));var_159_int=0;}
 				// The stake stored under key "22" is taken from the loser's coins.
-				CoinB-= int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("22").ToString()));
+				CoinB-= int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("22").ToString()));
 				MoneyRefresh(CoinB.ToString());
 				if(KO && Stt==string.Empty) StartCoroutine(WWWTourNow(-2)); else StartCoroutine(WWWTourNow(-1));
 				SayX(2);
@@ -165,14 +165,14 @@ public partial class AB : MonoBehaviour
 			WinInt=2;
 			if(!RightControl)
 			{
-				CoinB-= int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("22").ToString()));
+				CoinB-= int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("22").ToString()));
 				MoneyRefresh(CoinB.ToString());
 				if(KO && Stt==string.Empty) StartCoroutine(WWWTourNow(-2)); else StartCoroutine(WWWTourNow(-1));
 				SayX(2);
 			}	
 			else {
-				amt= int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("17").ToString()))+int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("22").ToString()));
-				if(amt<60) PlayerPrefs.SetString("16",DeEnCrypJ.Md5XSum("16",(int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("16").ToString()))+amt).ToString()));
+				amt= int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("17").ToString()))+int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("22").ToString()));
+				if(amt<60) PlayerPrefs.SetString("16",DeEnCryp.Md5XSum("16",(int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("16").ToString()))+amt).ToString()));
 				blbBonus=true;
 				if(LevelUp)
 				{
@@ -197,10 +197,10 @@ public partial class AB : MonoBehaviour
 				(Win1 && Win2) || 
 				(Draw || (!Win1 && !Win2 && !Draw)) ) 
 		{
-		   if(PhotonNetworkofflineMode) if(LevelUpOff|| SeqFightOff){PlayerPrefs.SetString("159",DeEnCrypJ.Md5XSum("159","0"));var_159_int=0;}
+		   if(PhotonNetworkofflineMode) if(LevelUpOff|| SeqFightOff){PlayerPrefs.SetString("159",DeEnCryp.Md5XSum("159","0"));var_159_int=0;}
 		   // A negative tournament host fee is added to key "16" on a draw.
 		   if((tournamentID>0) && (hostfeeT<0))
-     		 PlayerPrefs.SetString("16",DeEnCrypJ.Md5XSum("16",(int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("16").ToString()))+hostfeeT).ToString()));
+     		 PlayerPrefs.SetString("16",DeEnCryp.Md5XSum("16",(int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("16").ToString()))+hostfeeT).ToString()));
            // A timed-out fight with one player refunds the auto-fight, learn-style and host fees.
            // Each refund has its own flag, so it is paid once.
            if(cntplayers==1 && Duration==0)
@@ -230,9 +230,9 @@ public partial class AB : MonoBehaviour
 		WallChangePic();
 		// The stake is always cleared. Key "17" is cleared only online, because the offline
 		// sequence bonus reads it across fights.
-		PlayerPrefs.SetString("22",DeEnCrypJ.Md5XSum("22","0"));
+		PlayerPrefs.SetString("22",DeEnCryp.Md5XSum("22","0"));
 		DeductionBonus=0;
-		if(!PhotonNetworkofflineMode) PlayerPrefs.SetString("17",DeEnCrypJ.Md5XSum("17","0"));
+		if(!PhotonNetworkofflineMode) PlayerPrefs.SetString("17",DeEnCryp.Md5XSum("17","0"));
 		Blb_CoinMainProcess=false;
 		string VSST=null;
 		if(GUIFIGHTERSX) VSST=GUIFIGHTERSX.guiText.text;

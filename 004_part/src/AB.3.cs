@@ -25,28 +25,28 @@ public partial class AB: MonoBehaviour {
 		string strName; strName = string.Empty;
                                     switch(opp) {
                                                     case "Ms. J.":
-                                                                        strName = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("29").ToString());
+                                                                        strName = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("29").ToString());
                                                                         break;
                                                     case "Mr. M.":
-                                                                        strName = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("28").ToString());
+                                                                        strName = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("28").ToString());
                                                                         break;
                                                     case "Mr. T.":
-                                                                        strName = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("26").ToString());
+                                                                        strName = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("26").ToString());
                                                                         break;
                                                     case "Mr. B.":
-                                                                        strName = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("14").ToString());
+                                                                        strName = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("14").ToString());
                                                                         break;
                                                     case "Mr. R.":
-                                                                        strName = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("75").ToString());
+                                                                        strName = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("75").ToString());
                                                                         break;
                                                     case "Ms. A.":
-                                                                        strName = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("12").ToString());
+                                                                        strName = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("12").ToString());
                                                                         break;
                                                     case "Mr. D.":
-                                                                        strName = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("76").ToString());
+                                                                        strName = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("76").ToString());
                                                                         break;
                                                     case "Ms. I.":
-                                                                        strName = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("97").ToString());
+                                                                        strName = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("97").ToString());
                                                                         break;
                                                     default:
                                                                         break;
@@ -332,7 +332,7 @@ public partial class AB: MonoBehaviour {
 		}
 	}
 	public virtual void Start() {
-		mx = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("200")));
+		mx = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("200")));
 		StartCoroutine_Auto(WWWChamPic());
 		StartCoroutine_Auto(WWWChamPic1());
 
@@ -377,10 +377,10 @@ public partial class AB: MonoBehaviour {
 			CamRecReplayClose();
 
 		TxtGUItimer = GameObject.Find("GUItimer").guiText;
-		Injured1 = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("117")));
-		Injured2 = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("118")));
-		Injured3 = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("119")));
-		SecWait = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("111")));
+		Injured1 = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("117")));
+		Injured2 = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("118")));
+		Injured3 = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("119")));
+		SecWait = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("111")));
 		// The game runs at triple speed from here on, which is why later waits and repeats are
 		// multiplied by Time.timeScale.
 		Time.timeScale = 3;
@@ -423,12 +423,12 @@ public partial class AB: MonoBehaviour {
 			guiPICAXLoss.active = false;
 		}
 
-		CoinB = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("23")));
+		CoinB = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("23")));
 		CoinA = CoinB;
 		// Snoc is kept as 17 times the coin count.
 		Snoc = CoinB * 17;
-		User = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("User"));
-		Opp = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("Opp"));
+		User = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("User"));
+		Opp = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("Opp"));
 		IntLevel = int.Parse(LevelOrg(Opp));
 		prop.guiText.text = Opp + " (" + LevelSt(IntLevel) + ") / coins (c.): " + CoinB.ToString() + string.Empty;
 		MoneyRefresh(CoinB.ToString());
@@ -459,7 +459,7 @@ public partial class AB: MonoBehaviour {
 		int j = 0;
 		GUICODEX = GameObject.Find("GUICODE");
 		GUICODEX.guiText.text = string.Empty;
-		j = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("17").ToString()));
+		j = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("17").ToString()));
 		if (!PhotonNetworkofflineMode) {
 					// In a tournament, the fight ID text is replaced.
 					if (tournamentID > 0) gameCode = "...";
@@ -467,7 +467,7 @@ public partial class AB: MonoBehaviour {
                                         GUICODEX.guiText.text = string.Empty + "FIGHT ID: " +
                                     gameCode;
 
-                                    i = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("122").ToString()));
+                                    i = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("122").ToString()));
                                     // The else below pairs with the tournament-bonus check. With
                                     // any bonus and no tournament bonus, the line shows "BONUS:
                                     // j+i". With neither i nor j above 0, no bonus line is
@@ -498,9 +498,9 @@ public partial class AB: MonoBehaviour {
                                 Site + ")";
                                 if (LevelUpOff || SeqFightOff) {
                                     
-                                    var k = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("159")));
+                                    var k = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("159")));
                                     int l; l = 0;
-                                    if(LevelUpOff) l = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("126"))); else l = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("127")));
+                                    if(LevelUpOff) l = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("126"))); else l = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("127")));
                                     // The fight number counts up from l and k. For example, l = 10
                                     // and k = 4 shows "FIGHT#7/10".
                                     GUICODEX.guiText.text = GUICODEX.guiText.text + "(FIGHT#" + (l -
@@ -517,10 +517,10 @@ public partial class AB: MonoBehaviour {
                                 }
                             }
                             if (tournamentID > 0) {
-			EndRoundTour = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("18")));
-			CurrentEndRoundTour = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("31")));
+			EndRoundTour = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("18")));
+			CurrentEndRoundTour = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("31")));
 			GUICODEX.guiText.text = GUICODEX.guiText.text + " TOUR." + "'" + "'"
-			+ DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("95")) + "'" + "'" + " FIGHT#"
+			+ DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("95")) + "'" + "'" + " FIGHT#"
 			+ CurrentEndRoundTour.ToString() + "/" + EndRoundTour.ToString();
 		}
 		Watchface();

@@ -60,7 +60,7 @@ public partial class AB : UnityEngine.MonoBehaviour
             }
             // The balance is stored under key "23" through Md5XSum, the same wrapper used for
             // every other value saved here.
-            PlayerPrefs.SetString("23", DeEnCrypJ.Md5XSum("23", CoinB.ToString()));
+            PlayerPrefs.SetString("23", DeEnCryp.Md5XSum("23", CoinB.ToString()));
             // The blink runs only when the balance actually changed since the last refresh, so
             // repeated refreshes with the same value stay quiet.
             if (CoinA != CoinB)
@@ -100,27 +100,27 @@ public partial class AB : UnityEngine.MonoBehaviour
         WWWForm form = null;
         form = new WWWForm();
         form.AddField("kind", "3");
-        form.AddField("tourid", DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("25").ToString()));
-        form.AddField("playerid", DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("33").ToString()));
+        form.AddField("tourid", DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("25").ToString()));
+        form.AddField("playerid", DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("33").ToString()));
         form.AddField("win", winvar.ToString());
         form.AddField("atSec", Duration.ToString());
-        form.AddField("round", DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("31").ToString()));
-        form.AddField("playername", DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("94").ToString()));
-        form.AddField("opponent", DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("13").ToString()));
-        form.AddField("roundplus", (int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("31").ToString())) + 1).ToString());
+        form.AddField("round", DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("31").ToString()));
+        form.AddField("playername", DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("94").ToString()));
+        form.AddField("opponent", DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("13").ToString()));
+        form.AddField("roundplus", (int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("31").ToString())) + 1).ToString());
         form.AddField("opponentid", OppIDSt);
         form.AddField("character", MainCharacter);
         form.AddField("point", TotalPointX.ToString());
-        form.AddField("kt", DeEnCrypJ.phpEn(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("33").ToString()) + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("25").ToString()) + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("31").ToString())));
+        form.AddField("kt", DeEnCryp.phpEn(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("33").ToString()) + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("25").ToString()) + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("31").ToString())));
         // The result is saved locally before the request. Key "39" is set to "1" here and cleared
         // only when the server answers OKAY, so a failed or unreadable reply leaves it at "1".
-        PlayerPrefs.SetString("34", DeEnCrypJ.Md5XSum("34", winvar.ToString()));
-        PlayerPrefs.SetString("35", DeEnCrypJ.Md5XSum("35", Duration.ToString()));
-        PlayerPrefs.SetString("92", DeEnCrypJ.Md5XSum("92", OppIDSt));
-        PlayerPrefs.SetString("37", DeEnCrypJ.Md5XSum("37", (int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("31").ToString())) + 1).ToString()));
-        PlayerPrefs.SetString("151", DeEnCrypJ.Md5XSum("151", MainCharacter));
-        PlayerPrefs.SetString("153", DeEnCrypJ.Md5XSum("153", TotalPointX.ToString()));
-        PlayerPrefs.SetString("39", DeEnCrypJ.Md5XSum("39", "1"));
+        PlayerPrefs.SetString("34", DeEnCryp.Md5XSum("34", winvar.ToString()));
+        PlayerPrefs.SetString("35", DeEnCryp.Md5XSum("35", Duration.ToString()));
+        PlayerPrefs.SetString("92", DeEnCryp.Md5XSum("92", OppIDSt));
+        PlayerPrefs.SetString("37", DeEnCryp.Md5XSum("37", (int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("31").ToString())) + 1).ToString()));
+        PlayerPrefs.SetString("151", DeEnCryp.Md5XSum("151", MainCharacter));
+        PlayerPrefs.SetString("153", DeEnCryp.Md5XSum("153", TotalPointX.ToString()));
+        PlayerPrefs.SetString("39", DeEnCryp.Md5XSum("39", "1"));
         RS1A = "";
         WWW w = new WWW("http://fightserver.example/bb/touruserfight.php", form);
         yield return w;
@@ -151,8 +151,8 @@ public partial class AB : UnityEngine.MonoBehaviour
         if (RS1A == "OKAY")
         {
             print("OK PASSED!!!");
-            PlayerPrefs.SetString("39", DeEnCrypJ.Md5XSum("39", "0"));
-            PlayerPrefs.SetString("87", DeEnCrypJ.Md5XSum("87", "0"));
+            PlayerPrefs.SetString("39", DeEnCryp.Md5XSum("39", "0"));
+            PlayerPrefs.SetString("87", DeEnCryp.Md5XSum("87", "0"));
         }
         blb_run2 = false;
     }
@@ -168,7 +168,7 @@ public partial class AB : UnityEngine.MonoBehaviour
             yield break;
         }
         blb_run22x = true;
-        string v6x = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("601"));
+        string v6x = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("601"));
         string m_LocalFileName = Application.persistentDataPath + "/BBVS_userpic/" + v6x;
         // The file name comes from saved data, so names that resolve outside the picture folder
         // are refused before any file access.
@@ -229,7 +229,7 @@ public partial class AB : UnityEngine.MonoBehaviour
             yield break;
         }
         blb_run22xx = true;
-        string v6x = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("602"));
+        string v6x = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("602"));
         string m_LocalFileName = Application.persistentDataPath + "/BBVS_userpic/" + v6x;
         if (!IsPathInsideFolder(Application.persistentDataPath + "/BBVS_userpic/", m_LocalFileName))
         {
@@ -440,15 +440,15 @@ public partial class AB : UnityEngine.MonoBehaviour
             }
             else if (LevelUpOff || SeqFightOff)
             {
-                int tStart = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("159")));
+                int tStart = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("159")));
                 int tEnd = default(int);
                 if (LevelUpOff)
                 {
-                    tEnd = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("126")));
+                    tEnd = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("126")));
                 }
                 else
                 {
-                    tEnd = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("127")));
+                    tEnd = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("127")));
                 }
                 // The player returns to the menu unless this fight was won (WinInt 1) and tStart
                 // is above 1.
@@ -547,24 +547,24 @@ public partial class AB : UnityEngine.MonoBehaviour
                     else
                         GUIFIGHTERSX.guiText.text = ".LOADING.";
                 }
-                SecWait = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("111")));
+                SecWait = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("111")));
                 Blb_CoinMainProcess = true;
-                hostfeeT = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("19").ToString()));
+                hostfeeT = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("19").ToString()));
                 // A negative host fee in a tournament is moved into key "16". Subtracting it
                 // raises that value by its magnitude; for example, -20 adds 20. "19" is then
                 // zeroed, so the deduction below subtracts 0.
                 if (tournamentID > 0 && hostfeeT < 0)
                 {
-                    PlayerPrefs.SetString("16", DeEnCrypJ.Md5XSum("16", (int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("16").ToString())) - hostfeeT).ToString()));
-                    PlayerPrefs.SetString("19", DeEnCrypJ.Md5XSum("19", "0"));
+                    PlayerPrefs.SetString("16", DeEnCryp.Md5XSum("16", (int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("16").ToString())) - hostfeeT).ToString()));
+                    PlayerPrefs.SetString("19", DeEnCryp.Md5XSum("19", "0"));
                 }
-                CoinB -= int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("19")).ToString());
+                CoinB -= int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("19")).ToString());
                 MoneyRefresh(CoinB.ToString());
                 // "19" is zeroed after use so the fee is deducted only once.
-                PlayerPrefs.SetString("19", DeEnCrypJ.Md5XSum("19", "0"));
-                PlayerPrefs.SetString("22", DeEnCrypJ.Md5XSum("22", DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("122"))));
-                DeductionBonus = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("22")).ToString());
-                PlayerPrefs.SetString("122", DeEnCrypJ.Md5XSum("122", "0"));
+                PlayerPrefs.SetString("19", DeEnCryp.Md5XSum("19", "0"));
+                PlayerPrefs.SetString("22", DeEnCryp.Md5XSum("22", DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("122"))));
+                DeductionBonus = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("22")).ToString());
+                PlayerPrefs.SetString("122", DeEnCryp.Md5XSum("122", "0"));
                 Blb_CoinMainProcess = false;
                 // Placeholder tournament results are written now: a loss ("-1"), an abnormal-quit
                 // opponent and flag "39". Later writes in the first timed second and in WWWTourNow
@@ -572,15 +572,15 @@ public partial class AB : UnityEngine.MonoBehaviour
                 if (tournamentID > 0)
                 {
                     IntLevel = Level;
-                    PlayerPrefs.SetString("34", DeEnCrypJ.Md5XSum("34", "-1"));
-                    PlayerPrefs.SetString("35", DeEnCrypJ.Md5XSum("35", Duration.ToString()));
-                    PlayerPrefs.SetString("37", DeEnCrypJ.Md5XSum("37", int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("31").ToString())).ToString()));
-                    PlayerPrefs.SetString("39", DeEnCrypJ.Md5XSum("39", "1"));
-                    PlayerPrefs.SetString("13", DeEnCrypJ.Md5XSum("13", "_'' abnormal-quit! '' "));
-                    PlayerPrefs.SetString("94", DeEnCrypJ.Md5XSum("94", "_"));
-                    PlayerPrefs.SetString("92", DeEnCrypJ.Md5XSum("92", "0"));
-                    PlayerPrefs.SetString("151", DeEnCrypJ.Md5XSum("151", MainCharacter));
-                    PlayerPrefs.SetString("153", DeEnCrypJ.Md5XSum("153", TotalPointX.ToString()));
+                    PlayerPrefs.SetString("34", DeEnCryp.Md5XSum("34", "-1"));
+                    PlayerPrefs.SetString("35", DeEnCryp.Md5XSum("35", Duration.ToString()));
+                    PlayerPrefs.SetString("37", DeEnCryp.Md5XSum("37", int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("31").ToString())).ToString()));
+                    PlayerPrefs.SetString("39", DeEnCryp.Md5XSum("39", "1"));
+                    PlayerPrefs.SetString("13", DeEnCryp.Md5XSum("13", "_'' abnormal-quit! '' "));
+                    PlayerPrefs.SetString("94", DeEnCryp.Md5XSum("94", "_"));
+                    PlayerPrefs.SetString("92", DeEnCryp.Md5XSum("92", "0"));
+                    PlayerPrefs.SetString("151", DeEnCryp.Md5XSum("151", MainCharacter));
+                    PlayerPrefs.SetString("153", DeEnCryp.Md5XSum("153", TotalPointX.ToString()));
                 }
                 if ((bool)guiPICAX)
                 {
@@ -638,25 +638,25 @@ public partial class AB : UnityEngine.MonoBehaviour
                 {
                     moneyfirst1 = true;
                     InvokeRepeating("StageCenterBlink", 0, 0.1f * Time.timeScale);
-                    SecWait = int.Parse(DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("112")));
+                    SecWait = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("112")));
                     wall.renderer.material.mainTextureOffset = new Vector2(0, 0);
                     wall.renderer.material.mainTextureScale = new Vector2(1, 1);
                     Blb_CoinMainProcess = true;
-                    PlayerPrefs.SetString("09", DeEnCrypJ.Md5XSum("09", "1"));
+                    PlayerPrefs.SetString("09", DeEnCryp.Md5XSum("09", "1"));
                     if (tournamentID > 0)
                     {
                         IntLevel = Level;
                         if (!RightControl)
                         {
-                            PlayerPrefs.SetString("13", DeEnCrypJ.Md5XSum("13", OrgFighterNameB + " (" + OrgFighterPlaceB + ")"));
-                            PlayerPrefs.SetString("94", DeEnCrypJ.Md5XSum("94", OrgFighterNameA + " (" + OrgFighterPlaceA + ")"));
-                            PlayerPrefs.SetString("92", DeEnCrypJ.Md5XSum("92", OppIDSt));
+                            PlayerPrefs.SetString("13", DeEnCryp.Md5XSum("13", OrgFighterNameB + " (" + OrgFighterPlaceB + ")"));
+                            PlayerPrefs.SetString("94", DeEnCryp.Md5XSum("94", OrgFighterNameA + " (" + OrgFighterPlaceA + ")"));
+                            PlayerPrefs.SetString("92", DeEnCryp.Md5XSum("92", OppIDSt));
                         }
                         else
                         {
-                            PlayerPrefs.SetString("94", DeEnCrypJ.Md5XSum("94", OrgFighterNameB + " (" + OrgFighterPlaceB + ")"));
-                            PlayerPrefs.SetString("13", DeEnCrypJ.Md5XSum("13", OrgFighterNameA + " (" + OrgFighterPlaceA + ")"));
-                            PlayerPrefs.SetString("92", DeEnCrypJ.Md5XSum("92", OppIDSt));
+                            PlayerPrefs.SetString("94", DeEnCryp.Md5XSum("94", OrgFighterNameB + " (" + OrgFighterPlaceB + ")"));
+                            PlayerPrefs.SetString("13", DeEnCryp.Md5XSum("13", OrgFighterNameA + " (" + OrgFighterPlaceA + ")"));
+                            PlayerPrefs.SetString("92", DeEnCryp.Md5XSum("92", OppIDSt));
                         }
                     }
                     TxtResultPoint.alignment = TextAlignment.Center;

@@ -125,7 +125,7 @@ public partial class AB : MonoBehaviour
 						if (ep.OppIDSt.Trim() != "0")
 						{
 							dy.AddField("userid", ep.OppIDSt.Trim());
-							dy.AddField("kt", DeEnCrypJ.phpEn(ep.OppIDSt.Trim()));
+							dy.AddField("kt", DeEnCryp.phpEn(ep.OppIDSt.Trim()));
 							eo = new WWW("http://game-server.example/stats/userinfo.php", dy);
 							return Yield(2, eo);
 						}
@@ -137,17 +137,17 @@ public partial class AB : MonoBehaviour
 				// column and the opponent's reply fills dl..dv. With it, the columns are reversed.
 				if (!ep.RightControl)
 				{
-					da = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("173"));
+					da = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("173"));
 					// The join value is cut to 10 characters, so a longer stored value shows only
 					// its first 10.
 					if (da.Length > 10)
 					{
 						da = da.Substring(0, 10);
 					}
-					db = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("172"));
-					dc = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("171"));
-					dd = "(" + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("170")) + ") " + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("169")) + "/" + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("164")) + " - " + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("162")) + " - " + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("168")) + "/" + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("166"));
-					de = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("160"));
+					db = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("172"));
+					dc = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("171"));
+					dd = "(" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("170")) + ") " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("169")) + "/" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("164")) + " - " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("162")) + " - " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("168")) + "/" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("166"));
+					de = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("160"));
 					dl = ec;
 					if (dl.Length > 10)
 					{
@@ -176,15 +176,15 @@ public partial class AB : MonoBehaviour
 				}
 				else
 				{
-					dl = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("173"));
+					dl = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("173"));
 					if (dl.Length > 10)
 					{
 						dl = dl.Substring(0, 10);
 					}
-					dm = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("172"));
-					dn = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("171"));
-					dp = "(" + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("170")) + ") " + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("169")) + "/" + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("164")) + " - " + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("162")) + " - " + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("168")) + "/" + DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("166"));
-					dq = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("160"));
+					dm = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("172"));
+					dn = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("171"));
+					dp = "(" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("170")) + ") " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("169")) + "/" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("164")) + " - " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("162")) + " - " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("168")) + "/" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("166"));
+					dq = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("160"));
 					da = ec;
 					if (da.Length > 10)
 					{

@@ -120,10 +120,10 @@ public partial class AB : MonoBehaviour
 						// The stored values for keys "17" and "22" are added up, and the sum is
 						// put on key "16" only while it is below 60; for example 25 + 20 = 45 is
 						// added, while 40 + 25 = 65 adds nothing.
-						HpMss = int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("17").ToString() ) ) +
-						int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("22").ToString() ) );
+						HpMss = int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("17").ToString() ) ) +
+						int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("22").ToString() ) );
 						if( HpMss < 60 )
-							PlayerPrefs.SetString("16", DeEnCrypJ.Md5XSum("16", (int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("16").ToString() ) )  + HpMss).ToString() ) );
+							PlayerPrefs.SetString("16", DeEnCryp.Md5XSum("16", (int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("16").ToString() ) )  + HpMss).ToString() ) );
 
 						LearnStyleOkDone = true;
 						if(LevelUp) //save this every upper belt from online-agent
@@ -143,7 +143,7 @@ public partial class AB : MonoBehaviour
 					 	// Key "159" works as a one-time flag for offline progress: it is consumed
 					 	// (set to "0") once the level or win has been counted, so a later round
 					 	// gives nothing until it is set again.
-					 	if( int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("159") ) ) == 1 ) //activatelvl
+					 	if( int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("159") ) ) == 1 ) //activatelvl
 					 	{
 							if( Level >= IntLevel )
 							{
@@ -151,20 +151,20 @@ public partial class AB : MonoBehaviour
 								SaveLevel();
 							}
 							prop.guiText.text = Opp +" ("+ LevelSt( IntLevel )+") / coins (c.): "+ CoinB.ToString()+"";
-							PlayerPrefs.SetString("159", DeEnCrypJ.Md5XSum("159", "0") );
+							PlayerPrefs.SetString("159", DeEnCryp.Md5XSum("159", "0") );
 							var_159_int = 0;
 						}
 					}
 					else if( SeqFightOff ) //save this every win once in offline mode
 					{
-					 	if( int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("159") ) ) == 1 ) //activatefought
+					 	if( int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("159") ) ) == 1 ) //activatefought
 					 	{
-							HpMss = int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("17").ToString() ) );
+							HpMss = int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("17").ToString() ) );
 							if( HpMss < 60 )
-							PlayerPrefs.SetString("16", DeEnCrypJ.Md5XSum("16", (int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("16").ToString() ) )  + HpMss).ToString() ) );
+							PlayerPrefs.SetString("16", DeEnCryp.Md5XSum("16", (int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("16").ToString() ) )  + HpMss).ToString() ) );
 
 							LearnStyleOkDone = true;
-							PlayerPrefs.SetString("159", DeEnCrypJ.Md5XSum("159", "0") );
+							PlayerPrefs.SetString("159", DeEnCryp.Md5XSum("159", "0") );
 							var_159_int = 0;
 						}
 					}
@@ -192,12 +192,12 @@ public partial class AB : MonoBehaviour
 					if( PhotonNetworkofflineMode )
 						if( LevelUpOff || SeqFightOff )
 						{
-							PlayerPrefs.SetString("159", DeEnCrypJ.Md5XSum("159", "0") );
+							PlayerPrefs.SetString("159", DeEnCryp.Md5XSum("159", "0") );
 							var_159_int = 0;
 						}
 						
 					// A loss takes away the amount stored under key "22" from the coins.
-					CoinB -= int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("22").ToString() ) );
+					CoinB -= int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("22").ToString() ) );
 					MoneyRefresh( CoinB.ToString() );
 					if( KO && Stt == String.Empty )
 						StartCoroutine_Auto( WWWTourNow( -2 ) );
@@ -216,7 +216,7 @@ public partial class AB : MonoBehaviour
 				WinInt=2;
  				if( !RightControl ) //lost2_point_a
 				{
-						CoinB -= int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("22").ToString() ) );
+						CoinB -= int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("22").ToString() ) );
 						MoneyRefresh( CoinB.ToString() );
 						if( KO && Stt == String.Empty )
 							StartCoroutine_Auto( WWWTourNow( -2 ) );
@@ -227,10 +227,10 @@ public partial class AB : MonoBehaviour
 				}
 				else //win2_point_a
 				{
-					HpMss = int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("17").ToString() ) ) +
-					int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("22").ToString() ) );
+					HpMss = int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("17").ToString() ) ) +
+					int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("22").ToString() ) );
 					if( HpMss < 60 )
-						PlayerPrefs.SetString("16", DeEnCrypJ.Md5XSum("16", (int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("16").ToString() ) )  + HpMss).ToString() ) );
+						PlayerPrefs.SetString("16", DeEnCryp.Md5XSum("16", (int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("16").ToString() ) )  + HpMss).ToString() ) );
 
 					LearnStyleOkDone = true;
 					if(LevelUp) //save this every upper belt
@@ -267,13 +267,13 @@ public partial class AB : MonoBehaviour
 		 		if( PhotonNetworkofflineMode )//save value of bonus from challenged=off
 					if( LevelUpOff || SeqFightOff )
 					{
-						 PlayerPrefs.SetString("159", DeEnCrypJ.Md5XSum("159", "0") );
+						 PlayerPrefs.SetString("159", DeEnCryp.Md5XSum("159", "0") );
 						 var_159_int = 0;
 					}
 
 		 		// A negative host fee in a tournament is added to key "16", which lowers it.
 		 		if( tournamentID > 0 && hostfeeT < 0)
-					PlayerPrefs.SetString("16", DeEnCrypJ.Md5XSum("16", (int.Parse( DeEnCrypJ.DeMd5XXSum( PlayerPrefs.GetString("16").ToString() ) )  + hostfeeT).ToString() ) );
+					PlayerPrefs.SetString("16", DeEnCryp.Md5XSum("16", (int.Parse( DeEnCryp.DeMd5XXSum( PlayerPrefs.GetString("16").ToString() ) )  + hostfeeT).ToString() ) );
 
 					//reset all putback in draw or match fighter challenge
 					if( cntplayers == 1 && Duration == 0 )
@@ -306,10 +306,10 @@ public partial class AB : MonoBehaviour
 			WallChangePic();
 			// Key "22" and DeductionBonus are reset after every result, so the next round starts
 			// with no stake; online, key "17" is reset as well.
-			PlayerPrefs.SetString("22", DeEnCrypJ.Md5XSum("22", "0")  );
+			PlayerPrefs.SetString("22", DeEnCryp.Md5XSum("22", "0")  );
 			DeductionBonus = 0;
 		 	if( !PhotonNetworkofflineMode )
-			PlayerPrefs.SetString("17", DeEnCrypJ.Md5XSum("17", "0")  );
+			PlayerPrefs.SetString("17", DeEnCryp.Md5XSum("17", "0")  );
 
 		 	Blb_CoinMainProcess=false;
 

@@ -316,7 +316,7 @@ public virtual IEnumerator SwitchFightingStyle(string x) {
 		GameObject GuiProp = GameObject.Find("guiInfo");	
 	
 		string xx = null;
-		string  st = DeEnCrypJ.DeMd5XXSum(DeEnCrypJ.DataOfFighterStyle(Opp));
+		string  st = DeEnCryp.DeMd5XXSum(DeEnCryp.DataOfFighterStyle(Opp));
 		
 		// Each saved entry ends with "~" (see SaveStyle), so the last element of the split is
 		// always empty. For example, "2~5~" splits to ["2","5",""].
@@ -366,28 +366,28 @@ public virtual void SaveStyle() {
         // This appends the learned style plus "~" to the decoded list and stores it again. That
         // keeps the trailing "~" format that SwitchFightingStyle relies on. The keys 777 to 784
         // must stay in step with DataOfFighterStyleByTag.
-        PlayerPrefs.SetString("777",DeEnCrypJ.Md5XSum("777"  ,DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("777")) + LearnStyleSt + "~"));
+        PlayerPrefs.SetString("777",DeEnCryp.Md5XSum("777"  ,DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("777")) + LearnStyleSt + "~"));
 		break;
 		case "Mr. M.":
-        PlayerPrefs.SetString("778",DeEnCrypJ.Md5XSum("778"  ,DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("778")) + LearnStyleSt + "~"));
+        PlayerPrefs.SetString("778",DeEnCryp.Md5XSum("778"  ,DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("778")) + LearnStyleSt + "~"));
 		break;
 		case "Mr. T.":
-        PlayerPrefs.SetString("779",DeEnCrypJ.Md5XSum("779"  ,DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("779")) + LearnStyleSt + "~"));
+        PlayerPrefs.SetString("779",DeEnCryp.Md5XSum("779"  ,DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("779")) + LearnStyleSt + "~"));
 		break;
 		case "Mr. B.":
-        PlayerPrefs.SetString("780",DeEnCrypJ.Md5XSum("780"  ,DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("780")) + LearnStyleSt + "~"));
+        PlayerPrefs.SetString("780",DeEnCryp.Md5XSum("780"  ,DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("780")) + LearnStyleSt + "~"));
 		break;
 		case "Mr. R.":
-        PlayerPrefs.SetString("781",DeEnCrypJ.Md5XSum("781"  ,DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("781")) + LearnStyleSt + "~"));
+        PlayerPrefs.SetString("781",DeEnCryp.Md5XSum("781"  ,DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("781")) + LearnStyleSt + "~"));
 		break;
 		case "Ms. A.":
-        PlayerPrefs.SetString("782",DeEnCrypJ.Md5XSum("782"  ,DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("782")) + LearnStyleSt + "~"));
+        PlayerPrefs.SetString("782",DeEnCryp.Md5XSum("782"  ,DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("782")) + LearnStyleSt + "~"));
 		break;
 		case "Mr. D.":
-        PlayerPrefs.SetString("783",DeEnCrypJ.Md5XSum("783"  ,DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("783")) + LearnStyleSt + "~"));
+        PlayerPrefs.SetString("783",DeEnCryp.Md5XSum("783"  ,DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("783")) + LearnStyleSt + "~"));
 		break;	
 		case "Ms. I.":
-        PlayerPrefs.SetString("784",DeEnCrypJ.Md5XSum("784"  ,DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("784")) + LearnStyleSt + "~"));
+        PlayerPrefs.SetString("784",DeEnCryp.Md5XSum("784"  ,DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("784")) + LearnStyleSt + "~"));
 		break;	
 		// Unknown opponents save nothing.
 		default:
@@ -554,7 +554,7 @@ public virtual IEnumerator ShowInfoOfStage() {
 
 		WWWForm form = new WWWForm();
 		form.AddField("stage", StageSt);
-		form.AddField("kt", DeEnCrypJ.phpEn(StageSt));
+		form.AddField("kt", DeEnCryp.phpEn(StageSt));
 		WWW w = new WWW("http://game-server.example/bb/tourcham.php", form); 
 		yield return w;
         string RSUser = string.Empty; string RS1User = string.Empty;
@@ -625,7 +625,7 @@ public virtual IEnumerator LikeThisOpp() {
 		
 		WWWForm form = new WWWForm();
 		form.AddField("userid", OppIDSt);
-		form.AddField("kt", DeEnCrypJ.phpEn(OppIDSt));
+		form.AddField("kt", DeEnCryp.phpEn(OppIDSt));
 		WWW w = new WWW("http://game-server.example/bb/likeu.php", form); 
 		// The server reply is neither read nor checked.
 		yield return w;
@@ -637,4 +637,131 @@ public virtual void ShowInfoFighterOff() {
 }
 	
 
+}
+
+public partial class AB
+{
+	internal sealed partial class j
+	{
+		internal AB owner;
+
+		public j(AB self_)
+		{
+			owner = self_;
+		}
+
+		public override System.Collections.Generic.IEnumerator<WWW> GetEnumerator()
+		{
+			return new k(owner);
+		}
+
+		internal sealed partial class k
+		{
+			internal string cy, cz, da, db, dc, dd, de, df, dg, dh, di, dj, dk, dl, dm, dn, dp, dq, dr, ds, dt, du, dv;
+			internal string[] dw, dx;
+			internal WWWForm dy;
+			internal string dz, ea, eb, ec, ed, ee, ef, eg, eh, ei, ej, ek, el, em, en;
+			internal WWW eo;
+			internal AB ep;
+
+			public k(AB self_)
+			{
+				ep = self_;
+			}
+		}
+	}
+
+	/// <summary>
+	/// Stores IntLevel as the level of the fighter Opp, under the same name-to-key table as LevelOrg.
+	/// </summary>
+	public virtual void SaveLevel()
+	{
+		switch (Opp)
+		{
+		case "Ms. J.": PlayerPrefs.SetString("29", DeEnCryp.Md5XSum("29", IntLevel.ToString())); break;
+		case "Mr. M.": PlayerPrefs.SetString("28", DeEnCryp.Md5XSum("28", IntLevel.ToString())); break;
+		case "Mr. T.": PlayerPrefs.SetString("26", DeEnCryp.Md5XSum("26", IntLevel.ToString())); break;
+		case "Mr. B.": PlayerPrefs.SetString("14", DeEnCryp.Md5XSum("14", IntLevel.ToString())); break;
+		case "Mr. R.": PlayerPrefs.SetString("75", DeEnCryp.Md5XSum("75", IntLevel.ToString())); break;
+		case "Ms. A.": PlayerPrefs.SetString("12", DeEnCryp.Md5XSum("12", IntLevel.ToString())); break;
+		case "Mr. D.": PlayerPrefs.SetString("76", DeEnCryp.Md5XSum("76", IntLevel.ToString())); break;
+		case "Ms. I.": PlayerPrefs.SetString("97", DeEnCryp.Md5XSum("97", IntLevel.ToString())); break;
+		}
+	}
+
+	/// <summary>The bell that ends the fight: two strokes of the end clip.</summary>
+	public virtual IEnumerator PlayClong()
+	{
+		SayX(998);
+		yield return new WaitForSeconds(0.5f * Time.timeScale);
+		SayX(998);
+	}
+
+	/// <summary>The winner's cheer (AB.5.cs t/u).</summary>
+	public virtual IEnumerator CongratulationWinner()
+	{
+		return new t(this).GetEnumerator();
+	}
+
+	/// <summary>The fighter info panel (AB.5.cs j/k).</summary>
+	public virtual IEnumerator ShowInfoFighter()
+	{
+		return new j(this).GetEnumerator();
+	}
+
+	/// <summary>Grows the fighters' portraits and slides them in, or hides them (AB.5.cs l/m).</summary>
+	public virtual IEnumerator ShowPicFighter(bool showAll)
+	{
+		return new l(showAll, this).GetEnumerator();
+	}
+
+	/// <summary>Shows or hides the fighters' names under the portraits.</summary>
+	public virtual void ShowAllPlayer()
+	{
+		if (GUIFIGHTERSX) GUIFIGHTERSX.guiText.enabled = true;
+	}
+
+	public virtual void ShowOffAllPlayer()
+	{
+		if (GUIFIGHTERSX) GUIFIGHTERSX.guiText.enabled = false;
+	}
+
+	/// <summary>Puts the winner's picture on the stage wall once the fight is decided.</summary>
+	public virtual void WallChangePic()
+	{
+		WallPicWinner = Win1 && !Win2 ? WallFighterA : Win2 && !Win1 ? WallFighterB : WallPicCham;
+		if (wall && wall.renderer && WallPicWinner) wall.renderer.material.mainTexture = WallPicWinner;
+	}
+
+	/// <summary>Raises (1) or lowers (2) the backdrop of the result board.</summary>
+	public virtual void BckUPDOWN(int x)
+	{
+		GameObject back = GameObject.Find("b_gui3");
+		if (back) back.SendMessage(x == 1 ? "SizePopIn" : "SizePopOut", SendMessageOptions.DontRequireReceiver);
+	}
+
+	internal sealed partial class t
+	{
+		internal sealed partial class u
+		{
+			// The congratulation call, then the crowd's applause.
+			public override bool MoveNext()
+			{
+				switch (_state)
+				{
+					case 1:
+						return false;
+					case 2:
+						gi.SayX(8);
+						return Yield(3, new WaitForSeconds(2f * Time.timeScale));
+					case 3:
+						gi.SayX(9);
+						YieldDefault(1);
+						return false;
+					default:
+						return Yield(2, new WaitForSeconds(1f * Time.timeScale));
+				}
+			}
+		}
+	}
 }

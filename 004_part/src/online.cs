@@ -58,10 +58,10 @@ public class online : MonoBehaviour
 								if (GUILayout.Button ("BBVS sent " + xxamt + " coin(s), TAP ME to tranfer to your ''Bonus''" , GUILayout.Height (50 * SR) , GUILayout.Width (420 * SR)))
 								{
 									Instantiate (Resources.Load ("SndTick"),transform.position,transform.rotation);
-									PlayerPrefs.SetString ("16",DeEnCrypJ.Md5XSum ("16",(int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("16").ToString ()))+int.Parse(DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("38")))).ToString ()));
+									PlayerPrefs.SetString ("16",DeEnCryp.Md5XSum ("16",(int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("16").ToString ()))+int.Parse(DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("38")))).ToString ()));
 									GameObject.Find ("btn_menuBonusShop").SendMessage("ShowinfoB");
 									xxamt = 0;
-									PlayerPrefs.SetString ("38",DeEnCrypJ.Md5XSum ("38","0"));
+									PlayerPrefs.SetString ("38",DeEnCryp.Md5XSum ("38","0"));
 									blbBBVSsendyou = false;
 								}
 						
@@ -121,13 +121,13 @@ public class online : MonoBehaviour
 		
 		int xy;
 		int x;
-		x = int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("202")).ToString ()); 
-		xy = int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("203")).ToString ());
+		x = int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("202")).ToString ()); 
+		xy = int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("203")).ToString ());
 		
 		int xDelta = x0 - x;
 		if (xDelta > 60) {	
 			DuraaccumX = xDelta;
-			PlayerPrefs.SetString ("202", DeEnCrypJ.Md5XSum ("202", x0.ToString ()));
+			PlayerPrefs.SetString ("202", DeEnCryp.Md5XSum ("202", x0.ToString ()));
 		}
 		
 		int xDeltay = x0 - xy;
@@ -139,27 +139,27 @@ public class online : MonoBehaviour
 			int amtDaily5Min = 0;
 			
 			int levelupfee;
-			levelupfee = int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("48").ToString ())); 
+			levelupfee = int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("48").ToString ())); 
 			int firstbonus;
-			firstbonus = int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("41").ToString ())); 			
+			firstbonus = int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("41").ToString ())); 			
 			
 			
-			amtDaily = int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("43").ToString ())); // total coin daily bonus
+			amtDaily = int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("43").ToString ())); // total coin daily bonus
 			amtDaily5Min = Mathf.RoundToInt (amtDaily / 12.0f); // total coin daily for 5 min interval	
 			if (amtDaily5Min > 0) {
-				int moneyall = (int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("38"))) + int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("23"))) + int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("16"))));
+				int moneyall = (int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("38"))) + int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("23"))) + int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("16"))));
 				
 				if (moneyall < firstbonus) { // before get first bonus 
-					xxamt = int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("38"))) + amtDaily5Min;
+					xxamt = int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("38"))) + amtDaily5Min;
 					if (moneyall < levelupfee) xxamt += 1;
 					
 					if (xxamt > 0) {
-						PlayerPrefs.SetString ("38", DeEnCrypJ.Md5XSum ("38", xxamt.ToString ()));
+						PlayerPrefs.SetString ("38", DeEnCryp.Md5XSum ("38", xxamt.ToString ()));
 						blbBBVSsendyou = true;
 					}
 				}
 			} 
-			PlayerPrefs.SetString ("203", DeEnCrypJ.Md5XSum ("203", x0.ToString ()));
+			PlayerPrefs.SetString ("203", DeEnCryp.Md5XSum ("203", x0.ToString ()));
 		}
 	}
 	
@@ -186,16 +186,16 @@ public class online : MonoBehaviour
 		
 		if (Application.loadedLevelName == "bbmenuMainC") 
 		{
-			fNewVersion = float.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("61")));
-			fOldVersion = float.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("63")));
+			fNewVersion = float.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("61")));
+			fOldVersion = float.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("63")));
 			
-			xxamt = int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("38")));
+			xxamt = int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("38")));
 			if (xxamt > 0) blbBBVSsendyou = true;
 			StartCoroutine (Duraaccumf());
 		
-			x = int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("Online"))); // 0 or 1 (online or not)
-			ID = DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("21")); // userid
-			Msgtxt = DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("800"));
+			x = int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("Online"))); // 0 or 1 (online or not)
+			ID = DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("21")); // userid
+			Msgtxt = DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("800"));
 		
 			InvokeRepeating("ShowBBMsg",1,45);
 		}
@@ -228,7 +228,7 @@ public class online : MonoBehaviour
 			runOnlineblb = true;			
 	        WWWForm form = null;
 	        form = new WWWForm();
-	        form.AddField("kt", DeEnCrypJ.phpEn("$"));
+	        form.AddField("kt", DeEnCryp.phpEn("$"));
 			string ip;
 	        // Upload to a cgi script
 	        WWW w = new WWW(@"http://gameserver.example/bb/checkip.php", form);
@@ -256,11 +256,11 @@ public class online : MonoBehaviour
 
 	public IEnumerator BonusFanPage()
 	{	
-		if (int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("347"))) == 0 && blb_online == true) {
+		if (int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("347"))) == 0 && blb_online == true) {
 			  msgE5 = string.Empty;
 			
-			  PlayerPrefs.SetString ("347",DeEnCrypJ.Md5XSum ("347",(int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("347")))+1).ToString ()));
-		   PlayerPrefs.SetString ("16",DeEnCrypJ.Md5XSum ("16",(10+int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("16").ToString ()))).ToString ()));		  		
+			  PlayerPrefs.SetString ("347",DeEnCryp.Md5XSum ("347",(int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("347")))+1).ToString ()));
+		   PlayerPrefs.SetString ("16",DeEnCryp.Md5XSum ("16",(10+int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("16").ToString ()))).ToString ()));		  		
 			   GameObject.Find ("btn_menuBonusShop").SendMessage("ShowinfoB",SendMessageOptions.DontRequireReceiver);
 			   status_x = string.Empty;
 		yield return new WaitForSeconds (3);
@@ -271,21 +271,21 @@ public class online : MonoBehaviour
 	}
 	
 	public void ShowBBMsg ()	{
-		if (int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("347"))) > 0 || blb_online == false)  msgE5 = string.Empty;
+		if (int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("347"))) > 0 || blb_online == false)  msgE5 = string.Empty;
 		else msgE5 = "\n" + "** Like on Fanpage of BBVS: +10 coins";
 		
-		if (int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("346"))) > 0 || DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("Email")) != string.Empty)  
+		if (int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("346"))) > 0 || DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("Email")) != string.Empty)  
 		{	
-			if (int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("346"))) < 9)	 
-			PlayerPrefs.SetString ("346",DeEnCrypJ.Md5XSum ("346",(int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("346")))+1).ToString ())); 	
+			if (int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("346"))) < 9)	 
+			PlayerPrefs.SetString ("346",DeEnCryp.Md5XSum ("346",(int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("346")))+1).ToString ())); 	
 		 	msgE4 = string.Empty;
 		}
 		else msgE4 = "\n" + "** Login with registered name (not guest): +10 coins";
 		
-		if (int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("245"))) >= 5)  msgE3 = string.Empty;
+		if (int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("245"))) >= 5)  msgE3 = string.Empty;
 		else  msgE3 = "\n" + "** ''Share Photo'' of fight: +5 coins/photo";
 			
-		Msgtxt0 = DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("803").ToString ());
+		Msgtxt0 = DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("803").ToString ());
 			
 		if (guiMsg) guiMsg.SendMessage ("WriteText",status_x + "\n" + Msgtxt0 + "\n" + msgE1 + msgE2 + Msgtxt + msgE4 + msgE3 + msgE5  ,SendMessageOptions.DontRequireReceiver);
 	}
@@ -348,7 +348,7 @@ public class online : MonoBehaviour
     {  
 		if (PlayerPrefs.GetString ("60").Trim() == string.Empty) yield break;		
 		
-        if (Sett == false && DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("60").ToString()) == "1") {
+        if (Sett == false && DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("60").ToString()) == "1") {
             Sett = true;
             if (Application.loadedLevelName == "bb00")
             {
@@ -365,7 +365,7 @@ public class online : MonoBehaviour
 
         WWWForm form = null;
         form = new WWWForm();
-        form.AddField("kt", DeEnCrypJ.phpEn("$"));
+        form.AddField("kt", DeEnCryp.phpEn("$"));
 
 		    
         // Upload to a cgi script
@@ -507,7 +507,7 @@ public class online : MonoBehaviour
 		   string vvv = string.Empty;
 		   vvv = v1 + "~" + v2 + "~" + v3 + "~" + v4 + "~" + v5 + "~" + v6 + "~" + v7 + "~" + v8 + "~" + v9 + "~" + v10 + "~" + v11 + "~" + v12 + "~" + v17 + "~" + v18 + "~" + v19 + "~" + v20 + "~" + v21 + "~" + v22 + "~" + v23 + "~" + v26 + "~" + v27 + "~" + v28 + "~" + v29 + "~" + v35 + "~" + v36;
 		   
-		     if (v37.Trim () != DeEnCrypJ.cs (vvv)) {
+		     if (v37.Trim () != DeEnCryp.phpEn(vvv)) {
 				print ("set not matched!");
 				msgE1 = "(!) ";
 				ShowBBMsg ();
@@ -515,42 +515,42 @@ public class online : MonoBehaviour
 				yield break;
 			 }
 			 
-            PlayerPrefs.SetString ("44",DeEnCrypJ.Md5XSum ("44",v1));
-            PlayerPrefs.SetString ("49",DeEnCrypJ.Md5XSum ("49",v2));
-            PlayerPrefs.SetString ("41",DeEnCrypJ.Md5XSum ("41",v3));
-            PlayerPrefs.SetString ("43",DeEnCrypJ.Md5XSum ("43",v4));
-            PlayerPrefs.SetString ("42",DeEnCrypJ.Md5XSum ("42",v5));
-            PlayerPrefs.SetString ("45",DeEnCrypJ.Md5XSum ("45",v6));
-            PlayerPrefs.SetString ("46",DeEnCrypJ.Md5XSum ("46",v7));
-            PlayerPrefs.SetString ("47",DeEnCrypJ.Md5XSum ("47",v8));
-            PlayerPrefs.SetString ("48",DeEnCrypJ.Md5XSum ("48",v9));
-            PlayerPrefs.SetString ("55",DeEnCrypJ.Md5XSum ("55",v10));
-            PlayerPrefs.SetString ("52",DeEnCrypJ.Md5XSum ("52",v11));
-            PlayerPrefs.SetString ("51",DeEnCrypJ.Md5XSum ("51",v12));
-            PlayerPrefs.SetString ("61",DeEnCrypJ.Md5XSum ("61",v13));
-            PlayerPrefs.SetString ("62",DeEnCrypJ.Md5XSum ("62",v14));
-            PlayerPrefs.SetString ("111",DeEnCrypJ.Md5XSum ("111",v17));
-            PlayerPrefs.SetString ("115",DeEnCrypJ.Md5XSum ("115",v18));
-            PlayerPrefs.SetString ("117",DeEnCrypJ.Md5XSum ("117",v19));
-            PlayerPrefs.SetString ("118",DeEnCrypJ.Md5XSum ("118",v20));
-            PlayerPrefs.SetString ("119",DeEnCrypJ.Md5XSum ("119",v21));
-            PlayerPrefs.SetString ("124",DeEnCrypJ.Md5XSum ("124",v22));
-            PlayerPrefs.SetString ("125",DeEnCrypJ.Md5XSum ("125",v23));
-            PlayerPrefs.SetString ("601",DeEnCrypJ.Md5XSum ("601",v24));
-            PlayerPrefs.SetString ("602",DeEnCrypJ.Md5XSum ("602",v25));
-            PlayerPrefs.SetString ("605",DeEnCrypJ.Md5XSum ("605",v26));
-            PlayerPrefs.SetString ("607",DeEnCrypJ.Md5XSum ("607",v27));
-            PlayerPrefs.SetString ("609",DeEnCrypJ.Md5XSum ("609",v28));
-            PlayerPrefs.SetString ("50",DeEnCrypJ.Md5XSum ("50",v29));
-            PlayerPrefs.SetString ("800",DeEnCrypJ.Md5XSum ("800",v30));
-            PlayerPrefs.SetString ("801",DeEnCrypJ.Md5XSum ("801",v31));
-            PlayerPrefs.SetString ("806",DeEnCrypJ.Md5XSum ("806",v32));
-            PlayerPrefs.SetString ("809",DeEnCrypJ.Md5XSum ("809",v33));
-            PlayerPrefs.SetString ("201",DeEnCrypJ.Md5XSum ("201",v34));
-            PlayerPrefs.SetString ("205",DeEnCrypJ.Md5XSum ("205",v35));
-			PlayerPrefs.SetString ("206",DeEnCrypJ.Md5XSum ("206",v36));
+            PlayerPrefs.SetString ("44",DeEnCryp.Md5XSum ("44",v1));
+            PlayerPrefs.SetString ("49",DeEnCryp.Md5XSum ("49",v2));
+            PlayerPrefs.SetString ("41",DeEnCryp.Md5XSum ("41",v3));
+            PlayerPrefs.SetString ("43",DeEnCryp.Md5XSum ("43",v4));
+            PlayerPrefs.SetString ("42",DeEnCryp.Md5XSum ("42",v5));
+            PlayerPrefs.SetString ("45",DeEnCryp.Md5XSum ("45",v6));
+            PlayerPrefs.SetString ("46",DeEnCryp.Md5XSum ("46",v7));
+            PlayerPrefs.SetString ("47",DeEnCryp.Md5XSum ("47",v8));
+            PlayerPrefs.SetString ("48",DeEnCryp.Md5XSum ("48",v9));
+            PlayerPrefs.SetString ("55",DeEnCryp.Md5XSum ("55",v10));
+            PlayerPrefs.SetString ("52",DeEnCryp.Md5XSum ("52",v11));
+            PlayerPrefs.SetString ("51",DeEnCryp.Md5XSum ("51",v12));
+            PlayerPrefs.SetString ("61",DeEnCryp.Md5XSum ("61",v13));
+            PlayerPrefs.SetString ("62",DeEnCryp.Md5XSum ("62",v14));
+            PlayerPrefs.SetString ("111",DeEnCryp.Md5XSum ("111",v17));
+            PlayerPrefs.SetString ("115",DeEnCryp.Md5XSum ("115",v18));
+            PlayerPrefs.SetString ("117",DeEnCryp.Md5XSum ("117",v19));
+            PlayerPrefs.SetString ("118",DeEnCryp.Md5XSum ("118",v20));
+            PlayerPrefs.SetString ("119",DeEnCryp.Md5XSum ("119",v21));
+            PlayerPrefs.SetString ("124",DeEnCryp.Md5XSum ("124",v22));
+            PlayerPrefs.SetString ("125",DeEnCryp.Md5XSum ("125",v23));
+            PlayerPrefs.SetString ("601",DeEnCryp.Md5XSum ("601",v24));
+            PlayerPrefs.SetString ("602",DeEnCryp.Md5XSum ("602",v25));
+            PlayerPrefs.SetString ("605",DeEnCryp.Md5XSum ("605",v26));
+            PlayerPrefs.SetString ("607",DeEnCryp.Md5XSum ("607",v27));
+            PlayerPrefs.SetString ("609",DeEnCryp.Md5XSum ("609",v28));
+            PlayerPrefs.SetString ("50",DeEnCryp.Md5XSum ("50",v29));
+            PlayerPrefs.SetString ("800",DeEnCryp.Md5XSum ("800",v30));
+            PlayerPrefs.SetString ("801",DeEnCryp.Md5XSum ("801",v31));
+            PlayerPrefs.SetString ("806",DeEnCryp.Md5XSum ("806",v32));
+            PlayerPrefs.SetString ("809",DeEnCryp.Md5XSum ("809",v33));
+            PlayerPrefs.SetString ("201",DeEnCryp.Md5XSum ("201",v34));
+            PlayerPrefs.SetString ("205",DeEnCryp.Md5XSum ("205",v35));
+			PlayerPrefs.SetString ("206",DeEnCryp.Md5XSum ("206",v36));
 			
-			PlayerPrefs.SetString ("60",DeEnCrypJ.Md5XSum ("60","1"));		
+			PlayerPrefs.SetString ("60",DeEnCryp.Md5XSum ("60","1"));		
 
         }
 
@@ -574,8 +574,8 @@ public class online : MonoBehaviour
         form = new WWWForm();
         form.AddField("userid", ID);
 		form.AddField("duraaccum", DuraaccumX.ToString());
-        form.AddField("cc", DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("23"))); // coin have
-        form.AddField("kt", DeEnCrypJ.phpEn(ID));
+        form.AddField("cc", DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("23"))); // coin have
+        form.AddField("kt", DeEnCryp.phpEn(ID));
        
         // Upload to a cgi script
         WWW w = new WWW(@"http://gameserver.example/bb/userinfo.php", form);
@@ -633,38 +633,38 @@ public class online : MonoBehaviour
             string v15 = values[14]; // sendyou
             string v16 = values[15]; // sencs
 
-            PlayerPrefs.SetString ("174",DeEnCrypJ.Md5XSum ("174",v1));
-            PlayerPrefs.SetString ("173",DeEnCrypJ.Md5XSum ("173",v2));
-            PlayerPrefs.SetString ("171",DeEnCrypJ.Md5XSum ("171",v3));
-            PlayerPrefs.SetString ("172",DeEnCrypJ.Md5XSum ("172",v4));
-            PlayerPrefs.SetString ("170",DeEnCrypJ.Md5XSum ("170",v5));
-            PlayerPrefs.SetString ("169",DeEnCrypJ.Md5XSum ("169",v6));
-            PlayerPrefs.SetString ("164",DeEnCrypJ.Md5XSum ("164",v7));
-            PlayerPrefs.SetString ("162",DeEnCrypJ.Md5XSum ("162",v8));
-            PlayerPrefs.SetString ("168",DeEnCrypJ.Md5XSum ("168",v9));
-            PlayerPrefs.SetString ("166",DeEnCrypJ.Md5XSum ("166",v10));
-            PlayerPrefs.SetString ("165",DeEnCrypJ.Md5XSum ("165",v11));
-            PlayerPrefs.SetString ("163",DeEnCrypJ.Md5XSum ("163",v12));
-            PlayerPrefs.SetString ("160",DeEnCrypJ.Md5XSum ("160",v13));
-            PlayerPrefs.SetString ("30",DeEnCrypJ.Md5XSum ("30",v14));
+            PlayerPrefs.SetString ("174",DeEnCryp.Md5XSum ("174",v1));
+            PlayerPrefs.SetString ("173",DeEnCryp.Md5XSum ("173",v2));
+            PlayerPrefs.SetString ("171",DeEnCryp.Md5XSum ("171",v3));
+            PlayerPrefs.SetString ("172",DeEnCryp.Md5XSum ("172",v4));
+            PlayerPrefs.SetString ("170",DeEnCryp.Md5XSum ("170",v5));
+            PlayerPrefs.SetString ("169",DeEnCryp.Md5XSum ("169",v6));
+            PlayerPrefs.SetString ("164",DeEnCryp.Md5XSum ("164",v7));
+            PlayerPrefs.SetString ("162",DeEnCryp.Md5XSum ("162",v8));
+            PlayerPrefs.SetString ("168",DeEnCryp.Md5XSum ("168",v9));
+            PlayerPrefs.SetString ("166",DeEnCryp.Md5XSum ("166",v10));
+            PlayerPrefs.SetString ("165",DeEnCryp.Md5XSum ("165",v11));
+            PlayerPrefs.SetString ("163",DeEnCryp.Md5XSum ("163",v12));
+            PlayerPrefs.SetString ("160",DeEnCryp.Md5XSum ("160",v13));
+            PlayerPrefs.SetString ("30",DeEnCryp.Md5XSum ("30",v14));
 			
 			 // sending coin to each other
-			if (int.Parse (v15) > 0 && DeEnCrypJ.cs (ID + "~" + v15) != v16.Trim ()) {
+			if (int.Parse (v15) > 0 && DeEnCryp.phpEn(ID + "~" + v15) != v16.Trim ()) {
                  print ("sen not match");
 				 msgE2 = "! ";
                  v15 = "0";
             }
 			
-			xxamt = int.Parse (DeEnCrypJ.DeMd5XXSum (PlayerPrefs.GetString ("38"))) + int.Parse (v15);
+			xxamt = int.Parse (DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("38"))) + int.Parse (v15);
 			if (xxamt > 0) {
-				PlayerPrefs.SetString ("38", DeEnCrypJ.Md5XSum ("38", xxamt.ToString ()));
+				PlayerPrefs.SetString ("38", DeEnCryp.Md5XSum ("38", xxamt.ToString ()));
 				blbBBVSsendyou = true;
 			}
 			
 			
             // change prop
             string xx = null;
-            xx = DeEnCrypJ.DeMd5XXSum(PlayerPrefs.GetString("1001"));
+            xx = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("1001"));
             if (xx != string.Empty && prop)
             {
                 prop.guiText.text = xx;

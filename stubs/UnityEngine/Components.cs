@@ -1,0 +1,402 @@
+// Stand-in of the Unity 4 engine: assets (textures, clips, materials) and the plain components
+// (GUIText/GUITexture, renderers, cameras, lights, animation, audio, particles). Nothing is drawn or heard:
+// sounds and animations are logged or timed, textures hold real pixels.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public enum TextureFormat { Alpha8 = 1, ARGB4444, RGB24, RGBA32, ARGB32 }
+    public enum FilterMode { Point, Bilinear, Trilinear }
+    public enum TextureWrapMode { Repeat, Clamp }
+    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+    public enum AnimationBlendMode { Blend, Additive }
+    public enum LightType { Spot, Directional, Point }
+
+    public class Texture : Object
+    {
+        public virtual int width { get; set; }
+        public virtual int height { get; set; }
+        public FilterMode filterMode;
+        public TextureWrapMode wrapMode;
+        public int anisoLevel;
+    }
+
+    public class Texture2D : Texture
+    {
+        Color[] pixels;
+        public TextureFormat format { get; private set; }
+        public Texture2D(int width, int height) : this(width, height, TextureFormat.RGBA32, true) { }
+        public Texture2D(int width, int height, TextureFormat format, bool mipmap)
+        {
+            this.width = width; this.height = height; this.format = format;
+            pixels = new Color[width * height];
+            for (int i = 0; i < pixels.Length; i++) pixels[i] = new Color(1, 1, 1, 1);
+        }
+        public Color GetPixel(int x, int y) { x = Mathf.Clamp(x, 0, width - 1); y = Mathf.Clamp(y, 0, height - 1); return pixels[y * width + x]; }
+        public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
+        public Color[] GetPixels() { return (Color[])pixels.Clone(); }
+        public Color[] GetPixels(int mip) { return GetPixels(); }
+        public void SetPixels(Color[] c) { SetPixels(c, 0); }
+        public void SetPixels(Color[] c, int mip) { if (c.Length != pixels.Length) throw new ArgumentException("SetPixels: wrong number of pixels"); pixels = (Color[])c.Clone(); }
+        public Color GetPixelBilinear(float u, float v)
+        {
+            float x = u * width - 0.5f, y = v * height - 0.5f;
+            int x0 = Mathf.FloorToInt(x), y0 = Mathf.FloorToInt(y);
+            float fx = x - x0, fy = y - y0;
+            Color a = Color.Lerp(GetPixel(x0, y0), GetPixel(x0 + 1, y0), fx), b = Color.Lerp(GetPixel(x0, y0 + 1), GetPixel(x0 + 1, y0 + 1), fx);
+            return Color.Lerp(a, b, fy);
+        }
+        public void Apply() { }
+        public void Apply(bool mip) { }
+        public bool Resize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
+        // Reads what the active render texture shows: the stand-in renders a blank (white) screen.
+        public void ReadPixels(Rect r, int dx, int dy)
+        {
+            for (int y = 0; y < (int)r.height; y++) for (int x = 0; x < (int)r.width; x++) SetPixel(dx + x, dy + y, Color.white);
+        }
+        public byte[] EncodeToPNG()
+        {
+            byte[] data = new byte[width * height * 4];
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    Color c = pixels[(height - 1 - y) * width + x];   // PNG rows run top down, Unity's bottom up
+                    int o = (y * width + x) * 4;
+                    data[o] = B(c.r); data[o + 1] = B(c.g); data[o + 2] = B(c.b); data[o + 3] = B(c.a);
+                }
+            using (var ms = new MemoryStream())
+            {
+                new StbImageWriteSharp.ImageWriter().WritePng(data, width, height, StbImageWriteSharp.ColorComponents.RedGreenBlueAlpha, ms);
+                return ms.ToArray();
+            }
+        }
+        static byte B(float f) { return (byte)Mathf.RoundToInt(Mathf.Clamp01(f) * 255); }
+        public bool LoadImage(byte[] bytes)
+        {
+            StbImageSharp.ImageResult img;
+            try { img = StbImageSharp.ImageResult.FromMemory(bytes, StbImageSharp.ColorComponents.RedGreenBlueAlpha); }
+            catch (Exception) { Resize(8, 8); for (int i = 0; i < 64; i++) pixels[i] = Color.red; return false; }
+            Resize(img.Width, img.Height);
+            for (int y = 0; y < height; y++)
+                for (int x = 0; x < width; x++)
+                {
+                    int o = (y * width + x) * 4;
+                    pixels[(height - 1 - y) * width + x] = new Color(img.Data[o] / 255f, img.Data[o + 1] / 255f, img.Data[o + 2] / 255f, img.Data[o + 3] / 255f);
+                }
+            return true;
+        }
+    }
+
+    public class RenderTexture : Texture
+    {
+        public static RenderTexture active;
+        public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+        public void Release() { }
+    }
+
+    public struct WebCamDevice { public string name { get; internal set; } public bool isFrontFacing { get; internal set; } }
+
+    // One stand-in camera device giving a plain frame.
+    public class WebCamTexture : Texture
+    {
+        public static WebCamDevice[] devices { get { return new[] { new WebCamDevice { name = "Stand-in Camera", isFrontFacing = true } }; } }
+        public string deviceName;
+        public bool isPlaying { get; private set; }
+        public int requestedWidth, requestedHeight;
+        public float requestedFPS;
+        public int videoRotationAngle { get { return 0; } }
+        public bool videoVerticallyMirrored { get { return false; } }
+        public bool didUpdateThisFrame { get { return isPlaying; } }
+        public WebCamTexture() : this(devices[0].name, 640, 480) { }
+        public WebCamTexture(string device) : this(device, 640, 480) { }
+        public WebCamTexture(string device, int w, int h) { deviceName = device; width = w; height = h; requestedWidth = w; requestedHeight = h; name = device; }
+        public WebCamTexture(string device, int w, int h, int fps) : this(device, w, h) { }
+        public void Play() { isPlaying = true; Engine.Log("camera on: " + deviceName); }
+        public void Stop() { isPlaying = false; }
+        public void Pause() { isPlaying = false; }
+        public Color[] GetPixels() { Color[] c = new Color[width * height]; for (int i = 0; i < c.Length; i++) c[i] = Color.gray; return c; }
+        public Color GetPixel(int x, int y) { return Color.gray; }
+    }
+
+    public class AudioClip : Object
+    {
+        public float length = 1;
+        public int samples = 44100, channels = 1, frequency = 44100;
+        public bool isReadyToPlay = true;
+        public bool GetData(float[] data, int offset) { return true; }
+        public void SetData(float[] data, int offset) { }
+        public static AudioClip Create(string name, int samples, int channels, int frequency, bool _3d, bool stream)
+        {
+            return new AudioClip { name = name, samples = samples, channels = channels, frequency = frequency, length = (float)samples / frequency };
+        }
+    }
+
+    public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
+    public class Font : Object { }
+    public class Mesh : Object { }
+    public class PhysicMaterial : Object { }
+
+    public class Material : Object
+    {
+        public Color color = Color.white;
+        public Texture mainTexture;
+        public Shader shader;
+        public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
+        readonly Dictionary<string, object> props = new Dictionary<string, object>();
+        public Material() { }
+        public Material(Material m) { color = m.color; mainTexture = m.mainTexture; shader = m.shader; name = m.name; }
+        public Material(Shader s) { shader = s; }
+        public void SetTexture(string p, Texture t) { if (p == "_MainTex") mainTexture = t; props[p] = t; }
+        public Texture GetTexture(string p) { object o; return props.TryGetValue(p, out o) ? o as Texture : p == "_MainTex" ? mainTexture : null; }
+        public void SetColor(string p, Color c) { if (p == "_Color") color = c; props[p] = c; }
+        public Color GetColor(string p) { object o; return props.TryGetValue(p, out o) ? (Color)o : color; }
+        public void SetFloat(string p, float f) { props[p] = f; }
+        public float GetFloat(string p) { object o; return props.TryGetValue(p, out o) ? (float)o : 0; }
+        public void SetTextureOffset(string p, Vector2 v) { mainTextureOffset = v; }
+    }
+
+    public class Renderer : Component
+    {
+        public bool enabled = true, castShadows, receiveShadows;
+        Material[] mats = { new Material() };
+        public Material material { get { return mats.Length > 0 ? mats[0] : null; } set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
+        public Material sharedMaterial { get { return material; } set { material = value; } }
+        public Material[] materials { get { return mats; } set { mats = value; } }
+        public Material[] sharedMaterials { get { return mats; } set { mats = value; } }
+        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
+    }
+    public class MeshRenderer : Renderer { }
+    public class SkinnedMeshRenderer : Renderer { }
+    public class ParticleRenderer : Renderer { }
+    public class LineRenderer : Renderer { }
+    public class TrailRenderer : Renderer { public float time; }
+    public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
+
+    public class Camera : Behaviour
+    {
+        public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, depth, orthographicSize = 5, aspect = 1.5f;
+        public bool orthographic;
+        public int cullingMask = -1;
+        public Color backgroundColor = Color.black;
+        public Rect rect = new Rect(0, 0, 1, 1);
+        public RenderTexture targetTexture;
+        public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g == null ? null : g.camera; } }
+        public static Camera current { get { return main; } }
+        public static Camera[] allCameras { get { return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).ToArray(); } }
+        public float pixelWidth { get { return Screen.width; } }
+        public float pixelHeight { get { return Screen.height; } }
+        // Rendering is not rebuilt: a render leaves the target blank.
+        public void Render() { Engine.Log("camera render: " + name); }
+        public Vector3 WorldToScreenPoint(Vector3 p)
+        {
+            Vector3 v = transform.InverseTransformPoint(p);
+            float f = Screen.height / 2f / Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) * Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2);
+            return v.z <= 0.001f ? new Vector3(Screen.width / 2, Screen.height / 2, v.z) : new Vector3(Screen.width / 2 + v.x / v.z * f, Screen.height / 2 + v.y / v.z * f, v.z);
+        }
+        public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
+        public Vector3 ScreenToWorldPoint(Vector3 p) { return transform.TransformPoint(new Vector3((p.x - Screen.width / 2) / Screen.height, (p.y - Screen.height / 2) / Screen.height, p.z)); }
+        public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
+        public Ray ScreenPointToRay(Vector3 p) { return new Ray(transform.position, ScreenToWorldPoint(new Vector3(p.x, p.y, 1)) - transform.position); }
+    }
+
+    public class Light : Behaviour
+    {
+        public float intensity = 1, range = 10, spotAngle = 30, shadowStrength = 1;
+        public Color color = Color.white;
+        public LightType type = LightType.Directional;
+    }
+    public class Skybox : Behaviour { public Material material; }
+    public class LensFlare : Behaviour { public float brightness = 1; public Color color = Color.white; }
+    public class GUILayer : Behaviour { }
+    public class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
+    public class FlareLayer : Behaviour { }
+    public class Projector : Behaviour { }
+
+    public class AnimationClip : Object { public float length = 1; public WrapMode wrapMode; public float frameRate = 30; }
+
+    public class AnimationState
+    {
+        public string name;
+        public float speed = 1, time, weight, length = 1;
+        public bool enabled;
+        public WrapMode wrapMode;
+        public int layer;
+        public AnimationBlendMode blendMode;
+        public AnimationClip clip;
+        public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
+        public float normalizedSpeed { get { return length > 0 ? speed / length : 0; } set { speed = value * length; } }
+        public void AddMixingTransform(Transform t) { }
+        public void AddMixingTransform(Transform t, bool recursive) { }
+    }
+
+    // Clips are blank placeholders of a fixed length: a state is made for any clip name the code asks for.
+    public class Animation : Behaviour, IEnumerable, ITick
+    {
+        public const float ClipLength = 1f;
+        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        readonly List<string> queue = new List<string>();
+        public bool playAutomatically = true, animatePhysics;
+        public WrapMode wrapMode;
+        public AnimationClip clip;
+        public AnimationState this[string name]
+        {
+            get
+            {
+                AnimationState s;
+                if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name, length = ClipLength, wrapMode = wrapMode, clip = new AnimationClip { name = name, length = ClipLength } };
+                return s;
+            }
+        }
+        public void AddClip(AnimationClip c, string name) { this[name].clip = c; this[name].length = c.length; }
+        public AnimationClip GetClip(string name) { return this[name].clip; }
+        public int GetClipCount() { return states.Count; }
+        public bool Play() { return clip != null && Play(clip.name); }
+        public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
+        public bool Play(string name, PlayMode mode)
+        {
+            AnimationState s = this[name];
+            foreach (AnimationState o in states.Values) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) o.enabled = false;
+            s.enabled = true; s.weight = 1;
+            if (s.time >= s.length || s.speed < 0 && s.time <= 0) s.time = s.speed < 0 ? s.length : 0;
+            return true;
+        }
+        public void CrossFade(string name) { Play(name); }
+        public void CrossFade(string name, float fade) { Play(name); }
+        public void CrossFade(string name, float fade, PlayMode mode) { Play(name, mode); }
+        public AnimationState CrossFadeQueued(string name) { return CrossFadeQueued(name, 0.3f, QueueMode.CompleteOthers); }
+        public AnimationState CrossFadeQueued(string name, float fade) { return CrossFadeQueued(name, fade, QueueMode.CompleteOthers); }
+        public AnimationState CrossFadeQueued(string name, float fade, QueueMode q)
+        {
+            if (q == QueueMode.PlayNow || !isPlaying) Play(name); else queue.Add(name);
+            return this[name];
+        }
+        public AnimationState CrossFadeQueued(string name, float fade, QueueMode q, PlayMode mode) { return CrossFadeQueued(name, fade, q); }
+        public AnimationState PlayQueued(string name) { return CrossFadeQueued(name); }
+        public AnimationState PlayQueued(string name, QueueMode q) { return CrossFadeQueued(name, 0, q); }
+        public void Blend(string name) { this[name].enabled = true; }
+        public void Blend(string name, float weight) { this[name].enabled = true; }
+        public void Blend(string name, float weight, float fade) { this[name].enabled = true; }
+        public void Stop() { foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0; } queue.Clear(); }
+        public void Stop(string name) { AnimationState s = this[name]; s.enabled = false; s.time = 0; }
+        public void Rewind() { foreach (AnimationState s in states.Values) s.time = 0; }
+        public void Rewind(string name) { this[name].time = 0; }
+        public void Sample() { }
+        public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.enabled; }
+        public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
+        public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
+        public string Playing { get { return string.Join(",", states.Values.Where(s => s.enabled).Select(s => s.name)); } }
+
+        void ITick.Tick(float dt)
+        {
+            if (!enabled) return;
+            foreach (AnimationState s in states.Values.Where(s => s.enabled).ToList())
+            {
+                s.time += dt * s.speed;
+                WrapMode w = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
+                if (w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever) { if (w != WrapMode.ClampForever) s.time = Mathf.Repeat(s.time, s.length); continue; }
+                if (s.time >= s.length || s.time < 0) { s.enabled = false; s.time = 0; }
+            }
+            if (!isPlaying && queue.Count > 0) { string next = queue[0]; queue.RemoveAt(0); Play(next); }
+        }
+    }
+
+    // Play calls are logged by clip name.
+    public class AudioSource : Behaviour, ITick
+    {
+        public AudioClip clip;
+        public float volume = 1, pitch = 1, time, minDistance = 1, maxDistance = 500, panLevel, priority;
+        public bool loop, mute, playOnAwake = true, ignoreListenerVolume;
+        float left;
+        public bool isPlaying { get { return left > 0 || (loop && left == float.MaxValue); } }
+        public void Play() { if (clip == null) return; Engine.Log("sound: " + clip.name); left = loop ? float.MaxValue : clip.length; }
+        public void Play(ulong delay) { Play(); }
+        public void PlayOneShot(AudioClip c) { if (c != null) Engine.Log("sound: " + c.name); }
+        public void PlayOneShot(AudioClip c, float v) { PlayOneShot(c); }
+        public void Stop() { left = 0; }
+        public void Pause() { left = 0; }
+        public static void PlayClipAtPoint(AudioClip c, Vector3 p) { if (c != null) Engine.Log("sound: " + c.name); }
+        public static void PlayClipAtPoint(AudioClip c, Vector3 p, float v) { PlayClipAtPoint(c, p); }
+        void ITick.Tick(float dt) { if (left > 0 && left != float.MaxValue) left -= dt; }
+        internal void Awoken() { if (playOnAwake && clip != null) Play(); }
+    }
+
+    public class ParticleEmitter : Component
+    {
+        public bool emit, enabled = true;
+        public float minSize, maxSize, minEnergy, maxEnergy, minEmission, maxEmission;
+        public Vector3 worldVelocity, localVelocity;
+        public int particleCount { get { return 0; } }
+        public void Emit() { }
+        public void Emit(int count) { }
+        public void ClearParticles() { }
+    }
+    public class ParticleAnimator : Component { public bool autodestruct; }
+    public class ParticleSystem : Component
+    {
+        public bool isPlaying { get; private set; }
+        public bool loop, enableEmission = true, playOnAwake;
+        public float emissionRate, startSpeed, startSize;
+        public void Play() { isPlaying = true; }
+        public void Stop() { isPlaying = false; }
+        public void Emit(int n) { }
+        public void Clear() { }
+    }
+
+    // GUI elements: their screen rect comes from the transform (viewport position) and the pixel inset.
+    public class GUIElement : Behaviour
+    {
+        public virtual Rect GetScreenRect()
+        {
+            Vector3 p = transform.position, s = transform.localScale;
+            return new Rect(p.x * Screen.width - s.x * Screen.width / 2, p.y * Screen.height - s.y * Screen.height / 2, s.x * Screen.width, s.y * Screen.height);
+        }
+        public Rect GetScreenRect(Camera c) { return GetScreenRect(); }
+        public bool HitTest(Vector3 p) { return enabled && gameObject.activeInHierarchy && GetScreenRect().Contains(p); }
+        public bool HitTest(Vector3 p, Camera c) { return HitTest(p); }
+    }
+
+    public class GUITexture : GUIElement
+    {
+        public Texture texture;
+        public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
+        public Rect pixelInset;
+        public RectOffset border = new RectOffset();
+        public override Rect GetScreenRect()
+        {
+            Rect b = base.GetScreenRect();
+            return new Rect(b.x + pixelInset.x, b.y + pixelInset.y, b.width + pixelInset.width, b.height + pixelInset.height);
+        }
+    }
+
+    public class GUIText : GUIElement
+    {
+        public string text = "";
+        public int fontSize;
+        public FontStyle fontStyle;
+        public Font font;
+        public Material material = new Material();
+        public Vector2 pixelOffset;
+        public TextAnchor anchor;
+        public TextAlignment alignment;
+        public float lineSpacing = 1, tabSize = 4;
+        public bool richText;
+        public Color color { get { return material.color; } set { material.color = value; } }
+        // The text's box: about half an em a character, anchored at the element's position.
+        public override Rect GetScreenRect()
+        {
+            int size = fontSize > 0 ? fontSize : 16;
+            string[] lines = (text ?? "").Split('\n');
+            float w = Math.Max(size, lines.Max(l => l.Length) * size * 0.6f), h = lines.Length * size * 1.2f;
+            Vector3 p = transform.position;
+            float x = p.x * Screen.width + pixelOffset.x, y = p.y * Screen.height + pixelOffset.y;
+            int col = (int)anchor % 3, row = (int)anchor / 3;
+            return new Rect(x - w * col / 2, y - h + h * row / 2, w, h);
+        }
+    }
+}

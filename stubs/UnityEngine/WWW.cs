@@ -1,0 +1,107 @@
+// Stand-in of the Unity 4 engine: WWW and WWWForm over real HTTP. The setting GAME_SERVER (a base URL such as
+// http://127.0.0.1:PORT) sends every http(s)://HOST/path request to that server, path kept. A request runs to
+// its end when made, so a run is repeatable; the coroutine that yields it resumes on the next frame.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+
+namespace UnityEngine
+{
+    public class WWWForm
+    {
+        internal readonly List<KeyValuePair<string, string>> fields = new List<KeyValuePair<string, string>>();
+        internal readonly List<Tuple<string, byte[], string, string>> files = new List<Tuple<string, byte[], string, string>>();
+        public void AddField(string name, string value) { fields.Add(new KeyValuePair<string, string>(name, value ?? "")); }
+        public void AddField(string name, int value) { AddField(name, value.ToString()); }
+        public void AddBinaryData(string name, byte[] data) { AddBinaryData(name, data, name + ".dat", "application/octet-stream"); }
+        public void AddBinaryData(string name, byte[] data, string fileName) { AddBinaryData(name, data, fileName, "application/octet-stream"); }
+        public void AddBinaryData(string name, byte[] data, string fileName, string mimeType) { files.Add(Tuple.Create(name, data, fileName, mimeType ?? "application/octet-stream")); }
+        public Hashtable headers { get { return new Hashtable(); } }
+        public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value)))); } }
+        internal HttpContent Content()
+        {
+            if (files.Count == 0) return new FormUrlEncodedContent(fields);
+            var m = new MultipartFormDataContent();
+            foreach (var f in fields) m.Add(new StringContent(f.Value), f.Key);
+            foreach (var f in files) { var c = new ByteArrayContent(f.Item2); c.Headers.ContentType = new System.Net.Http.Headers.MediaTypeHeaderValue(f.Item4); m.Add(c, f.Item1, f.Item3); }
+            return m;
+        }
+    }
+
+    public class WWW : IDisposable
+    {
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        public string url { get; private set; }
+        public byte[] bytes { get; private set; }
+        public string error { get; private set; }
+        public bool isDone { get { return true; } }
+        public float progress { get { return 1; } }
+        public float uploadProgress { get { return 1; } }
+        public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
+        public Dictionary<string, string> responseHeaders { get; private set; }
+
+        public WWW(string url) : this(url, (WWWForm)null) { }
+        public WWW(string url, WWWForm form)
+        {
+            this.url = url;
+            responseHeaders = new Dictionary<string, string>();
+            Fetch(form == null ? null : form.Content());
+        }
+        public WWW(string url, byte[] postData) : this(url, postData, null) { }
+        public WWW(string url, byte[] postData, Hashtable headers)
+        {
+            this.url = url;
+            responseHeaders = new Dictionary<string, string>();
+            Fetch(postData == null ? null : new ByteArrayContent(postData));
+        }
+
+        // Where a request goes: GAME_SERVER, when set, takes every web request, path kept.
+        public static string Route(string url)
+        {
+            string server = Environment.GetEnvironmentVariable("GAME_SERVER");
+            Uri u;
+            if (string.IsNullOrEmpty(server) || !Uri.TryCreate(url, UriKind.Absolute, out u) || (u.Scheme != "http" && u.Scheme != "https")) return url;
+            return server.TrimEnd('/') + u.PathAndQuery;
+        }
+
+        void Fetch(HttpContent content)
+        {
+            try
+            {
+                if (url.StartsWith("file://"))
+                {
+                    string path = Uri.UnescapeDataString(url.Substring(7));
+                    if (File.Exists(path)) bytes = File.ReadAllBytes(path); else error = "Couldn't open file " + path;
+                    return;
+                }
+                string target = Route(url);
+                HttpResponseMessage r = content == null ? client.GetAsync(target).GetAwaiter().GetResult() : client.PostAsync(target, content).GetAwaiter().GetResult();
+                bytes = r.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+                foreach (var h in r.Headers.Concat(r.Content.Headers)) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
+                if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
+            }
+            catch (Exception e)
+            {
+                bytes = new byte[0];
+                error = e is System.Threading.Tasks.TaskCanceledException ? "Timed out" : "Could not resolve host or connect: " + (e.InnerException ?? e).Message;
+            }
+        }
+
+        public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(bytes ?? new byte[0]); t.name = url; return t; } }
+        public void LoadImageIntoTexture(Texture2D t) { t.LoadImage(bytes ?? new byte[0]); }
+        public AudioClip audioClip { get { return GetAudioClip(false); } }
+        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false); }
+        public AudioClip GetAudioClip(bool threeD, bool stream)
+        {
+            int samples = bytes != null && bytes.Length > 44 ? (bytes.Length - 44) / 2 : 0;
+            return new AudioClip { name = Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath), samples = samples, frequency = 44100, length = samples / 44100f };
+        }
+        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
+        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
+        public void Dispose() { }
+    }
+}

@@ -1,0 +1,28 @@
+// Test helpers: a session of the Player on a fresh data folder. The engine is one per process, so tests run one at a time.
+using System;
+using System.IO;
+using Player;
+using UnityEngine;
+
+[assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    public static class Run
+    {
+        public static string NewDataFolder()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            return dir;
+        }
+
+        // Starts at bb00 on a fresh (or the given) data folder; PlayerPrefs.SetString before a start is not possible, so a test writes after.
+        public static Session Start(string data = null, string gameServer = null)
+        {
+            return Session.Start(data ?? NewDataFolder(), gameServer);
+        }
+
+        public static string Decoded(string key) { return DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString(key)); }
+    }
+}
