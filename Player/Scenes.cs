@@ -9,8 +9,37 @@ namespace Player
         public static void Register()
         {
             RegisterResources();
+            // Build order matters: GameManager goes back to loadedLevel - 1 (the scene that connects) when not connected.
             Engine.RegisterScene("bb00", StartScene);
             Engine.RegisterScene("bbmenuMainC", MainMenu);
+            Engine.RegisterScene("bbLogin", Login);
+            Engine.RegisterScene("bbNewuser", NewUser);
+            Engine.RegisterScene("bbEdituser", EditUser);
+            Engine.RegisterScene("bbLostPass", LostPassword);
+            Engine.RegisterScene("bbfighter", Fighter);
+            Engine.RegisterScene("bbconfig", Config);
+            Engine.RegisterScene("bb_gui_preface", () => InfoPage("bb_gui_preface"));
+            Engine.RegisterScene("bb_gui_tip", () => InfoPage("bb_gui_tip"));
+            Engine.RegisterScene("bb_gui_onlinetour", () => InfoPage("bb_gui_onlinetour"));
+            Engine.RegisterScene("bb_gui_credit", () => InfoPage("bb_gui_credit"));
+            Engine.RegisterScene("bbShop", Shop);
+            Engine.RegisterScene("bbECam", PhotoCamera);
+            Engine.RegisterScene("bbEPic", Gallery);
+            Engine.RegisterScene("bbWin", Leaderboard);
+            Engine.RegisterScene("bbWinPersonal", PersonalRecords);
+            Engine.RegisterScene("bbTour", Tournaments);
+            Engine.RegisterScene("bbTourNowErr", TournamentError);
+            Engine.RegisterScene("bbsitetour", TournamentSite);
+            Engine.RegisterScene("bbTourNow", TournamentLobby);
+            Engine.RegisterScene("bbsite", Site);
+            Engine.RegisterScene("bbPUN", OnlineLobby);
+            Engine.RegisterScene("bbPUNoff", SoloSetup);
+            for (int i = 1; i <= 11; i++)
+            {
+                string stage = "E" + i.ToString("00");
+                Engine.RegisterScene("bb" + stage, () => Stage(stage));
+            }
+            RegisterFightResources();
         }
 
         // Blank placeholder art for each name the code loads: skins, textures, materials, clips, and prefabs
@@ -45,12 +74,6 @@ namespace Player
             GameObject offText = Build.Text("texoffline", "OFFLINE.", 0.5f, 0.9f);
             Build.Add<StartVar>(cam, s => { s.Btn = btn; s.BtnChecking = checking; s.BtnGraphic = graphic; s.ob1 = ob1; s.ob2 = ob2; s.bg = bg; s.fpsOb = fps; });
             Build.Add<online>(cam, o => { o.textonline = on; o.textoffline = off; o.texoffline = offText; });
-        }
-
-        // bbmenuMainC: registered so that the start button has somewhere to go; its content is the main menu's.
-        static void MainMenu()
-        {
-            Build.Camera("Main Camera", "MainCamera");
         }
     }
 }

@@ -23,6 +23,16 @@ namespace Tests
             return Session.Start(data ?? NewDataFolder(), gameServer);
         }
 
+        // From bb00 through the start button to the main menu (a first start waits for the settings and the frame-rate check).
+        public static Session ToMenu(string data = null)
+        {
+            Session s = Start(data);
+            for (int i = 0; i < 30 && !GameObject.Find("Btn"); i++) s.Do("wait 1");
+            s.Do("tap Btn");
+            Xunit.Assert.Equal("bbmenuMainC", Application.loadedLevelName);
+            return s;
+        }
+
         public static string Decoded(string key) { return DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString(key)); }
     }
 }
