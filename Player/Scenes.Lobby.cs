@@ -5,8 +5,40 @@ namespace Player
 {
     public static partial class Scenes
     {
-        static void Site() { Build.Camera("Main Camera", "MainCamera"); }
-        static void OnlineLobby() { Build.Camera("Main Camera", "MainCamera"); }
-        static void SoloSetup() { Build.Camera("Main Camera", "MainCamera"); }
+        // bbsite: Site draws the site list on the camera object.
+        static void Site()
+        {
+            Build.Add<global::Site>(Build.Camera("Main Camera", "MainCamera"));
+        }
+
+        // bbPUN: MainMenuP on "Code_menu"; BackToLobby leaves the room of a fight loaded on top of this scene.
+        static void OnlineLobby()
+        {
+            Build.Add<MainMenuP>(LobbyMenu(), Stages);
+            Build.Add<BackToLobby>(Build.Tex("BackToLobby", 0.9f, 0.2f));
+        }
+
+        // bbPUNoff: the same set-up with MainMenuOff.
+        static void SoloSetup()
+        {
+            Build.Add<MainMenuOff>(LobbyMenu(), Stages);
+        }
+
+        // Common to both menus: the camera, the status line "guiProperties", the back button (LoadPlay 4 finds
+        // "Code_menu" and sends it DisconnectFromPhotonNow) and "Code_menu" itself.
+        static GameObject LobbyMenu()
+        {
+            Build.Camera("Main Camera", "MainCamera");
+            Build.Text("guiProperties", "", 0.02f, 0.1f);
+            Build.Button("Back", 4, 0.9f, 0.08f, "BACK");
+            return Build.Obj("Code_menu");
+        }
+
+        // The Inspector fields E01_Texture…E11_Texture of the stage picker: blank placeholder art.
+        static void Stages(MonoBehaviour menu)
+        {
+            for (int i = 1; i <= 11; i++)
+                menu.GetType().GetField("E" + i.ToString("00") + "_Texture").SetValue(menu, Build.Blank("E" + i.ToString("00")));
+        }
     }
 }

@@ -48,6 +48,7 @@ namespace Player
         {
             foreach (string skin in new[] { "GUISkinWin", "GUISkinWin2", "GUISkinWin3" }) Engine.RegisterResource(skin, new GUISkin { name = skin });
             foreach (string tex in new[] { "00", "camera1tex" }) Engine.RegisterResource(tex, Build.Blank(tex));
+            Engine.RegisterResource("unibillInventory", new UnityEngine.Object { name = "unibillInventory" }); // UnibillTht only checks it is there
             foreach (string mat in new[] { "luoi", "luoi1" }) Engine.RegisterResource(mat, new Material { name = mat });
             foreach (string clip in new[] { "endmatch", "fightingbreak01" }) Engine.RegisterResource(clip, Build.Clip(clip));
             foreach (string snd in new[] { "SndTick", "SndFW", "HitConcreteSnd", "HitWoodSnd", "OSndElec", "Tourwelcome_Female", "Tourwelcome_Male", "ufcsay" })

@@ -27,6 +27,7 @@ namespace Tests
         public static Session ToMenu(string data = null)
         {
             Session s = Start(data);
+            s.Do("wait 1");   // StartVar.Start hides the start button first
             for (int i = 0; i < 30 && !GameObject.Find("Btn"); i++) s.Do("wait 1");
             s.Do("tap Btn");
             Xunit.Assert.Equal("bbmenuMainC", Application.loadedLevelName);
@@ -34,5 +35,6 @@ namespace Tests
         }
 
         public static string Decoded(string key) { return DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString(key)); }
+        public static void Store(string key, string value) { PlayerPrefs.SetString(key, DeEnCryp.Md5XSum(key, value)); }
     }
 }

@@ -4,8 +4,9 @@ using System.Collections;
 /// <summary>
 /// Switches a fighter between animation and ragdoll. RDoll is true while the fighter is animated
 /// (its CharacterController on, body parts kinematic); Ragdoll(true) hands the body parts to physics,
-/// Ragdoll(false) brings the root back to the hip and the fighter back under animation. runblbJoin
-/// is set while the body joins up again. s2_D marks that a style-2 move was cut by the ragdoll.
+/// Ragdoll(false) brings the root back to the hip and the parts back to their animated pose. runblbJoin
+/// is set while the body joins up again. s2_D marks that the body went limp during the ground move
+/// s2_D (s2_B for Mr. B.), which Ragdoll plays out again once the fighter is up.
 /// </summary>
 public class ActiveRagdoll : MonoBehaviour
 {
@@ -14,10 +15,21 @@ public class ActiveRagdoll : MonoBehaviour
 	public bool s2_D;
 	public Transform hip;
 	public float joinTime = 0.5f;
+	private Rigidbody[] parts;
+	private Vector3[] poses;
+	private Quaternion[] turns;
 
 	void Awake()
 	{
 		if (!hip) hip = transform.Find("Body/Hip");
+		parts = GetComponentsInChildren<Rigidbody>();
+		poses = new Vector3[parts.Length];
+		turns = new Quaternion[parts.Length];
+		for (int i = 0; i < parts.Length; i++)
+		{
+			poses[i] = parts[i].transform.localPosition;
+			turns[i] = parts[i].transform.localRotation;
+		}
 	}
 
 	public void Ragdoll(bool activated)
@@ -26,26 +38,27 @@ public class ActiveRagdoll : MonoBehaviour
 		if (activated)
 		{
 			if (!RDoll) return;
+			s2_D = animation.IsPlaying("s2_D") || animation.IsPlaying("s2_B");
 			RDoll = false;
-			if (controller) controller.enabled = false;
-			if (animation) animation.enabled = false;
+			controller.enabled = false;
+			animation.enabled = false;
 			SetParts(false);
 		}
 		else
 		{
 			if (RDoll) return;
-			if (hip)
+			Vector3 rootPos = transform.position;
+			rootPos.x = hip.position.x;
+			rootPos.z = hip.position.z;
+			transform.position = rootPos;
+			for (int i = 0; i < parts.Length; i++)
 			{
-				Vector3 hipPos = hip.position;
-				Vector3 rootPos = transform.position;
-				rootPos.x = hipPos.x;
-				rootPos.z = hipPos.z;
-				transform.position = rootPos;
-				hip.localPosition = Vector3.zero;
+				parts[i].transform.localPosition = poses[i];
+				parts[i].transform.localRotation = turns[i];
 			}
 			SetParts(true);
-			if (animation) animation.enabled = true;
-			if (controller) controller.enabled = true;
+			animation.enabled = true;
+			controller.enabled = true;
 			RDoll = true;
 			StartCoroutine(Join());
 		}
@@ -53,10 +66,10 @@ public class ActiveRagdoll : MonoBehaviour
 
 	void SetParts(bool kinematic)
 	{
-		foreach (Rigidbody part in GetComponentsInChildren<Rigidbody>())
+		foreach (Rigidbody part in parts)
 		{
 			part.isKinematic = kinematic;
-			if (kinematic) part.velocity = Vector3.zero;
+			part.velocity = Vector3.zero;
 		}
 	}
 

@@ -414,7 +414,7 @@ public class BonusShop : MonoBehaviour
 			ShowProp();
 		}
 		guistatus.guiText.text = msg;
-		prop.SendMessage("ActivateBlinkInSec", 2);
+		prop.SendMessage("ActivateBlinkInSec", 2f);
 	}
 
 	public virtual IEnumerator DoAction()
@@ -445,7 +445,7 @@ public class BonusShop : MonoBehaviour
 				yield break;
 			}
 			ShowProp();
-			prop.SendMessage("ActivateBlinkInSec", 2);
+			prop.SendMessage("ActivateBlinkInSec", 2f);
 			gameObject.SendMessage("blbrunAnistuffY", (bool)false);
 			yield return new WaitForSeconds(3);
 			blbRunningM = false;

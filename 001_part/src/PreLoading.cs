@@ -6,7 +6,7 @@ public class PreLoading : MonoBehaviour
 void  Start()
 {
 // Resets the stored "Online" flag to 0 every time this object starts.
-PlayerPrefs.SetInt("Online",0);
+PlayerPrefs.SetString("Online", DeEnCryp.Md5XSum("Online", "0"));
 }
 
 void  Update()

@@ -6,7 +6,7 @@ public class ReLoad : MonoBehaviour
 public  string Level;
 void  OnMouseDown()
 {
-Application.LoadLevel("bbmenu_online"); 
+Application.LoadLevel(Level); 
 
 }// end OnMouseDown
 

@@ -107,8 +107,9 @@ public class TellAfriendLink : MonoBehaviour
 		GameObject oGame = null;
 		Color VarColor;
 		VarColor = default(Color);
-		// Taps are ignored while a MoveY slide has Running set.
+		// Taps are ignored from the press until the MoveY slides end and clear Running.
 		if(!Running){
+			Running = true;
 			VarColor = guiTexture.color;
 			// A short black flash and a clone of osound give feedback before the toggle.
 			guiTexture.color = Color.black;

@@ -299,7 +299,7 @@ public class Login : MonoBehaviour
 	        // The cache file is named "<stored 21 value>_<stored 101 value>.png" under the
 	        // persistent data path. That is the same key that was just written from the login
 	        // reply.
-	        string appdataPath=Application.persistentDataPath+"/CALRILIO_userpic/"+v6x;
+	        string appdataPath=Application.persistentDataPath+"/BBVS_userpic/"+v6x;
 			if(System.IO.File.Exists(appdataPath)){
 				print("co");
 				blb_run22x=false;

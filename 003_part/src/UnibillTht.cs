@@ -99,6 +99,15 @@ public class UnibillTht : MonoBehaviour
 		Debug.Log("Transactions restored.");
 	}
 	
+	void OnDestroy()
+	{
+		Unibiller.onBillerReady -= onBillerReady;
+		Unibiller.onTransactionsRestored -= onTransactionsRestored;
+		//X
+		Unibiller.onPurchaseFailed-=onFailed;
+		Unibiller.onPurchaseComplete-=onPurchased;
+	}
+	
 	
 	public bool runningblb_mua;
 	
@@ -205,7 +214,6 @@ private void onCancelled(PurchasableItem item)
 
 	public void RequestBuyTHT(int xxx)
 	{
-		GUI.Label(new Rect(0, 0, 200*SR, 40*SR),"Working...");
 		selectedItemIndexX=xxx;
 		selectedItemIndex=xxx;
 		xmua=false;

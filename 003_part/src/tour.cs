@@ -1164,7 +1164,7 @@ public class tour : MonoBehaviour {
 					CoinB -= Mathf.Abs(IntLevelDelta * levelupfee + Fee);		
 					PlayerPrefs.SetString("23",(DeEnCryp.Md5XSum("23",CoinB.ToString())));
 					prop.guiText.text = Opp + " " + User+StInjuredCurrent +" ("+LevelSt(int.Parse(y))+")" + ShowStyleCnt(StyleCntX)+"\nCoins (c.): "+ CoinB.ToString() + string.Empty;
-					prop.SendMessage ("ActivateBlinkInSec", 2, SendMessageOptions.DontRequireReceiver);
+					prop.SendMessage ("ActivateBlinkInSec", 2f, SendMessageOptions.DontRequireReceiver);
 					/////////////////
 					
 					RoundJoin = "1";
@@ -1223,7 +1223,7 @@ public class tour : MonoBehaviour {
 					CoinB -= Mathf.Abs(IntLevelDelta * levelupfee);
 					PlayerPrefs.SetString("23",(DeEnCryp.Md5XSum("23",CoinB.ToString())));
 					prop.guiText.text = Opp + " " + User+StInjuredCurrent +" ("+LevelSt(int.Parse(y))+")" + ShowStyleCnt(StyleCntX)+"\nCoins (c.): "+ CoinB.ToString() + string.Empty;
-					prop.SendMessage ("ActivateBlinkInSec", 2, SendMessageOptions.DontRequireReceiver);
+					prop.SendMessage ("ActivateBlinkInSec", 2f, SendMessageOptions.DontRequireReceiver);
 
 					/////////////////
 					

@@ -66,7 +66,7 @@ public partial class AB : UnityEngine.MonoBehaviour
             if (CoinA != CoinB)
             {
                 CoinA = CoinB;
-                prop.SendMessage("ActivateBlinkInSec", 2, SendMessageOptions.DontRequireReceiver);
+                prop.SendMessage("ActivateBlinkInSec", 2f, SendMessageOptions.DontRequireReceiver);
             }
         }
     }
@@ -638,7 +638,7 @@ public partial class AB : UnityEngine.MonoBehaviour
                 {
                     moneyfirst1 = true;
                     InvokeRepeating("StageCenterBlink", 0, 0.1f * Time.timeScale);
-                    SecWait = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("112")));
+                    SecWait = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("111")));
                     wall.renderer.material.mainTextureOffset = new Vector2(0, 0);
                     wall.renderer.material.mainTextureScale = new Vector2(1, 1);
                     Blb_CoinMainProcess = true;

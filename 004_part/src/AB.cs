@@ -715,15 +715,21 @@ public partial class AB
 		return new l(showAll, this).GetEnumerator();
 	}
 
-	/// <summary>Shows or hides the fighters' names under the portraits.</summary>
+	/// <summary>
+	/// Writes both fighters into GUIFIGHTERS as "A (belt - place)  .VS.  B (belt - place)", the shorter
+	/// side padded as in the replay caption. SayEnd reads this text back for the result board.
+	/// </summary>
 	public virtual void ShowAllPlayer()
 	{
-		if (GUIFIGHTERSX) GUIFIGHTERSX.guiText.enabled = true;
+		string a = OrgFighterNameA + " (" + LevelSt(LevelA) + " - " + OrgFighterPlaceA + ")";
+		string b = OrgFighterNameB + " (" + LevelSt(LevelB) + " - " + OrgFighterPlaceB + ")";
+		if (a.Length > b.Length) GUIFIGHTERSX.guiText.text = a + "  .VS.  " + b + TXTaddspace(a.Length - b.Length);
+		else GUIFIGHTERSX.guiText.text = TXTaddspaceL(b.Length - a.Length) + a + "  .VS.  " + b;
 	}
 
 	public virtual void ShowOffAllPlayer()
 	{
-		if (GUIFIGHTERSX) GUIFIGHTERSX.guiText.enabled = false;
+		GUIFIGHTERSX.guiText.text = "";
 	}
 
 	/// <summary>Puts the winner's picture on the stage wall once the fight is decided.</summary>
@@ -733,11 +739,143 @@ public partial class AB
 		if (wall && wall.renderer && WallPicWinner) wall.renderer.material.mainTexture = WallPicWinner;
 	}
 
-	/// <summary>Raises (1) or lowers (2) the backdrop of the result board.</summary>
+	/// <summary>The black backdrop GuiBlackNen: 2 brings it down behind the texts, 1 lifts it off the screen.</summary>
 	public virtual void BckUPDOWN(int x)
 	{
-		GameObject back = GameObject.Find("b_gui3");
-		if (back) back.SendMessage(x == 1 ? "SizePopIn" : "SizePopOut", SendMessageOptions.DontRequireReceiver);
+		Rect r = GuiBlackNen.guiTexture.pixelInset;
+		r.y = x == 1 ? Screen.height : 0;
+		GuiBlackNen.guiTexture.pixelInset = r;
+	}
+
+	/// <summary>
+	/// Polled from Start until both fighters are on the stage: FighterA becomes O1 and FighterB O2,
+	/// their hips go to the camera rig, and each is started against the other.
+	/// </summary>
+	public virtual void UpdateYY()
+	{
+		GameObject a = GameObject.Find("FighterA");
+		GameObject b = GameObject.Find("FighterB");
+		if (!a || !b) return;
+		CancelInvoke("UpdateYY");
+		O1 = a;
+		O2 = b;
+		O1hip = O1.transform.Find("Body/Hip");
+		O2hip = O2.transform.Find("Body/Hip");
+		CubeAX = A;
+		CubeBX = B;
+		DummyCam rig = (DummyCam)GetComponent("DummyCam");
+		rig.ObjHip1 = O1hip.gameObject;
+		rig.ObjHip2 = O2hip.gameObject;
+		go = true;
+		O1.SendMessage("StartHitPara", O2);
+		O2.SendMessage("StartHitPara", O1);
+		O1.SendMessage("StartLookAtOpp", O2);
+		O2.SendMessage("StartLookAtOpp", O1);
+		StartCoroutine(GoSecX());
+	}
+
+	/// <summary>The GoNSecX flags turn on N real seconds after the fighters were started.</summary>
+	public virtual IEnumerator GoSecX()
+	{
+		yield return new WaitForSeconds(0.5f * Time.timeScale); Go0_5SecX = true;
+		yield return new WaitForSeconds(0.5f * Time.timeScale); Go1SecX = true;
+		yield return new WaitForSeconds(1 * Time.timeScale); Go2SecX = true;
+		yield return new WaitForSeconds(1 * Time.timeScale); Go3SecX = true;
+		yield return new WaitForSeconds(1 * Time.timeScale); Go4SecX = true;
+		yield return new WaitForSeconds(1 * Time.timeScale); Go5SecX = true;
+		yield return new WaitForSeconds(2 * Time.timeScale); Go7SecX = true;
+		yield return new WaitForSeconds(1 * Time.timeScale); Go8SecX = true;
+		yield return new WaitForSeconds(1 * Time.timeScale); Go9SecX = true;
+	}
+
+	/// <summary>Invoked repeatedly while the stage centre blinks: shows and hides it in turn.</summary>
+	public virtual void StageCenterBlink()
+	{
+		StageCenterX.active = !StageCenterX.active;
+	}
+
+	/// <summary>The pad comes back (after a ring-out reset).</summary>
+	public virtual void ControlPadOnNowX()
+	{
+		ControlPad = true;
+		if (GuiTextPretendSwitch) GuiTextPretendSwitch.active = true;
+	}
+
+	/// <summary>The pad goes away; 3 s later the portraits are shown (AB.5.cs n/o).</summary>
+	public virtual IEnumerator ControlPadOffNowX()
+	{
+		return new n(this).GetEnumerator();
+	}
+
+	/// <summary>The clock goes on from x.</summary>
+	public virtual void XONNow(int x)
+	{
+		X = x;
+		blb_timer = true;
+		Watchface();
+	}
+
+	/// <summary>The clock stops at x.</summary>
+	public virtual void XOffNow(int x)
+	{
+		X = x;
+		blb_timer = false;
+		Watchface();
+	}
+
+	/// <summary>The master client's clock, sent every 9 s.</summary>
+	public virtual void TimeSyncX(int x)
+	{
+		X = x;
+		Watchface();
+	}
+
+	/// <summary>
+	/// The S key: slow motion is held (the camera rig keeps timeScale at 0.3 and CheckSlowMotionFunc
+	/// leaves it) until the key is pressed again.
+	/// </summary>
+	public virtual void SlowMotionSwitch()
+	{
+		blbSlowMotionSwitch = !blbSlowMotionSwitch;
+		gameObject.SendMessage("blbSlowMotionSwitchXNow", blbSlowMotionSwitch);
+		if (!blbSlowMotionSwitch) Time.timeScale = 3;
+	}
+
+	/// <summary>
+	/// Fighters far apart: the wall shows a picture picked by wallStyle (the champions' or the
+	/// fighters'); close again, its own picture comes back.
+	/// </summary>
+	public virtual void ActivateWallShow(bool x)
+	{
+		blbwall = x;
+		if (!x) blbwallFun = false;
+		Material m = wall.renderer.material;
+		if (x)
+		{
+			if (oldwalltextblb)
+			{
+				oldwalltextblb = false;
+				oldwalltext = m.mainTexture as Texture2D;
+				oldwallXY = m.mainTextureScale.x;
+			}
+			Texture2D pic = wallStyle == 1 ? WallPicCham : wallStyle == 2 ? WallPicCham1 : wallStyle == 3 ? WallFighterA : WallFighterB;
+			if (pic) m.mainTexture = pic;
+		}
+		else if (!oldwalltextblb)
+		{
+			oldwalltextblb = true;
+			m.mainTexture = oldwalltext;
+			m.mainTextureScale = new Vector2(oldwallXY, oldwallXY);
+		}
+	}
+
+	/// <summary>Fighters very far apart: the wall's picture is tiled wallXY times each way.</summary>
+	public virtual void ActivateWallShowFun(bool x)
+	{
+		ActivateWallShow(x);
+		blbwallFun = x;
+		wallXY = x ? wallStyle : 1;
+		wall.renderer.material.mainTextureScale = new Vector2(wallXY, wallXY);
 	}
 
 	internal sealed partial class t

@@ -37,7 +37,7 @@ public static class Unibiller
     public static event Action<PurchasableItem> onPurchaseComplete, onPurchaseCancelled, onPurchaseFailed;
 
     public static PurchasableItem[] AllPurchasableItems { get { return items; } }
-    public static void Initialise() { Raise(onBillerReady, UnibillState.SUCCESS); }
+    public static void Initialise() { onBillerReady?.Invoke(UnibillState.SUCCESS); }
     public static void clearTransactions() { counts.Clear(); }
     public static int GetPurchaseCount(PurchasableItem item) { int n; return counts.TryGetValue(item.Id, out n) ? n : 0; }
 
@@ -45,7 +45,7 @@ public static class Unibiller
     {
         bool known = Array.IndexOf(items, item) >= 0;
         Engine.Log("store: purchase of " + item.Id + (known ? " cancelled (no store here)" : " failed (unknown product)"));
-        Raise(known ? onPurchaseCancelled : onPurchaseFailed, item);
+        (known ? onPurchaseCancelled : onPurchaseFailed)?.Invoke(item);
     }
 
     // For tests only: the store says yes to productId.
@@ -54,12 +54,6 @@ public static class Unibiller
         PurchasableItem item = Array.Find(items, i => i.Id == productId);
         if (item == null) throw new ArgumentException("unknown product " + productId);
         counts[productId] = GetPurchaseCount(item) + 1;
-        Raise(onPurchaseComplete, item);
-    }
-
-    // Handlers of destroyed objects (an earlier visit of the shop never unsubscribes) are skipped.
-    static void Raise<T>(Action<T> ev, T arg)
-    {
-        if (ev != null) foreach (Action<T> h in ev.GetInvocationList()) if (!(h.Target is UnityEngine.Object o) || o) h(arg);
+        onPurchaseComplete?.Invoke(item);
     }
 }

@@ -236,9 +236,13 @@ namespace UnityEngine
     }
 
     // Clips are blank placeholders of a fixed length: a state is made for any clip name the code asks for.
+    // Physics takes a playing clip to swing the object's kinematic bodies forward by Swing units per clip length.
     public class Animation : Behaviour, IEnumerable, ITick
     {
-        public const float ClipLength = 1f;
+        public const float ClipLength = 1f, Swing = 100f;
+        internal int starts;
+        // The swing speed of the fastest state playing.
+        internal float SwingSpeed { get { return states.Values.Where(s => s.enabled && s.length > 0).Select(s => Swing * Math.Abs(s.speed) / s.length).DefaultIfEmpty(0).Max(); } }
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         readonly List<string> queue = new List<string>();
         public bool playAutomatically = true, animatePhysics;
@@ -262,6 +266,7 @@ namespace UnityEngine
         {
             AnimationState s = this[name];
             foreach (AnimationState o in states.Values) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) o.enabled = false;
+            if (!s.enabled) starts++;
             s.enabled = true; s.weight = 1;
             if (s.time >= s.length || s.speed < 0 && s.time <= 0) s.time = s.speed < 0 ? s.length : 0;
             return true;

@@ -42,10 +42,12 @@ namespace UnityEngine
         // A fresh engine with its data folder (PlayerPrefs, persistentDataPath); the scenes and resources are registered anew.
         public static void Reset(string dataPath)
         {
+            foreach (GameObject g in all.Where(g => !g.destroyed && g.transform.parent == null).ToList()) DestroyNow(g); // the last run ends as a quit does (OnDestroy)
             foreach (GameObject g in all.ToList()) g.destroyed = true;
             all.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); scenes.Clear(); buildOrder.Clear(); resources.Clear(); log.Clear();
             pendingLoads.Clear(); pendingOps.Clear();
             time = realtime = deltaTime = levelLoadTime = fixedAcc = 0; timeScale = 1; frameCount = 0; QuitRequested = false; LoadedLevelName = "";
+            System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             DataPath = Path.GetFullPath(dataPath);
             Directory.CreateDirectory(DataPath);
             PlayerPrefs.Load();
@@ -419,7 +421,8 @@ namespace UnityEngine
 
         static void RunStarts()
         {
-            foreach (MonoBehaviour b in Behaviours().Where(b => !b.started))
+            // One that an earlier Start deactivated waits, as in Unity, until it is active again.
+            foreach (MonoBehaviour b in Behaviours().Where(b => !b.started && !b.destroyed && b.enabled && b.gameObject.activeInHierarchy))
             {
                 b.started = true;
                 Call(b, "Start");

@@ -83,6 +83,8 @@ namespace UnityEngine
         static string clickText; static int clickIndex = -1;
         static readonly Dictionary<int, string> typed = new Dictionary<int, string>();
         static int clickables, fields;
+        static bool inPass; // controls exist only inside OnGUI: Unity throws for one made elsewhere
+        internal static bool offScreen; // inside a window parked off the screen: drawn, neither seen nor clickable
 
         internal static void ResetState() { LastPass = new List<GUIControl>(); recording = new List<GUIControl>(); clickIndex = -1; typed.Clear(); }
 
@@ -103,19 +105,23 @@ namespace UnityEngine
             return true;
         }
 
-        internal static void BeginPass() { recording = new List<GUIControl>(); clickables = fields = 0; currentSkin = null; color = Color.white; enabled = true; depth = 0; }
-        internal static void BeginBehaviour() { currentSkin = null; color = Color.white; enabled = true; }
+        internal static void BeginPass() { inPass = true; recording = new List<GUIControl>(); clickables = fields = 0; currentSkin = null; color = Color.white; enabled = true; depth = 0; }
+        internal static void BeginBehaviour() { currentSkin = null; color = Color.white; enabled = true; offScreen = false; }
         internal static void EndPass()
         {
             LastPass = recording;
+            inPass = false;
             clickIndex = -1;
             typed.Clear();
         }
         public static bool PassHasPendingInput { get { return clickIndex >= 0 || typed.Count > 0; } }
 
-        internal static void Record(string kind, string text, string value = null) { recording.Add(new GUIControl { Kind = kind, Text = text ?? "", Value = value }); }
+        static void CheckOnGUI() { if (!inPass) throw new ArgumentException("You can only call GUI functions from inside OnGUI."); }
+        internal static void Record(string kind, string text, string value = null) { CheckOnGUI(); if (!offScreen) recording.Add(new GUIControl { Kind = kind, Text = text ?? "", Value = value }); }
         internal static bool Clickable(string kind, string text, string value = null)
         {
+            CheckOnGUI();
+            if (offScreen) return false;
             var c = new GUIControl { Kind = kind, Text = text ?? "", Value = value, Clickable = clickables++ };
             recording.Add(c);
             bool hit = clickIndex == c.Clickable && clickText == c.Text && enabled;
@@ -124,6 +130,8 @@ namespace UnityEngine
         }
         internal static string Field(string kind, string value)
         {
+            CheckOnGUI();
+            if (offScreen) return value;
             var c = new GUIControl { Kind = kind, Text = "", Field = fields++ };
             string v;
             if (typed.TryGetValue(c.Field, out v)) { value = v; typed.Remove(c.Field); changed = true; }
@@ -255,9 +263,12 @@ namespace UnityEngine
         public static void EndScrollView() { }
         public static Rect Window(int id, Rect r, GUI.WindowFunction f, string title, params GUILayoutOption[] o)
         {
+            bool was = GUI.offScreen;
+            GUI.offScreen |= r.xMax <= 0 || r.yMax <= 0 || r.x >= Screen.width || r.y >= Screen.height;
             GUI.Record("window", title);
             f(id);
             GUI.Record("endwindow", "");
+            GUI.offScreen = was;
             return r;
         }
         public static Rect Window(int id, Rect r, GUI.WindowFunction f, string title, GUIStyle s, params GUILayoutOption[] o) { return Window(id, r, f, title); }

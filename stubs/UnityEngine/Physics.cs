@@ -1,5 +1,9 @@
 // Stand-in of the Unity 4 engine: plain physics. Bodies move by velocity, forces and gravity; colliders are
 // boxes around their shapes; touching colliders of different bodies raise OnCollisionEnter; rays hit colliders.
+// Animated bodies: clips move no bones here, so a kinematic body under a playing Animation moves with its
+// animated object (that object's CharacterController velocity) plus the clip's swing (Animation.Swing units
+// along the object's forward axis per clip length, times the state's speed); such bodies of two different
+// animated objects touch like any others, and a clip that starts raises their contacts anew.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -201,27 +205,59 @@ namespace UnityEngine
 
         static List<Collider> Colliders() { return Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList(); }
 
+        static Dictionary<Animation, int> starts = new Dictionary<Animation, int>();
+
+        // The Animation that moves a kinematic body: the nearest one above it that is playing.
+        static Animation Animator(Rigidbody r)
+        {
+            if (r == null || !r.isKinematic) return null;
+            for (Transform t = r.transform; t != null; t = t.parent)
+            {
+                Animation a = t.GetComponent<Animation>();
+                if (a != null) return a.enabled && a.isPlaying ? a : null;
+            }
+            return null;
+        }
+
         internal static void Step(float dt)
         {
+            var moves = new List<KeyValuePair<Rigidbody, Vector3>>();
             foreach (Rigidbody r in Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
             {
                 if (r.isKinematic)
                 {
                     Vector3 p = r.transform.position;
-                    r.velocity = r.seen && dt > 0 ? (p - r.lastPosition) / dt : Vector3.zero;
+                    Animation a = Animator(r);
+                    if (a != null)
+                    {
+                        CharacterController cc = a.GetComponent<CharacterController>();
+                        r.velocity = (cc != null ? cc.velocity : Vector3.zero) + a.transform.forward * a.SwingSpeed;
+                    }
+                    else r.velocity = r.seen && dt > 0 ? (p - r.lastPosition) / dt : Vector3.zero;
                     r.lastPosition = p; r.seen = true;
                     continue;
                 }
                 if ((r.constraints & RigidbodyConstraints.FreezePosition) == RigidbodyConstraints.FreezePosition) { r.velocity = Vector3.zero; continue; }
                 if (r.useGravity) r.velocity += gravity * dt;
                 r.velocity *= Math.Max(0, 1 - r.drag * dt);
-                r.transform.position += r.velocity * dt;
-                r.lastPosition = r.transform.position; r.seen = true;
+                moves.Add(new KeyValuePair<Rigidbody, Vector3>(r, r.transform.position + r.velocity * dt));
             }
+            // Each body goes to its own new place: outer bodies first, so moving one does not carry the bodies inside it.
+            foreach (var m in moves.OrderBy(m => Depth(m.Key.transform))) { m.Key.transform.position = m.Value; m.Key.lastPosition = m.Value; m.Key.seen = true; }
+            var restarted = new HashSet<Animation>();
+            var started = new Dictionary<Animation, int>();
+            foreach (Animation a in Engine.Live().SelectMany(g => g.components.OfType<Animation>()))
+            {
+                int n;
+                if (starts.TryGetValue(a, out n) && n != a.starts) restarted.Add(a);
+                started[a] = a.starts;
+            }
+            starts = started;
             List<Collider> cs = Colliders().Where(c => !(c is CharacterController)).ToList();
             var now = new HashSet<long>();
             var bounds = cs.ToDictionary(c => c, c => c.bounds);
             var bodies = cs.ToDictionary(c => c, c => c.attachedRigidbody);
+            var animators = cs.ToDictionary(c => c, c => Animator(bodies[c]));
             for (int i = 0; i < cs.Count; i++)
                 for (int j = i + 1; j < cs.Count; j++)
                 {
@@ -229,7 +265,9 @@ namespace UnityEngine
                     Rigidbody ra = bodies[a], rb = bodies[b];
                     if (ra == rb) continue;
                     bool da = ra != null && !ra.isKinematic, db = rb != null && !rb.isKinematic;
-                    if (!da && !db && !(a.isTrigger || b.isTrigger) || (ra == null && rb == null)) continue;
+                    Animation aa = animators[a], ab = animators[b];
+                    bool animated = aa != null && ab != null && aa != ab;
+                    if (!da && !db && !(a.isTrigger || b.isTrigger) && !animated || (ra == null && rb == null)) continue;
                     if (ignored.Contains(Key(a, b)) || Joined(ra, rb) || !bounds[a].Intersects(bounds[b])) continue;
                     long k = Key(a, b);
                     now.Add(k);
@@ -240,7 +278,7 @@ namespace UnityEngine
                     }
                     Vector3 va = ra == null ? Vector3.zero : ra.velocity, vb = rb == null ? Vector3.zero : rb.velocity;
                     Vector3 point = (bounds[a].center + bounds[b].center) / 2;
-                    if (!touching.Contains(k))
+                    if (!touching.Contains(k) || aa != null && restarted.Contains(aa) || ab != null && restarted.Contains(ab))
                     {
                         Hit(a, b, va - vb, point);
                         Hit(b, a, vb - va, point);
@@ -250,6 +288,8 @@ namespace UnityEngine
             touching.Clear();
             touching.UnionWith(now);
         }
+
+        static int Depth(Transform t) { int d = 0; for (; t.parent != null; t = t.parent) d++; return d; }
 
         static bool Joined(Rigidbody a, Rigidbody b)
         {
@@ -288,13 +328,15 @@ namespace UnityEngine
             return best;
         }
 
+        // A controller is stopped by colliders without a body and by other controllers; bodies (animated parts
+        // included, which cannot move aside here) do not stop it.
         internal static CollisionFlags PushOut(CharacterController cc)
         {
             CollisionFlags flags = CollisionFlags.None;
             Transform root = cc.transform.root;
             foreach (Collider o in Colliders())
             {
-                if (o == cc || o.isTrigger || o.transform.IsChildOf(root) || (o.attachedRigidbody != null && !o.attachedRigidbody.isKinematic)) continue;
+                if (o == cc || o.isTrigger || o.transform.IsChildOf(root) || o.attachedRigidbody != null) continue;
                 flags |= Separate(cc, null, o.bounds);
             }
             return flags;
@@ -334,7 +376,8 @@ namespace UnityEngine
             bool found = false;
             foreach (Collider c in Colliders())
             {
-                if ((mask & (1 << c.gameObject.layer)) == 0) continue;
+                // As in Unity, a ray does not hit a collider it starts inside.
+                if ((mask & (1 << c.gameObject.layer)) == 0 || c.bounds.Contains(ray.origin)) continue;
                 RaycastHit h;
                 if (RayBox(c, ray, distance, out h) && (!found || h.distance < hit.distance)) { hit = h; found = true; }
             }

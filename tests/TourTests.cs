@@ -1,0 +1,91 @@
+using Player;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    // Jobs 14 and 15: tournaments (tour, Sitetour, MainMenuTour) and leaderboards (tourWin, tourWinPersonal),
+    // from bb00 through the menu and the login, against the game-server stand-in.
+    public class TourTests
+    {
+        static void Set(string key, string value) { PlayerPrefs.SetString(key, DeEnCryp.Md5XSum(key, value)); }
+
+        // From the menu's tournament button through bbLogin as kenji; the fighter is a White Mr. B. with the given coins.
+        static Session ToTournaments(int coins)
+        {
+            Session s = Run.ToMenu();
+            Set("Opp", "Mr. B."); Set("14", "1"); Set("23", coins.ToString());
+            s.Do("tap btn_tour");
+            s.Do("type 1 kenji@example.com");
+            s.Do("type 2 secret1");
+            s.Do("click LOGIN");
+            Assert.Equal("bbTour", Application.loadedLevelName);
+            s.Do("wait 2");
+            return s;
+        }
+
+        [Fact]
+        public void JoinContinueCreateChallengeReportResultAndLeaderboards()
+        {
+            using (var s = ToTournaments(30))
+            {
+                string list = s.Do("screen");
+                Assert.Contains("Spring Cup", list);
+                Assert.Contains("Tournament closed!", list);
+                Assert.Contains("Black Belt Open", list);
+                Assert.Contains("But you have not enough coins to join !", s.Do("click Join... 2"));
+                s.Do("click OK");
+                Set("23", "60");
+                Assert.Contains("But your level ''White'' is lower than ''Black'' required", s.Do("click Join... 2"));
+                s.Do("click OK");
+                Assert.Contains("Fee : 10 + (10 x 0) = 10 c. Confirm to join", s.Do("click Join... 1"));
+                Assert.Contains("You successfully joined tournament ''SPR01''", s.Do("click OK"));
+                Assert.Equal("50", Run.Decoded("23"));
+                Assert.Contains("Continue (fight #1) >White", s.Do("click OK"));
+
+                // Waiting info: the count per fight and the players.
+                Assert.Contains("data: 1~1~1", s.Do("click SPR01"));
+                Assert.Contains("Kenji (Japan)", s.Do("click Waiting info. list (from quarter final)"));
+                s.Do("click Close");
+
+                s.Do("click Continue (fight #1) >White");
+                Assert.Equal("bbsitetour", Application.loadedLevelName);
+                s.Do("wait 1");
+                s.Do("click GO TO: J1");
+                Assert.Equal("bbTourNow", Application.loadedLevelName);
+                Assert.Contains("TOURNAMENT ''SPR01''; Fight #1/3", s.Do("wait 1"));
+                Assert.Contains("scene loaded: bbE02 (additive)", s.Do("click CREATE A CHALLENGE +5 c."));
+                Assert.Equal("2", PhotonNetwork.room.customProperties["type"]);
+
+                // The fight's end (AB.4.cs WWWTourNow): a KO win at 30 s, reported to the server.
+                var ab = Build.Add<AB>(Build.Obj("DummyCam"), a => { a.enabled = false; a.tournamentID = 1; a.Duration = 30; a.OppIDSt = "1003"; a.MainCharacter = "Mr. B."; a.TotalPointX = 80; });
+                Set("94", "Kenji"); Set("13", "Tom");
+                ab.StartCoroutine(ab.WWWTourNow(3));
+                s.Do("wait 1");
+                Assert.Equal("OKAY", ab.RS1A);
+                Assert.Equal("0", Run.Decoded("39"));
+
+                s.Do("tap Back");
+                Assert.Equal("bbmenuMainC", Application.loadedLevelName);
+                s.Do("tap btn_tour");
+                Assert.Contains("Continue (fight #2) >White", s.Do("wait 2"));
+
+                // Leaderboards: Kenji leads the points (420 + 80), Maria the KO wins; personal records show the new KO.
+                s.Do("tap Top");
+                Assert.Contains("Congratulation! you are in the top list, No.# 1", s.Do("wait 1"));
+                Assert.Contains("500", s.Do("screen"));
+                Assert.Contains("Congratulation! you are in the top list, No.# 2", s.Do("click TOP OF KNOCKOUT (KO)"));
+                Assert.Contains("(TOP OF KNOCKOUT (KO) : Top 50)", s.Do("click Top 50 1"));
+                s.Do("tap Personal");
+                Assert.Contains("s.30", s.Do("wait 1"));
+                string log = s.Do("click PERSONAL TOUR. LOG");
+                Assert.Contains("SPR01", log);
+                Assert.Contains("WinKO at s.30", log);
+                Assert.Contains(System.DateTime.Now.ToString("yyyy-MM"), s.Do("click PERSONAL-RANK# MONTHLY"));
+                s.Do("tap Back");
+                s.Do("tap Back");
+                Assert.Equal("bbTour", Application.loadedLevelName);
+            }
+        }
+    }
+}
