@@ -66,5 +66,48 @@ namespace Tests
                 Assert.Contains("Can't join, because you can not fight with yourself in online mode", s.Do("click FIGHT BY ID"));
             }
         }
+
+        [Fact]
+        public void SoloSetUpFightCreatesOfflineRoomAndLoadsStage()
+        {
+            using (var s = Run.ToMenu())
+            {
+                SignIn();
+                s.Do("tap btn_solo");
+                Assert.Equal("bbPUNoff", Application.loadedLevelName);
+                s.Do("click Level -");
+                s.Do("click Round -");
+                s.Do("click Stage +");
+                string opp = s.Do("click Opp. +").Split('\n').First(l => l.Contains("Opponent: ")).Trim().Substring("Opponent: ".Length);
+                Assert.Contains(" ''2'' : 2 Min./Rnd.", s.Do("screen"));
+                string screen = s.Do("click FIGHT -");
+                Assert.True(PhotonNetwork.offlineMode);
+                Assert.NotNull(PhotonNetwork.room);
+                Assert.Equal("bbPUNoff", Application.loadedLevelName);
+                Assert.Contains("scene loaded: bbPUNoff\n", screen);
+                Assert.Contains("scene loaded: bb" + Run.Decoded("S") + " (additive)", screen);
+                Assert.Equal(new[] { opp, "2" }, new[] { Run.Decoded("OppOpp"), Run.Decoded("R") });
+            }
+        }
+
+        // A failed fetch of the site list: the cached list is shown; with no cache the lobby opens with the chosen site.
+        [Fact]
+        public void SiteFetchFailureUsesCachedListElseGoesOnWithTheSite()
+        {
+            using (var s = Run.ToMenu())
+            {
+                SignIn();
+                s.Do("tap btn_online");
+                Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:9");
+                string screen = s.Do("click Refresh");
+                Assert.Contains("err:", screen);
+                Assert.Contains("U2\n(0)", screen);
+                s.Do("click U2");
+                PlayerPrefs.SetString("s100", "");
+                s.Do("click Refresh");
+                Assert.Equal("bbPUN", Application.loadedLevelName);
+                Assert.StartsWith("U2~2~", Run.Decoded("199"));
+            }
+        }
     }
 }

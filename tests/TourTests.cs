@@ -57,8 +57,11 @@ namespace Tests
                 Assert.Contains("scene loaded: bbE02 (additive)", s.Do("click CREATE A CHALLENGE +5 c."));
                 Assert.Equal("2", PhotonNetwork.room.customProperties["type"]);
 
-                // The fight's end (AB.4.cs WWWTourNow): a KO win at 30 s, reported to the server.
-                var ab = Build.Add<AB>(Build.Obj("DummyCam"), a => { a.enabled = false; a.tournamentID = 1; a.Duration = 30; a.OppIDSt = "1003"; a.MainCharacter = "Mr. B."; a.TotalPointX = 80; });
+                // The fight waits for an opponent, who never comes here; its end is the fight's own report
+                // (AB.4.cs WWWTourNow): a KO win over Tom at 30 s with 80 points.
+                AB ab = GameObject.Find("DummyCam").GetComponent<AB>();
+                Assert.True(ab.tournamentID > 0);
+                ab.Duration = 30; ab.OppIDSt = "1003"; ab.TotalPointX = 80;
                 Set("94", "Kenji"); Set("13", "Tom");
                 ab.StartCoroutine(ab.WWWTourNow(3));
                 s.Do("wait 1");
@@ -66,6 +69,7 @@ namespace Tests
                 Assert.Equal("0", Run.Decoded("39"));
 
                 s.Do("tap Back");
+                s.Do("wait 3");
                 Assert.Equal("bbmenuMainC", Application.loadedLevelName);
                 s.Do("tap btn_tour");
                 Assert.Contains("Continue (fight #2) >White", s.Do("wait 2"));
@@ -85,6 +89,63 @@ namespace Tests
                 s.Do("tap Back");
                 s.Do("tap Back");
                 Assert.Equal("bbTour", Application.loadedLevelName);
+            }
+        }
+
+        // A fight result that could not be sent (no connection at the fight's end) stays pending ("39") and is sent by
+        // the tournament list on return; a loss ends the entry, so the list offers "Join..." again.
+        [Fact]
+        public void PendingResultIsSentFromTheListAndALossEndsTheEntry()
+        {
+            using (var s = ToTournaments(30))
+            {
+                s.Do("click Join... 1");
+                s.Do("click OK");
+                s.Do("click OK");
+                s.Do("click Continue (fight #1) >White");
+                s.Do("wait 1");
+                s.Do("click GO TO: J1");
+                s.Do("click CREATE A CHALLENGE +5 c.");
+                AB ab = GameObject.Find("DummyCam").GetComponent<AB>();
+                ab.Duration = 55; ab.OppIDSt = "1002";
+                Set("94", "Kenji"); Set("13", "Maria");
+                string server = System.Environment.GetEnvironmentVariable("GAME_SERVER");
+                System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:9");
+                ab.StartCoroutine(ab.WWWTourNow(-1));
+                s.Do("wait 1");
+                System.Environment.SetEnvironmentVariable("GAME_SERVER", server);
+                Assert.Equal("1", Run.Decoded("39"));
+
+                s.Do("tap Back");
+                s.Do("wait 3");
+                s.Do("tap btn_tour");
+                string list = s.Do("wait 2");
+                Assert.Equal("0", Run.Decoded("39"));
+                Assert.DoesNotContain("Continue (fight", list);
+                Assert.Contains("[Join...]", list);
+                s.Do("tap Top");
+                s.Do("tap Personal");
+                Assert.Contains("Lose at s.55", s.Do("click PERSONAL TOUR. LOG"));
+            }
+        }
+
+        // A guest is sent to log in for tournaments, is never listed, and has no personal log.
+        [Fact]
+        public void GuestIsNeverListedAndHasNoData()
+        {
+            using (var s = Run.ToMenu())
+            {
+                s.Do("tap btn_login");
+                s.Do("click LOGIN (GUEST)");
+                s.Do("wait 3");
+                Assert.Equal("bbmenuMainC", Application.loadedLevelName);
+                s.Do("tap btn_tour");
+                Assert.Contains("Please login with registed name to join the tournament !", s.Do("screen"));
+                s.Do("tap btn_back");
+                s.Do("tap btn_win");
+                Assert.Contains("Guest never listed!", s.Do("wait 1"));
+                s.Do("tap Personal");
+                Assert.Contains("NO DATA...", s.Do("click PERSONAL TOUR. LOG"));
             }
         }
     }

@@ -819,12 +819,12 @@ public class BtnHitX : MonoBehaviour
 				{
 					if (!ABm.Ready1A)
 					{
-						GameObject.Find("FighterA").SendMessage("OppReadyFight", 1, SendMessageOptions.DontRequireReceiver);
+						GameObject.Find("FighterA").SendMessage("OppReadyFight", 1f, SendMessageOptions.DontRequireReceiver);
 					}
 				}
 				else if (!ABm.Ready2B)
 				{
-					GameObject.Find("FighterB").SendMessage("OppReadyFight", 2, SendMessageOptions.DontRequireReceiver);
+					GameObject.Find("FighterB").SendMessage("OppReadyFight", 2f, SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			// Online, the controls are not shown here. UpdateYY waits for both fighters to
@@ -969,8 +969,8 @@ public class BtnHitX : MonoBehaviour
 				}
 				if (!ABm.RightControl)
 				{
-					GameObject.Find("FighterA").SendMessage("OppReadyFight", 1, SendMessageOptions.DontRequireReceiver);
-					GameObject.Find("FighterB").SendMessage("OppReadyFight", 2, SendMessageOptions.DontRequireReceiver);
+					GameObject.Find("FighterA").SendMessage("OppReadyFight", 1f, SendMessageOptions.DontRequireReceiver);
+					GameObject.Find("FighterB").SendMessage("OppReadyFight", 2f, SendMessageOptions.DontRequireReceiver);
 				}
 			}
 			else
@@ -1083,11 +1083,11 @@ public class BtnHitX : MonoBehaviour
 		{
 			if (!ABm.RightControl)
 			{
-				GameObject.Find("FighterA").SendMessage("OppReadyShowBlood", 2, SendMessageOptions.DontRequireReceiver);
+				GameObject.Find("FighterA").SendMessage("OppReadyShowBlood", 2f, SendMessageOptions.DontRequireReceiver);
 			}
 			else
 			{
-				GameObject.Find("FighterB").SendMessage("OppReadyShowBlood", 1, SendMessageOptions.DontRequireReceiver);
+				GameObject.Find("FighterB").SendMessage("OppReadyShowBlood", 1f, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -1098,11 +1098,11 @@ public class BtnHitX : MonoBehaviour
 		{
 			if (!ABm.RightControl)
 			{
-				GameObject.Find("FighterA").SendMessage("OppReadyShowInfo", 2, SendMessageOptions.DontRequireReceiver);
+				GameObject.Find("FighterA").SendMessage("OppReadyShowInfo", 2f, SendMessageOptions.DontRequireReceiver);
 			}
 			else
 			{
-				GameObject.Find("FighterB").SendMessage("OppReadyShowInfo", 1, SendMessageOptions.DontRequireReceiver);
+				GameObject.Find("FighterB").SendMessage("OppReadyShowInfo", 1f, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -1121,11 +1121,11 @@ public class BtnHitX : MonoBehaviour
 			}
 			else if (!ABm.RightControl)
 			{
-				GameObject.Find("FighterA").SendMessage("OppReadyShowNoRingoutX", 2, SendMessageOptions.DontRequireReceiver);
+				GameObject.Find("FighterA").SendMessage("OppReadyShowNoRingoutX", 2f, SendMessageOptions.DontRequireReceiver);
 			}
 			else
 			{
-				GameObject.Find("FighterB").SendMessage("OppReadyShowNoRingoutX", 1, SendMessageOptions.DontRequireReceiver);
+				GameObject.Find("FighterB").SendMessage("OppReadyShowNoRingoutX", 1f, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -1143,11 +1143,11 @@ public class BtnHitX : MonoBehaviour
 			}
 			else if (!ABm.RightControl)
 			{
-				GameObject.Find("FighterA").SendMessage("OppReadyShowLightX", 2, SendMessageOptions.DontRequireReceiver);
+				GameObject.Find("FighterA").SendMessage("OppReadyShowLightX", 2f, SendMessageOptions.DontRequireReceiver);
 			}
 			else
 			{
-				GameObject.Find("FighterB").SendMessage("OppReadyShowLightX", 1, SendMessageOptions.DontRequireReceiver);
+				GameObject.Find("FighterB").SendMessage("OppReadyShowLightX", 1f, SendMessageOptions.DontRequireReceiver);
 			}
 		}
 	}
@@ -1182,14 +1182,14 @@ public class BtnHitX : MonoBehaviour
 						if (!ABm.Ready1)
 						{
 							o1 = GameObject.Find("FighterA");
-							o1.SendMessage("OppReady", 1, SendMessageOptions.DontRequireReceiver);
+							o1.SendMessage("OppReady", 1f, SendMessageOptions.DontRequireReceiver);
 							o = GameObject.Find("FighterB");
 						}
 					}
 					else if (!ABm.Ready2)
 					{
 						o1 = GameObject.Find("FighterB");
-						o1.SendMessage("OppReady", 2, SendMessageOptions.DontRequireReceiver);
+						o1.SendMessage("OppReady", 2f, SendMessageOptions.DontRequireReceiver);
 						o = GameObject.Find("FighterA");
 					}
 					if (ABm.PhotonNetworkofflineMode)

@@ -103,7 +103,7 @@ public class UnibillTht : MonoBehaviour
 	{
 		Unibiller.onBillerReady -= onBillerReady;
 		Unibiller.onTransactionsRestored -= onTransactionsRestored;
-		//X
+		Unibiller.onPurchaseCancelled-=onCancelled;
 		Unibiller.onPurchaseFailed-=onFailed;
 		Unibiller.onPurchaseComplete-=onPurchased;
 	}

@@ -239,7 +239,7 @@ namespace UnityEngine
     // Physics takes a playing clip to swing the object's kinematic bodies forward by Swing units per clip length.
     public class Animation : Behaviour, IEnumerable, ITick
     {
-        public const float ClipLength = 1f, Swing = 100f;
+        public const float ClipLength = 1f, Swing = 50f;
         internal int starts;
         // The swing speed of the fastest state playing.
         internal float SwingSpeed { get { return states.Values.Where(s => s.enabled && s.length > 0).Select(s => Swing * Math.Abs(s.speed) / s.length).DefaultIfEmpty(0).Max(); } }
