@@ -162,12 +162,13 @@ namespace Player
         }
 
         // A fighter: the root that HitPara, LookAtOpp and Ragdoll drive, and Body/Hip with the body parts in a guard
-        // (forearms before the chest), each part a kinematic box body with a joint to the part it hangs on.
+        // (left forearm forward, right forearm at the chest), each part a kinematic box body joined to the part it hangs on.
         static void Fighter(GameObject g, string tag)
         {
             g.tag = tag;
             Build.Add<CharacterController>(g, c => { c.center = new Vector3(0, 30, 0); c.radius = 6; c.height = 60; });
-            Build.Add<Animation>(g);
+            Animation anim = Build.Add<Animation>(g);
+            foreach (string clip in Cycles.Split(' ')) anim[clip].wrapMode = WrapMode.Loop;
             Build.Add<AudioSource>(g);
             Build.Add<PhotonView>(g);
             GameObject hip = Part("Hip", Build.Obj("Body", g.transform).transform, new Vector3(0, 30, 0), new Vector3(14, 8, 8), null);
@@ -178,7 +179,8 @@ namespace Player
             foreach (int s in new[] { -1, 1 })
             {
                 GameObject arm = Part("Arm", hip.transform, new Vector3(9 * s, 14, 2), new Vector3(4, 12, 4), chest);
-                Part("ForeArm", hip.transform, new Vector3(4 * s, 10, 7), new Vector3(4, 4, 8), arm);
+                if (s < 0) Part("ForeArm", hip.transform, new Vector3(-4, 10, 7), new Vector3(4, 4, 8), arm);
+                else Part("ForeArm", hip.transform, new Vector3(4, 10, 1), new Vector3(4, 4, 6), arm);
                 GameObject thigh = Part("Thigh", hip.transform, new Vector3(4 * s, -10, 1), new Vector3(5, 14, 5), hip);
                 Part("Shin", hip.transform, new Vector3(4 * s, -22, 2), new Vector3(5, 12, 5), thigh);
             }
@@ -203,6 +205,10 @@ namespace Player
             Build.Add<ActiveRagdoll>(g);
             Build.Add<AniSpeed>(g);
         }
+
+        // The clips that loop (idles, walks, guards); the other moves play once.
+        const string Cycles = "idle idle_A idle_D idle_I idle_J idle_M idle_R idle_T h_B h_D h_I h_a h_r h_ryan h_tomo wf_tomo wb_tomo wo_tomo wi_tomo "
+            + "J_WF J_WB J_WO J_WI M_WF M_WB M_WO M_WI WF_A WB_A WO_A WI_A WF_B WB_B WO_B WI_B WF_D WB_D WO_D WI_D WF_I WB_I WO_I WI_I WF_R WB_R WO_R WI_R";
 
         // A body part: named and tagged as the code compares it, at a place relative to the hip.
         static GameObject Part(string tag, Transform parent, Vector3 at, Vector3 size, GameObject joinedTo)

@@ -1,35 +1,107 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Tests
 {
+    // Issue 7: the solo fight starts on a stage scene with both fighters, the intro and the clock run, the pad
+    // drives the fighter, and a strike lowers the other side's blood on the HUD.
     public class FightTests
     {
-        readonly ITestOutputHelper o;
-        public FightTests(ITestOutputHelper o) { this.o = o; }
-
-        static string Info(string n)
+        // bb00 → menu → SOLO (as a guest) → FIGHT: the stage is loaded on top of bbPUNoff.
+        static Player.Session ToFight()
         {
-            GameObject g = GameObject.Find(n);
-            if (!g) return n + " missing";
-            HitPara h = g.GetComponent<HitPara>(); LookAtOpp l = g.GetComponent<LookAtOpp>();
-            return n + " pos " + g.transform.position + " fwd " + g.transform.forward + " hip " + g.transform.Find("Body/Hip").position + " anim " + g.animation.Playing
-                + " blood " + h.Blood + " power " + h.Power + " hit " + h.blbhit + " grounded " + h.controller.isGrounded + " ray " + l.hitRayblb + "/" + l.hitRayblb1 + " d " + l.hit.distance + " go " + l.go + " AI " + l.ActionblbA;
+            Player.Session s = Run.ToMenu();
+            UnityEngine.Random.seed = 7;
+            s.Do("tap btn_solo");
+            s.Do("click LOGIN (GUEST)");
+            s.Do("wait 3");
+            Assert.Equal("bbPUNoff", Application.loadedLevelName);
+            s.Do("click FIGHT -");
+            Assert.Contains(s.Screen.Log, l => l.StartsWith("scene loaded: bbE"));
+            return s;
+        }
+
+        // The intro ends with the pad laid out on the screen.
+        static string UntilPad(Player.Session s)
+        {
+            string screen = "";
+            for (int i = 0; i < 40 && !screen.Contains("btn_FWD"); i++) screen = s.Do("wait 1");
+            Assert.Contains("btn_FWD", screen);
+            return screen;
+        }
+
+        static HitPara Fighter(string name) { return GameObject.Find(name).GetComponent<HitPara>(); }
+
+        [Fact]
+        public void SoloFightStartsWithBothFightersClockAndPad()
+        {
+            using (var s = ToFight())
+            {
+                s.Do("wait 1");
+                AB ab = GameObject.Find("DummyCam").GetComponent<AB>();
+                GameObject a = GameObject.Find("FighterA"), b = GameObject.Find("FighterB");
+                Assert.True(ab.go);
+                Assert.Same(a, ab.O1);
+                Assert.Same(b, ab.O2);
+                Assert.Same(a.transform.Find("Body/Hip"), ab.O1hip);
+                Assert.Equal(ab.StyleSt(Run.Decoded("Opp")), ab.StyleStByTag(a.tag));
+                Assert.Equal(ab.StyleSt(Run.Decoded("OppOpp")), ab.StyleStByTag(b.tag));
+                Assert.Equal("Blood: 100", GameObject.Find("GuiBloodB").guiText.text.Substring(1));
+                Assert.Contains("03:00/3", s.Do("screen"));
+
+                UntilPad(s);
+                for (int i = 0; i < 10 && !ab.blb_timer; i++) s.Do("wait 0.5");
+                Assert.True(ab.blb_timer);
+                Assert.Contains("taps: ", s.Do("screen"));
+
+                // A kick plays its move and costs power; the guard holds while btn_H is down.
+                HitPara me = Fighter("FighterA");
+                AniSpeed move = a.GetComponent<AniSpeed>();
+                float power = me.Power;
+                s.Do("tap btn_K");
+                Assert.Contains(s.Screen.Log.Skip(s.Screen.Log.Count - 20), l => l.StartsWith("sound: SndSlash"));
+                Assert.Equal(move.speed, a.animation[move.AniSt].speed);
+                Assert.True(me.Power < power);
+                s.Do("hold btn_H");
+                Assert.True(me.BtnH);
+                s.Do("release");
+                Assert.False(me.BtnH);
+
+                // Walking costs power and moves FighterA along its facing; the clock counts down meanwhile.
+                Vector3 from = a.transform.position, facing = a.transform.forward;
+                s.Do("hold btn_FWD");
+                Assert.True(Vector3.Dot(a.transform.position - from, facing) > 1);
+                Assert.True(me.BtnFwd);
+                Assert.Matches("\"02:5[0-9]/3\"", s.Do("release"));
+            }
         }
 
         [Fact]
-        public void Scratch()
+        public void PunchAtCloseRangeLowersTheOpponentsBlood()
         {
-            using (var s = Run.ToMenu())
+            using (var s = ToFight())
             {
-                foreach (string c in System.IO.File.ReadAllLines("/tmp/fight/cmds.txt"))
-                {
-                    string r = s.Do(c);
-                    if (c.StartsWith("#")) continue;
-                    o.WriteLine("> " + c); o.WriteLine(r);
-                    o.WriteLine(Info("FighterA")); o.WriteLine(Info("FighterB"));
-                }
+                // The chat bar's button stops the A.I. (1 coin), so FighterB stands still.
+                string screen = "";
+                for (int i = 0; i < 10 && !screen.Contains("PLS DONT FIGHT"); i++) screen = s.Do("wait 1");
+                s.Do("click PLS DONT FIGHT");
+                Assert.False(GameObject.Find("FighterB").GetComponent<LookAtOpp>().ActionblbA);
+                UntilPad(s);
+                s.Do("wait 3");
+
+                GameObject a = GameObject.Find("FighterA"), b = GameObject.Find("FighterB");
+                s.Do("hold btn_FWD");
+                for (int i = 0; i < 20 && (a.transform.position - b.transform.position).magnitude > 16; i++) s.Do("wait 0.5");
+                s.Do("release");
+                Assert.Equal(100, Fighter("FighterB").Blood);
+                s.Do("tap btn_P");
+                s.Do("wait 1");
+                HitPara opp = Fighter("FighterB");
+                Assert.True(opp.Blood < 100, a.transform.position + " " + b.transform.position + " " + a.transform.forward + " " + Fighter("FighterA").blbhit + a.tag + b.tag + a.animation.Playing + "/" + b.animation.Playing + " tq" + opp.TorqueX + " pA" + Fighter("FighterA").Power + " H" + opp.BtnH + opp.blbLastKeyXLR + " go" + b.GetComponentInChildren<HitBody>().go);
+                Assert.True(opp.Chest_Point > 0);
+                Assert.Equal("Blood: " + opp.Blood, GameObject.Find("GuiBloodB").guiText.text.Substring(1));
+                Assert.Equal(100, Fighter("FighterA").Blood);
             }
         }
     }

@@ -45,7 +45,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float time { get { return Engine.time; } }
-        public static float deltaTime { get { return Engine.inFixed ? Engine.FixedTime * Engine.timeScale : Engine.deltaTime; } }
+        public static float deltaTime { get { return Engine.inFixed ? Engine.FixedTime : Engine.deltaTime; } }
         public static float smoothDeltaTime { get { return deltaTime; } }
         public static float fixedDeltaTime { get { return Engine.FixedTime; } set { } }
         public static float timeScale { get { return Engine.timeScale; } set { Engine.timeScale = value; } }

@@ -231,20 +231,23 @@ namespace UnityEngine
         public AnimationClip clip;
         public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
         public float normalizedSpeed { get { return length > 0 ? speed / length : 0; } set { speed = value * length; } }
+        internal object MemberwiseCopy() { return MemberwiseClone(); }
         public void AddMixingTransform(Transform t) { }
         public void AddMixingTransform(Transform t, bool recursive) { }
     }
 
     // Clips are blank placeholders of a fixed length: a state is made for any clip name the code asks for.
-    // Physics takes a playing clip to swing the object's kinematic bodies forward by Swing units per clip length.
+    // Physics takes a clip that does not loop (an action, not a cycle such as an idle or a walk) to swing the
+    // object's kinematic bodies forward at Swing units a second while it plays, and to reach them Reach units
+    // forward as it starts (a limb's length at the fighters' scale).
     public class Animation : Behaviour, IEnumerable, ITick
     {
-        public const float ClipLength = 1f, Swing = 50f;
+        public const float ClipLength = 1f, Swing = 50f, Reach = 10f;
         internal int starts;
-        // The swing speed of the fastest state playing.
-        internal float SwingSpeed { get { return states.Values.Where(s => s.enabled && s.length > 0).Select(s => Swing * Math.Abs(s.speed) / s.length).DefaultIfEmpty(0).Max(); } }
-        readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
-        readonly List<string> queue = new List<string>();
+        internal AnimationState started;
+        internal bool Acting { get { return states.Values.Any(s => s.enabled && !Loops(s)); } }
+        Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+        List<string> queue = new List<string>();
         public bool playAutomatically = true, animatePhysics;
         public WrapMode wrapMode;
         public AnimationClip clip;
@@ -259,6 +262,8 @@ namespace UnityEngine
         }
         public void AddClip(AnimationClip c, string name) { this[name].clip = c; this[name].length = c.length; }
         public AnimationClip GetClip(string name) { return this[name].clip; }
+        // An instantiated copy has its own states.
+        internal void Copied() { states = states.ToDictionary(p => p.Key, p => (AnimationState)p.Value.MemberwiseCopy()); queue = new List<string>(queue); started = null; }
         public int GetClipCount() { return states.Count; }
         public bool Play() { return clip != null && Play(clip.name); }
         public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
@@ -266,7 +271,7 @@ namespace UnityEngine
         {
             AnimationState s = this[name];
             foreach (AnimationState o in states.Values) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) o.enabled = false;
-            if (!s.enabled) starts++;
+            if (!s.enabled) { starts++; started = s; }
             s.enabled = true; s.weight = 1;
             if (s.time >= s.length || s.speed < 0 && s.time <= 0) s.time = s.speed < 0 ? s.length : 0;
             return true;
@@ -292,6 +297,7 @@ namespace UnityEngine
         public void Rewind() { foreach (AnimationState s in states.Values) s.time = 0; }
         public void Rewind(string name) { this[name].time = 0; }
         public void Sample() { }
+        internal bool Loops(AnimationState s) { WrapMode w = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode; return w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever; }
         public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.enabled; }
         public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
         public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }

@@ -219,6 +219,7 @@ namespace UnityEngine
             {
                 Component n = (Component)memberwise.Invoke(c, null);
                 n.gameObject = g; n.awoken = n.started = false;
+                if (n is Animation) ((Animation)n).Copied();
                 typeof(Object).GetField("id", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(n, NextId());
                 g.components.Add(n);
                 map[c] = n;

@@ -1,9 +1,10 @@
 // Stand-in of the Unity 4 engine: plain physics. Bodies move by velocity, forces and gravity; colliders are
 // boxes around their shapes; touching colliders of different bodies raise OnCollisionEnter; rays hit colliders.
-// Animated bodies: clips move no bones here, so a kinematic body under a playing Animation moves with its
-// animated object (that object's CharacterController velocity) plus the clip's swing (Animation.Swing units
-// along the object's forward axis per clip length, times the state's speed); such bodies of two different
-// animated objects touch like any others, and a clip that starts raises their contacts anew.
+// Animated bodies: clips move no bones here, so a kinematic body under a playing Animation stands still while
+// cycles (idles, walks) play and moves Animation.Swing units a second along the animated object's forward axis
+// while an action (a clip that does not loop) plays; such bodies of two different animated objects touch like
+// any others, and an action that starts reaches the outermost of them (those no joint hangs on) Animation.Reach
+// units forward, their contacts raised anew.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -228,11 +229,7 @@ namespace UnityEngine
                 {
                     Vector3 p = r.transform.position;
                     Animation a = Animator(r);
-                    if (a != null)
-                    {
-                        CharacterController cc = a.GetComponent<CharacterController>();
-                        r.velocity = (cc != null ? cc.velocity : Vector3.zero) + a.transform.forward * a.SwingSpeed;
-                    }
+                    if (a != null) r.velocity = a.Acting ? a.transform.forward * Animation.Swing : Vector3.zero;
                     else r.velocity = r.seen && dt > 0 ? (p - r.lastPosition) / dt : Vector3.zero;
                     r.lastPosition = p; r.seen = true;
                     continue;
@@ -249,7 +246,7 @@ namespace UnityEngine
             foreach (Animation a in Engine.Live().SelectMany(g => g.components.OfType<Animation>()))
             {
                 int n;
-                if (starts.TryGetValue(a, out n) && n != a.starts) restarted.Add(a);
+                if (starts.TryGetValue(a, out n) && n != a.starts && !a.Loops(a.started)) restarted.Add(a);
                 started[a] = a.starts;
             }
             starts = started;
@@ -258,6 +255,16 @@ namespace UnityEngine
             var bounds = cs.ToDictionary(c => c, c => c.bounds);
             var bodies = cs.ToDictionary(c => c, c => c.attachedRigidbody);
             var animators = cs.ToDictionary(c => c, c => Animator(bodies[c]));
+            // An action that starts reaches out: the boxes of its outermost bodies (those no joint hangs on) stretch
+            // Reach units forward for this test.
+            var inner = new HashSet<Rigidbody>(Engine.Live().SelectMany(g => g.components.OfType<Joint>()).Select(j => j.connectedBody).Where(r => r != null));
+            var reaching = new HashSet<Collider>(cs.Where(c => animators[c] != null && restarted.Contains(animators[c]) && !inner.Contains(bodies[c])));
+            var reach = cs.ToDictionary(c => c, c =>
+            {
+                if (!reaching.Contains(c)) return bounds[c];
+                Vector3 f = animators[c].transform.forward * Animation.Reach;
+                return new Bounds(bounds[c].center + f / 2, bounds[c].size + new Vector3(Math.Abs(f.x), Math.Abs(f.y), Math.Abs(f.z)));
+            });
             for (int i = 0; i < cs.Count; i++)
                 for (int j = i + 1; j < cs.Count; j++)
                 {
@@ -268,7 +275,7 @@ namespace UnityEngine
                     Animation aa = animators[a], ab = animators[b];
                     bool animated = aa != null && ab != null && aa != ab;
                     if (!da && !db && !(a.isTrigger || b.isTrigger) && !animated || (ra == null && rb == null)) continue;
-                    if (ignored.Contains(Key(a, b)) || Joined(ra, rb) || !bounds[a].Intersects(bounds[b])) continue;
+                    if (ignored.Contains(Key(a, b)) || Joined(ra, rb) || !reach[a].Intersects(reach[b])) continue;
                     long k = Key(a, b);
                     now.Add(k);
                     if (a.isTrigger || b.isTrigger)
@@ -278,7 +285,7 @@ namespace UnityEngine
                     }
                     Vector3 va = ra == null ? Vector3.zero : ra.velocity, vb = rb == null ? Vector3.zero : rb.velocity;
                     Vector3 point = (bounds[a].center + bounds[b].center) / 2;
-                    if (!touching.Contains(k) || aa != null && restarted.Contains(aa) || ab != null && restarted.Contains(ab))
+                    if (!touching.Contains(k) || reaching.Contains(a) || reaching.Contains(b))
                     {
                         Hit(a, b, va - vb, point);
                         Hit(b, a, vb - va, point);
@@ -306,9 +313,9 @@ namespace UnityEngine
         }
 
         // Pushes a moving body out of a fixed box along the shallowest axis and stops it on that axis.
-        static CollisionFlags Separate(Collider c, Rigidbody r, Bounds fixedBox)
+        static CollisionFlags Separate(Collider c, Rigidbody r, Bounds fixedBox, bool sideways = false)
         {
-            Vector3 push = Penetration(c.bounds, fixedBox);
+            Vector3 push = Penetration(c.bounds, fixedBox, sideways);
             if (push == Vector3.zero) return CollisionFlags.None;
             Transform t = r != null ? r.transform : c.transform;
             t.position += push;
@@ -316,20 +323,21 @@ namespace UnityEngine
             return push.y > 0 ? CollisionFlags.Below : push.y < 0 ? CollisionFlags.Above : CollisionFlags.Sides;
         }
 
-        static Vector3 Penetration(Bounds a, Bounds b)
+        static Vector3 Penetration(Bounds a, Bounds b, bool sideways)
         {
             if (!a.Intersects(b)) return Vector3.zero;
             Vector3 best = Vector3.zero; float bestDepth = float.MaxValue;
             for (int i = 0; i < 3; i++)
             {
+                if (sideways && i == 1) continue;
                 float d = a.extents[i] + b.extents[i] - Math.Abs(a.center[i] - b.center[i]);
                 if (d < bestDepth) { bestDepth = d; best = Vector3.zero; best[i] = a.center[i] >= b.center[i] ? d : -d; }
             }
             return best;
         }
 
-        // A controller is stopped by colliders without a body and by other controllers; bodies (animated parts
-        // included, which cannot move aside here) do not stop it.
+        // A controller is stopped by colliders without a body and by other controllers (upright capsules: sideways);
+        // bodies (animated parts included, which cannot move aside here) do not stop it.
         internal static CollisionFlags PushOut(CharacterController cc)
         {
             CollisionFlags flags = CollisionFlags.None;
@@ -337,7 +345,7 @@ namespace UnityEngine
             foreach (Collider o in Colliders())
             {
                 if (o == cc || o.isTrigger || o.transform.IsChildOf(root) || o.attachedRigidbody != null) continue;
-                flags |= Separate(cc, null, o.bounds);
+                flags |= Separate(cc, null, o.bounds, o is CharacterController);
             }
             return flags;
         }
