@@ -32,6 +32,7 @@ namespace Player
             Build.Add<Skybox>(cam, s => s.material = new Material { name = "sky" + stage });
             Build.Add<CamLookAt>(cam);
             Build.Add<CamTakeShot>(cam, c => c.takeHiResShotA = true);
+            Build.Add<CameraFade>(cam);
 
             // The HUD: blood and power bars (red under, yellow reserve), their texts, the clock and the boards.
             foreach (string side in new[] { "A", "B" })
@@ -101,11 +102,11 @@ namespace Player
                 string att = pad[i, 1];
                 Build.Add<BtnHitX>(Build.Tex(pad[i, 0], 0, 0, 100, 100), b => { b.BtnAtt = att; b.TexDis = Build.Blank("dis" + att); });
             }
-            // The pop-ups BtnActionShow serves, by Kind.
+            // The pop-ups BtnActionShow serves, by Kind (the style switch shows and hides by its texture).
             string[,] popups = { { "btnShowHealthInfo", "2", "OPP. BLOOD" }, { "btnShowPhoto", "1", "OPP. PHOTO" }, { "btnShowInfo", "7", "FIGHTER INFO" },
                                  { "btnShowLightonoff", "500", "LIGHT ON/OFF" }, { "btnShowNoRingout", "19", "NO RINGOUT" }, { "btnShowCamReplay", "8", "CAM REPLAY -2 c." },
                                  { "btnShowAutoFight", "101", "AUTO FIGHT -2 c." }, { "btnlearnstyle", "209", "LEARN STYLE -10 c." }, { "btn_Heal", "115", "HEAL -2 c." },
-                                 { "btnswitchstyle", "208", "SWITCH STYLE" }, { "GuiTextPretendSwitch", "501", "PRETEND" } };
+                                 { "btnswitchstyle", "208", "" }, { "GuiTextPretendSwitch", "501", "PRETEND" } };
             for (int i = 0; i < popups.GetLength(0); i++)
             {
                 GameObject b = Build.Tex(popups[i, 0], 0.85f, 0.9f - 0.06f * i, 120, 30);

@@ -25,10 +25,11 @@ namespace Player
         }
 
         // Common to both menus: the camera, the status line "guiProperties", the back button (LoadPlay 4 finds
-        // "Code_menu" and sends it DisconnectFromPhotonNow) and "Code_menu" itself.
+        // "Code_menu" and sends it DisconnectFromPhotonNow) and "Code_menu" itself. The stage loaded on top brings
+        // the "Main Camera" (and the fighters their "Camera") that the fight code finds, so this one has another name.
         static GameObject LobbyMenu()
         {
-            Build.Camera("Main Camera", "MainCamera");
+            Build.Camera("MenuCamera");
             Build.Text("guiProperties", "", 0.02f, 0.1f);
             Build.Button("Back", 4, 0.9f, 0.08f, "BACK");
             return Build.Obj("Code_menu");

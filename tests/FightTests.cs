@@ -98,7 +98,7 @@ namespace Tests
                 s.Do("tap btn_P");
                 s.Do("wait 1");
                 HitPara opp = Fighter("FighterB");
-                Assert.True(opp.Blood < 100, a.transform.position + " " + b.transform.position + " " + a.transform.forward + " " + Fighter("FighterA").blbhit + a.tag + b.tag + a.animation.Playing + "/" + b.animation.Playing + " tq" + opp.TorqueX + " pA" + Fighter("FighterA").Power + " H" + opp.BtnH + opp.blbLastKeyXLR + " go" + b.GetComponentInChildren<HitBody>().go);
+                Assert.True(opp.Blood < 100);
                 Assert.True(opp.Chest_Point > 0);
                 Assert.Equal("Blood: " + opp.Blood, GameObject.Find("GuiBloodB").guiText.text.Substring(1));
                 Assert.Equal(100, Fighter("FighterA").Blood);

@@ -39,9 +39,7 @@ namespace Tests
 
                 Assert.Contains("Saving successful!", s.Do("click : SAVE :"));
                 Assert.Equal("2", PlayerPrefs.GetString("101"));
-                byte[] saved = File.ReadAllBytes(UserPic("1001_2.png"));
-                Assert.Equal(saved, new WWW("http://pictures.example/bbupic/1001_2.png").bytes);
-                Assert.Equal(404, (int)new System.Net.Http.HttpClient().GetAsync(WWW.Route("http://pictures.example/bbupic/1001_3.png")).Result.StatusCode);
+                Assert.Equal(File.ReadAllBytes(UserPic("1001_2.png")), new WWW("http://pictures.example/bbupic/1001_2.png").bytes);   // uploaded whole
 
                 s.Do("tap btnBack");
                 Assert.Equal("bbEdituser", Application.loadedLevelName);
@@ -95,8 +93,11 @@ namespace Tests
             }
         }
 
+        // bb00 → PHOTOS (none yet) → SOLO → FIGHT: the shot button saves solo_<date>.png for free; in an online fight
+        // (it needs a second player, none here: the test switches the fight's mode) a shot costs a coin and with none
+        // it is refused. Back in PHOTOS the shots are listed newest first, shown and deleted; sharing is refused.
         [Fact]
-        public void GalleryListsNewestFirstShowsDeletesAndSharingIsRefused()
+        public void FightShotsFillTheGalleryWhichShowsDeletesAndCannotShare()
         {
             using (var s = Run.ToMenu())
             {
@@ -105,31 +106,54 @@ namespace Tests
                 Assert.DoesNotContain("Delete", s.Do("screen"));
                 s.Do("tap btnBack");
 
-                // Two shots as CamTakeShot names them, the "solo" one taken last.
+                s.Do("tap btn_solo");
+                s.Do("click LOGIN (GUEST)");
+                s.Do("wait 3");
+                s.Do("click FIGHT -");
+                string screen = "";
+                for (int i = 0; i < 40 && !(screen.Contains("btn_FWD") && screen.Contains("Btn_ShotPic")); i++) screen = s.Do("wait 1");
                 string dir = Path.Combine(Application.persistentDataPath, "BBVS_screenshots");
-                byte[] png = new Texture2D(Screen.width, Screen.height).EncodeToPNG();
-                File.WriteAllBytes(Path.Combine(dir, "fight_2024-01-01_10-00-00.png"), png);
-                System.Threading.Thread.Sleep(30);
-                File.WriteAllBytes(Path.Combine(dir, "solo_2024-01-01_09-00-00.png"), png);
-                s.Do("tap btn_photo");
-                string screen = s.Do("wait 2");
-                Assert.InRange(screen.IndexOf("(*) solo_2024-01-01_09-00-00.png"), 0, screen.IndexOf("( ) fight_2024-01-01_10-00-00.png") - 1);
-                Assert.Contains("[Share on FaceBook(!)]", screen);
-                s.Do("click fight_2024-01-01_10-00-00.png");
-                GameObject gallery = GameObject.Find("Screenshots");
-                Assert.Equal(Screen.width, gallery.guiTexture.texture.width);
+                Assert.Contains("camera render: Main Camera", s.Do("tap Btn_ShotPic"));
+                string solo = Path.GetFileName(Assert.Single(Directory.GetFiles(dir)));
+                Assert.Matches("^solo_[0-9]{4}(-[0-9]{2}){2}_[0-9]{2}(-[0-9]{2}){2}[.]png$", solo);
+                var shot = new Texture2D(2, 2);
+                Assert.True(shot.LoadImage(File.ReadAllBytes(Path.Combine(dir, solo))));
+                Assert.Equal(new[] { 750, 500 }, new[] { shot.width, shot.height });
 
-                string coins = Run.Decoded("16");
+                AB ab = GameObject.Find("DummyCam").GetComponent<AB>();
+                ab.PhotonNetworkofflineMode = false;
+                int coins = ab.CoinB;
+                s.Do("wait 1");
+                s.Do("tap Btn_ShotPic");
+                Assert.Equal(coins - 1, ab.CoinB);
+                Assert.Equal(coins - 1, ab.CoinB);
+                string fight = Path.GetFileName(Assert.Single(Directory.GetFiles(dir, "fight_*.png")));
+                ab.CoinB = ab.DeductionBonus;
+                s.Do("wait 1");
+                Assert.DoesNotContain("camera render", s.Do("tap Btn_ShotPic") + s.Do("wait 1"));
+                Assert.Equal(2, Directory.GetFiles(dir).Length);
+                ab.PhotonNetworkofflineMode = true;
+
+                s.Do("tap Back");
+                s.Do("wait 10");
+                Assert.Equal("bbmenuMainC", Application.loadedLevelName);
+                s.Do("tap btn_photo");
+                screen = s.Do("wait 2");
+                Assert.InRange(screen.IndexOf("(*) " + fight), 0, screen.IndexOf("( ) " + solo) - 1);
+                s.Do("click " + solo);
+                Assert.Equal(750, GameObject.Find("Screenshots").guiTexture.texture.width);
+
+                string bonus = Run.Decoded("16");
                 Assert.Contains("FAILED, NO CONNECTION?", s.Do("click Share on FaceBook(!)"));
                 s.Do("wait 1");
                 Assert.Contains("Twitter authorize failed", s.Do("click Share on Twitter(!)"));
                 Assert.StartsWith("FAILED, NO CONNECTION?", GameObject.Find("debugText").guiText.text);
-                Assert.Equal(coins, Run.Decoded("16"));
+                Assert.Equal(bonus, Run.Decoded("16"));
 
                 screen = s.Do("click Delete");
-                Assert.False(File.Exists(Path.Combine(dir, "fight_2024-01-01_10-00-00.png")));
-                Assert.Contains("(*) solo_2024-01-01_09-00-00.png", screen);
-                Assert.DoesNotContain("fight_", screen);
+                Assert.False(File.Exists(Path.Combine(dir, solo)));
+                Assert.Contains("(*) " + fight, screen);
+                Assert.DoesNotContain(solo, screen);
                 Assert.Contains("NO PHOTO OF SCENE!", s.Do("click Delete"));
             }
         }

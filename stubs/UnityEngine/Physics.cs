@@ -336,15 +336,15 @@ namespace UnityEngine
             return best;
         }
 
-        // A controller is stopped by colliders without a body and by other controllers (upright capsules: sideways);
-        // bodies (animated parts included, which cannot move aside here) do not stop it.
+        // A controller is stopped by colliders, other controllers sideways (upright capsules); not by kinematic bodies
+        // (animated parts, which cannot move aside here).
         internal static CollisionFlags PushOut(CharacterController cc)
         {
             CollisionFlags flags = CollisionFlags.None;
             Transform root = cc.transform.root;
             foreach (Collider o in Colliders())
             {
-                if (o == cc || o.isTrigger || o.transform.IsChildOf(root) || o.attachedRigidbody != null) continue;
+                if (o == cc || o.isTrigger || o.transform.IsChildOf(root) || (o.attachedRigidbody != null && o.attachedRigidbody.isKinematic)) continue;
                 flags |= Separate(cc, null, o.bounds, o is CharacterController);
             }
             return flags;
