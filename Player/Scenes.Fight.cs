@@ -102,14 +102,15 @@ namespace Player
                 string att = pad[i, 1];
                 Build.Add<BtnHitX>(Build.Tex(pad[i, 0], 0, 0, 100, 100), b => { b.BtnAtt = att; b.TexDis = Build.Blank("dis" + att); });
             }
-            // The pop-ups BtnActionShow serves, by Kind (the style switch shows and hides by its texture).
+            // The pop-ups BtnActionShow serves, by Kind (the style switch shows and hides by its texture), in a column
+            // between the two halves of the pad, so that a tap on one presses no pad button.
             string[,] popups = { { "btnShowHealthInfo", "2", "OPP. BLOOD" }, { "btnShowPhoto", "1", "OPP. PHOTO" }, { "btnShowInfo", "7", "FIGHTER INFO" },
                                  { "btnShowLightonoff", "500", "LIGHT ON/OFF" }, { "btnShowNoRingout", "19", "NO RINGOUT" }, { "btnShowCamReplay", "8", "CAM REPLAY -2 c." },
                                  { "btnShowAutoFight", "101", "AUTO FIGHT -2 c." }, { "btnlearnstyle", "209", "LEARN STYLE -10 c." }, { "btn_Heal", "115", "HEAL -2 c." },
                                  { "btnswitchstyle", "208", "" }, { "GuiTextPretendSwitch", "501", "PRETEND" } };
             for (int i = 0; i < popups.GetLength(0); i++)
             {
-                GameObject b = Build.Tex(popups[i, 0], 0.85f, 0.9f - 0.06f * i, 120, 30);
+                GameObject b = Build.Tex(popups[i, 0], 0.5f, 0.9f - 0.06f * i, 120, 30);
                 Build.Add<GUIText>(b, t => t.text = popups[i, 2]);
                 Action(b, int.Parse(popups[i, 1]));
             }

@@ -1,45 +1,250 @@
 using System;
-using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 namespace Tests
 {
+    // Issue 8: the fight ends (KO, points, time-out), is settled (coins, level, injury, streak bonus) and the
+    // player goes on to the next fight of a streak or back to the main menu; the extras a fight offers.
     public class FightEndTests
     {
-        readonly ITestOutputHelper o;
-        public FightEndTests(ITestOutputHelper o) { this.o = o; }
+        // bb00 → menu → SOLO as a guest → the set-up clicks → FIGHT. The seed, set before bb00 picks the guest's
+        // fighter, makes a run repeatable.
+        static Player.Session Solo(int seed, params string[] setup)
+        {
+            UnityEngine.Random.seed = seed;
+            return Fight(Run.ToMenu(), setup);
+        }
+
+        static Player.Session Fight(Player.Session s, params string[] setup)
+        {
+            s.Do("tap btn_solo");
+            s.Do("click LOGIN (GUEST)");
+            s.Do("wait 3");
+            foreach (string c in setup) s.Do("click " + c);
+            s.Do("click FIGHT -");
+            return s;
+        }
+
+        // Waits a second at a time (at most max) until the screen shows the text; returns that screen.
+        static string Until(Player.Session s, string text, int max = 60)
+        {
+            string screen = s.Do("screen");
+            for (int i = 0; i < max && !screen.Contains(text); i++) screen = s.Do("wait 1");
+            Assert.Contains(text, screen);
+            return screen;
+        }
+
+        static AB Ab() { return GameObject.Find("DummyCam").GetComponent<AB>(); }
+
+        static HitPara Fighter(string name) { return GameObject.Find(name).GetComponent<HitPara>(); }
+
+        // The stopped A.I. (1 coin) stands still: FighterA walks up to it and punches until done.
+        static void PunchTheStoppedAI(Player.Session s, Func<bool> done)
+        {
+            Until(s, "PLS DONT FIGHT");
+            s.Do("click PLS DONT FIGHT");
+            Until(s, "btn_FWD");
+            GameObject a = GameObject.Find("FighterA"), b = GameObject.Find("FighterB");
+            for (int i = 0; i < 150 && !done(); i++)
+                if ((a.transform.position - b.transform.position).magnitude > 16) { s.Do("hold btn_FWD"); s.Do("release"); }
+                else { s.Do("tap btn_P"); s.Do("wait 1"); }
+        }
 
         [Fact]
-        public void Scratch()
+        public void KnockoutWinIsAnnouncedAndSettledThenTheMenuComesBack()
         {
-            using (var s = Run.ToMenu())
+            using (var s = Solo(7, "Round -", "Round -"))
             {
-                UnityEngine.Random.seed = 7;
-                s.Do("tap btn_solo");
-                s.Do("click LOGIN (GUEST)");
-                s.Do("wait 3");
-                s.Do("click Round -"); s.Do("click Round -");
-                s.Do("click FIGHT -");
-                string screen = "";
-                for (int i = 0; i < 10 && !screen.Contains("PLS DONT FIGHT"); i++) screen = s.Do("wait 1");
-                s.Do("click PLS DONT FIGHT");
-                for (int i = 0; i < 40 && !s.Do("wait 1").Contains("btn_FWD"); i++) { }
-                s.Do("wait 3");
-                GameObject a = GameObject.Find("FighterA"), b = GameObject.Find("FighterB");
-                HitPara hb = b.GetComponent<HitPara>(), ha = a.GetComponent<HitPara>();
-                foreach (string k in new[] { "btn_P", "btn_K", "btn_S1", "btn_S2", "btn_S3" })
-                    for (int n = 0; n < 6; n++)
-                    {
-                        s.Do("hold btn_FWD");
-                        for (int i = 0; i < 20 && (a.transform.position - b.transform.position).magnitude > 16; i++) s.Do("wait 0.5");
-                        s.Do("release");
-                        float before = hb.Blood;
-                        s.Do("tap " + k);
-                        s.Do("wait 1.5");
-                        o.WriteLine(k + ": " + before + " -> " + hb.Blood + " power " + ha.Power + " dist " + (a.transform.position - b.transform.position).magnitude + " t " + Time.time);
-                    }
+                int coins = int.Parse(Run.Decoded("23"));
+                PunchTheStoppedAI(s, () => Ab().blbEndEnd);
+                AB ab = Ab();
+                Assert.True(ab.KO);
+                Assert.Equal(1, ab.WinInt);
+                Until(s, "THE WINNER is ..YOU");
+                Assert.Contains(s.Screen.Log, l => l == "sound: SndWINKOPerfect" || l == "sound: SndWINKO");
+                Assert.Contains("sound: SndCongratulation", s.Screen.Log);
+                Assert.Contains("sound: SndClap", s.Screen.Log);
+                Assert.Equal((coins - 1).ToString(), Run.Decoded("23"));
+
+                Until(s, "BACK TO MAIN MENU IN");
+                string menu = Until(s, "VERSION:");
+                Assert.Equal("bbmenuMainC", Application.loadedLevelName);
+                Assert.Contains("Coins (c.): " + (coins - 1), menu);
+            }
+        }
+
+        // Time out: the clock reaches 0 with both standing, and the points decide.
+        [Fact]
+        public void PointsDecideWhenTheClockRunsOut()
+        {
+            using (var s = Solo(7, "Round -", "Round -"))
+            {
+                // A quarter of the A.I.'s blood gives more than the 100 points a decision needs.
+                PunchTheStoppedAI(s, () => Fighter("FighterB").Blood <= 75);
+                Assert.InRange(Fighter("FighterB").Blood, 1, 75);
+
+                string result = Until(s, "THE WINNER is ..YOU", 90);
+                Assert.Equal(0, Ab().X);
+                Assert.False(Ab().KO);
+                Assert.Contains(".:Decision (unanimous): point-var.>100 to win:.", result);
+                // The crowd's sound came from the server at second 5 and is kept as a WAV.
+                Assert.True(System.IO.File.Exists(Application.persistentDataPath + "/BBVS_snd/gohome.wav"));
+            }
+        }
+
+        // A streak of two fights won by the A.I. fighting for the player (1 coin each): after the first win the
+        // next fight starts by itself, after the last one the streak bonus ("17") goes to the bonus to claim ("16").
+        [Fact]
+        public void WonStreakGoesOnByItselfAndPaysTheBonus()
+        {
+            using (var s = Solo(12, "Round -", "TAP ME to fight for bonus"))
+            {
+                int bonus = int.Parse(Run.Decoded("17")), toClaim = int.Parse(Run.Decoded("16"));
+                Assert.True(bonus > 0);
+                Assert.Equal("2", Run.Decoded("159"));
+                Until(s, "FIGHT FOR ME");
+                s.Do("click FIGHT FOR ME");
+                AB first = Ab();
+                Until(s, "GO TO NEXT FIGHT #2 IN", 150);
+                Assert.Equal(1, first.WinInt);
+                for (int i = 0; i < 30 && (!GameObject.Find("DummyCam") || Ab() == first); i++) s.Do("wait 1");
+                Assert.NotSame(first, Ab());
+                Assert.Equal("1", Run.Decoded("159"));
+
+                Until(s, "FIGHT FOR ME");
+                s.Do("click FIGHT FOR ME");
+                string result = Until(s, "GOOD JOB!, you may have a BONUS", 150);
+                Assert.Contains("THE WINNER is ..YOU", result);
+                Assert.Equal((toClaim + bonus).ToString(), Run.Decoded("16"));
+                Assert.Equal("0", Run.Decoded("159"));
+                Until(s, "BACK TO MAIN MENU IN");
+                Until(s, "VERSION:");
+            }
+        }
+
+        // The injury keys "01"-"08", by the fighter's tag (HitPara.UpdateFighterInjuredValue).
+        static readonly string[] InjuryTags = { "Player_I", "Player_D", "Player_A", "Player_R", "Player_Tomo", "Player_Big", "Player_Kururu", "Player_Marcus" };
+
+        [Fact]
+        public void KnockedOutPlayerLosesAndTheInjuryIsKept()
+        {
+            using (var s = Solo(1, "Round -", "Round -"))
+            {
+                string result = Until(s, "Please heal or let him (her) take a rest in minutes", 90);
+                int injured = Ab().InjuredCurrentLevel;
+                Assert.Equal(2, Ab().WinInt);
+                Assert.Contains("THE WINNER is not YOU", result);
+                Assert.Contains("WARNING! Your fighter INJURED at #" + injured, result);
+                string key = "0" + (Array.IndexOf(InjuryTags, GameObject.Find("FighterA").tag) + 1);
+                Assert.True(int.Parse(Run.Decoded(key)) > 0);
+                Assert.Contains("sound: SndLoss", s.Screen.Log);
+
+                string menu = Until(s, "VERSION:");
+                Assert.Contains(" injured#" + injured + "! ", menu);
+
+                // The next fight offers to heal it (2 c.): one level less, here none left.
+                Fight(s, "Round -", "Round -");
+                int coins = Ab().CoinB;
+                Until(s, "HEAL -2 c.");
+                s.Do("tap btn_Heal");
+                Assert.Equal(injured - 1, Ab().InjuredCurrentLevel);
+                Assert.Equal(coins - 2, Ab().CoinB);
+                Assert.Equal("0", Run.Decoded(key));
+            }
+        }
+
+        // With 5 coins: the auto-fight pop-up (2 c.) and the A.I.'s changing style (2 c.) are bought, health-plus
+        // (1 c.) heals 5 blood, then with no coin left health-plus and the replay camera are refused; the pretend
+        // switch drops and raises the fighter; the style switch has no second style to go to; the camera button
+        // cycles the fighter's two cameras.
+        [Fact]
+        public void ExtrasCostCoinsAndAreRefusedWithoutThem()
+        {
+            UnityEngine.Random.seed = 7;
+            Player.Session menu = Run.ToMenu();
+            Run.Store("23", "5");
+            using (var s = Fight(menu, "Round -", "Round -"))
+            {
+                AB ab = Ab();
+                Until(s, "AUTO FIGHT -2 c.");
+                s.Do("tap btnShowAutoFight");
+                Assert.True(ab.AutoFight);
+                Assert.Equal(3, ab.CoinB);
+                Until(s, "FIGHT FOR ME");
+                Assert.DoesNotContain("-1c.", s.Do("screen"));
+
+                // Once hit, the A.I. is stopped (free now), made to change its style, and health-plus is bought with
+                // the last coin.
+                HitPara me = Fighter("FighterA");
+                for (int i = 0; i < 120 && !(me.Blood < 95 && !me.blbhit); i++) s.Do("wait 0.5");
+                s.Do("click PLS DONT FIGHT!");
+                s.Do("click CHANGE STYLE -2c.");
+                Assert.True(ab.AutoStyle);
+                Assert.Equal(1, ab.CoinB);
+                float blood = me.Blood;
+                s.Do("tap btn_healthplus");
+                Assert.Equal(blood + 5, me.Blood);
+                Assert.Equal("0", Run.Decoded("23"));
+                s.Do("wait 1");
+                Assert.Contains("Coin: 0(-0) not enough!", s.Do("tap btn_healthplus"));
+                Assert.Equal(blood + 5, me.Blood);
+                s.Do("tap btnShowCamReplay");
+                Assert.False(ab.ActiveCam);
+
+                // Away from the A.I. first: a body that falls on the other one takes that as a hit, which ends the pretence.
+                s.Do("hold btn_BCK");
+                s.Do("wait 2");
+                s.Do("release");
+                s.Do("wait 2");
+                s.Do("tap GuiTextPretendSwitch");
+                Assert.True(me.Pretended);
+                s.Do("wait 1");
+                s.Do("tap GuiTextPretendSwitch");
+                Assert.False(me.Pretended);
+
+                Assert.Contains(".: NO MORE STYLE :.", s.Do("tap btnswitchstyle"));
+
+                GameObject main = GameObject.Find("Main Camera");
+                s.Do("tap btn_switchcam");
+                Assert.False(main.camera.enabled);
+                Assert.True(GameObject.Find("CameraA").camera.enabled);
+                s.Do("wait 2");
+                s.Do("tap btn_switchcam");
+                Assert.True(GameObject.Find("CameraA1").camera.enabled);
+                s.Do("wait 2");
+                s.Do("tap btn_switchcam");
+                Assert.True(main.camera.enabled);
+            }
+        }
+
+        // A level-up run with a White fighter (chosen in MY FIGHTER): two fights won by punching the A.I. whenever it
+        // comes close; the second one raises the belt, which the main menu then shows.
+        [Fact]
+        public void WonLevelUpRunRaisesTheBelt()
+        {
+            UnityEngine.Random.seed = 7;
+            Player.Session menu = Run.ToMenu();
+            menu.Do("tap btn_fighter");
+            menu.Do("wait 2");
+            menu.Do("tap MrM");
+            menu.Do("tap btn_back");
+            Assert.Equal("1", Run.Decoded("28"));
+            using (var s = Fight(menu, "Round -", "TAP ME to level-up"))
+            {
+                for (int f = 0; f < 2; f++)
+                {
+                    Until(s, "btn_FWD");
+                    AB ab = Ab();
+                    Assert.True(ab.LevelUpOff);
+                    GameObject a = GameObject.Find("FighterA"), b = GameObject.Find("FighterB");
+                    for (int i = 0; i < 300 && !ab.blbEndEnd; i++)
+                        s.Do((a.transform.position - b.transform.position).magnitude < 17 ? "tap btn_P" : "wait 0.5");
+                    Assert.Equal(1, ab.WinInt);
+                }
+                Until(s, "THE WINNER is ..YOU / CONGRATULATION, new LEVEL! now your belt is ''GREEN BELT''");
+                Assert.Equal("2", Run.Decoded("28"));
+                Assert.Contains("Mr. M. Guest", Until(s, "(Green) / Coins"));
             }
         }
     }

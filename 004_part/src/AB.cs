@@ -689,12 +689,22 @@ public partial class AB
 		}
 	}
 
-	/// <summary>The bell that ends the fight: two strokes of the end clip.</summary>
+	/// <summary>The bell that starts the fight, restarts it after a ring-out and ends it: two strokes of the end clip.</summary>
 	public virtual IEnumerator PlayClong()
 	{
 		SayX(998);
 		yield return new WaitForSeconds(0.5f * Time.timeScale);
 		SayX(998);
+	}
+
+	/// <summary>
+	/// The opponent liked this player (LikeThisOpp on the other side, through HitPara.LikeInformNow): the info
+	/// line says so, and ILiked keeps it blinking (BlinkText2, CheckSlowMotionFunc).
+	/// </summary>
+	public virtual void LikeInform()
+	{
+		ILiked = true;
+		GameObject.Find("guiInfo").SendMessage("ActivateBlink", ".: YOUR OPPONENT LIKES YOU :.");
 	}
 
 	/// <summary>The winner's cheer (AB.5.cs t/u).</summary>
