@@ -154,6 +154,30 @@ namespace Tests
             }
         }
 
+        // Ring-out: the player walks off the ring onto the ring-out floor and drops there (pretend); a part lying on
+        // it touches it a 5th time (offline) and the fight is lost before the clock runs out.
+        [Fact]
+        public void PlayerDroppedOutOfTheRingLosesByRingout()
+        {
+            using (var s = Solo(7, "Round -", "Round -"))
+            {
+                Until(s, "PLS DONT FIGHT");
+                s.Do("click PLS DONT FIGHT");
+                Until(s, "btn_FWD");
+                s.Do("hold btn_BCK");
+                s.Do("wait 5");
+                s.Do("release");
+                Assert.Equal(-1, GameObject.Find("FighterA").transform.position.y, 2);
+                s.Do("tap GuiTextPretendSwitch");
+                Until(s, "THE WINNER is not YOU");
+                Assert.True(Fighter("FighterA").LostYY);
+                Assert.Equal(2, Ab().WinInt);
+                Assert.False(Ab().KO);
+                Assert.True(Ab().X > 0);
+                Assert.Contains("sound: SndLossRingout", s.Screen.Log);
+            }
+        }
+
         // With 5 coins: the auto-fight pop-up (2 c.) and the A.I.'s changing style (2 c.) are bought, health-plus
         // (1 c.) heals 5 blood, then with no coin left health-plus and the replay camera are refused; the pretend
         // switch drops and raises the fighter; the style switch has no second style to go to; the camera button

@@ -5,6 +5,9 @@
 // while an action (a clip that does not loop) plays; such bodies of two different animated objects touch like
 // any others, and an action that starts reaches the outermost of them (those no joint hangs on) Animation.Reach
 // units forward, their contacts raised anew.
+// Settling: a dynamic body lying on a static collider (a ragdoll part on a floor) does not lie still in a real
+// engine; its joints tug it and it rolls and jitters, so the contact ends and begins again. Here such a resting
+// contact is raised anew once every Settle seconds, with the body's own (small) velocity.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -207,6 +210,8 @@ namespace UnityEngine
         static List<Collider> Colliders() { return Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList(); }
 
         static Dictionary<Animation, int> starts = new Dictionary<Animation, int>();
+        const float Settle = 1;
+        static float clock;
 
         // The Animation that moves a kinematic body: the nearest one above it that is playing.
         static Animation Animator(Rigidbody r)
@@ -223,6 +228,8 @@ namespace UnityEngine
         internal static void Step(float dt)
         {
             var moves = new List<KeyValuePair<Rigidbody, Vector3>>();
+            clock += dt;
+            bool settle = Math.Floor(clock / Settle) != Math.Floor((clock - dt) / Settle);
             foreach (Rigidbody r in Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Rigidbody>()).ToList())
             {
                 if (r.isKinematic)
@@ -285,7 +292,7 @@ namespace UnityEngine
                     }
                     Vector3 va = ra == null ? Vector3.zero : ra.velocity, vb = rb == null ? Vector3.zero : rb.velocity;
                     Vector3 point = (bounds[a].center + bounds[b].center) / 2;
-                    if (!touching.Contains(k) || reaching.Contains(a) || reaching.Contains(b))
+                    if (!touching.Contains(k) || reaching.Contains(a) || reaching.Contains(b) || settle && (ra == null || rb == null))
                     {
                         Hit(a, b, va - vb, point);
                         Hit(b, a, vb - va, point);
