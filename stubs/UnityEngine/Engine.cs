@@ -53,6 +53,7 @@ namespace UnityEngine
             PlayerPrefs.Load();
             Input.Reset();
             GUI.ResetState();
+            Physics.Reset();
         }
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; buildOrder.Add(name); }

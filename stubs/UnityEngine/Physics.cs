@@ -212,6 +212,7 @@ namespace UnityEngine
         static Dictionary<Animation, int> starts = new Dictionary<Animation, int>();
         const float Settle = 1;
         static float clock;
+        internal static void Reset() { clock = 0; touching.Clear(); ignored.Clear(); starts.Clear(); }
 
         // The Animation that moves a kinematic body: the nearest one above it that is playing.
         static Animation Animator(Rigidbody r)
