@@ -301,7 +301,6 @@ namespace UnityEngine
         public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.enabled; }
         public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
         public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
-        public string Playing { get { return string.Join(",", states.Values.Where(s => s.enabled).Select(s => s.name)); } }
 
         void ITick.Tick(float dt)
         {

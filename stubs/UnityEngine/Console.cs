@@ -39,7 +39,6 @@ namespace UnityEngine
         {
             string[] w = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
             string cmd = w[0].ToLowerInvariant(), rest = line.Trim().Substring(w[0].Length).Trim();
-            string note = null;
             switch (cmd)
             {
                 case "click":
@@ -80,7 +79,7 @@ namespace UnityEngine
                 default: return "commands: click TEXT [N], type N TEXT, tap NAME, hold NAME, release NAME, key CODE, swipe up|down, wait S, screen, prefs [KEY], quit";
             }
             Steps(FramesPerCommand);
-            return (note ?? "") + Screen();
+            return Screen();
         }
 
         static GameObject Target(string name)

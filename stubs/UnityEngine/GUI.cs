@@ -114,7 +114,6 @@ namespace UnityEngine
             clickIndex = -1;
             typed.Clear();
         }
-        public static bool PassHasPendingInput { get { return clickIndex >= 0 || typed.Count > 0; } }
 
         static void CheckOnGUI() { if (!inPass) throw new ArgumentException("You can only call GUI functions from inside OnGUI."); }
         internal static void Record(string kind, string text, string value = null) { CheckOnGUI(); if (!offScreen) recording.Add(new GUIControl { Kind = kind, Text = text ?? "", Value = value }); }

@@ -32,14 +32,12 @@ namespace UnityEngine
         public static void Tap(GameObject target) { queued.Enqueue(new Finger { target = target, pos = ScreenPoint(target), autoRelease = true }); }
         public static void Hold(GameObject target) { queued.Enqueue(new Finger { target = target, pos = ScreenPoint(target) }); }
         public static void Release() { if (finger != null) finger.release = true; }
-        public static bool Holding(GameObject target) { return finger != null && finger.target == target; }
         public static void Key(KeyCode k) { pendingKey = k; }
         public static void Swipe(float dy)
         {
             Vector2 c = new Vector2(Screen.width / 2, Screen.height / 2);
             queued.Enqueue(new Finger { pos = c, path = new[] { c + new Vector2(0, dy / 2), c + new Vector2(0, dy) }, autoRelease = true });
         }
-        public static bool Idle { get { return finger == null && queued.Count == 0; } }
 
         static Vector2 ScreenPoint(GameObject g)
         {
