@@ -98,7 +98,7 @@ namespace Tests
         [Fact]
         public void WonStreakGoesOnByItselfAndPaysTheBonus()
         {
-            using (var s = Solo(12, "Round -", "TAP ME to fight for bonus"))
+            using (var s = Solo(25, "Round -", "TAP ME to fight for bonus"))
             {
                 int bonus = int.Parse(Run.Decoded("17")), toClaim = int.Parse(Run.Decoded("16"));
                 Assert.True(bonus > 0);
@@ -154,27 +154,57 @@ namespace Tests
             }
         }
 
-        // Ring-out: the player walks off the ring onto the ring-out floor and drops there (pretend); a part lying on
-        // it touches it a 5th time (offline) and the fight is lost before the clock runs out.
+        // The A.I. is stopped, the player walks off the ring onto the ring-out floor and drops there (pretend).
+        static void DropOutOfTheRing(Player.Session s)
+        {
+            Until(s, "PLS DONT FIGHT");
+            s.Do("click PLS DONT FIGHT");
+            Until(s, "btn_FWD");
+            s.Do("hold btn_BCK");
+            s.Do("wait 5");
+            s.Do("release");
+            Assert.Equal(-1, GameObject.Find("FighterA").transform.position.y, 2);
+            s.Do("tap GuiTextPretendSwitch");
+        }
+
+        // Ring-out: a part lying on the ring-out floor touches it a 5th time (offline) and the fight is lost before
+        // the clock runs out.
         [Fact]
         public void PlayerDroppedOutOfTheRingLosesByRingout()
         {
             using (var s = Solo(7, "Round -", "Round -"))
             {
-                Until(s, "PLS DONT FIGHT");
-                s.Do("click PLS DONT FIGHT");
-                Until(s, "btn_FWD");
-                s.Do("hold btn_BCK");
-                s.Do("wait 5");
-                s.Do("release");
-                Assert.Equal(-1, GameObject.Find("FighterA").transform.position.y, 2);
-                s.Do("tap GuiTextPretendSwitch");
+                DropOutOfTheRing(s);
                 Until(s, "THE WINNER is not YOU");
                 Assert.True(Fighter("FighterA").LostYY);
                 Assert.Equal(2, Ab().WinInt);
                 Assert.False(Ab().KO);
                 Assert.True(Ab().X > 0);
                 Assert.Contains("sound: SndLossRingout", s.Screen.Log);
+            }
+        }
+
+        // Two rounds offer the NO RINGOUT pop-up; taken, a ring-out only puts both fighters back and the fight goes on.
+        [Fact]
+        public void NoRingoutPutsTheFightersBackInstead()
+        {
+            using (var s = Solo(7, "Round -"))
+            {
+                Until(s, "NO RINGOUT");
+                s.Do("wait 1");
+                s.Do("tap btnShowNoRingout");
+                AB ab = Ab();
+                Assert.True(ab.Ready1RO && ab.Ready2RO);
+                DropOutOfTheRing(s);
+                // Put back on its start mark (it then stands on the floor below it).
+                Transform a = GameObject.Find("FighterA").transform, mark = ab.CubeAX.transform;
+                for (int i = 0; i < 30 && a.position.z != mark.position.z; i++) s.Do("wait 1");
+                Assert.Equal(mark.position.x, a.position.x);
+                Assert.Equal(mark.position.z, a.position.z);
+                Until(s, "btn_FWD");
+                Assert.False(Fighter("FighterA").LostYY);
+                Assert.Equal(0, ab.WinInt);
+                Assert.True(ab.X > 10);
             }
         }
 
@@ -185,12 +215,20 @@ namespace Tests
         [Fact]
         public void ExtrasCostCoinsAndAreRefusedWithoutThem()
         {
-            UnityEngine.Random.seed = 7;
+            UnityEngine.Random.seed = 1;
             Player.Session menu = Run.ToMenu();
             Run.Store("23", "5");
             using (var s = Fight(menu, "Round -", "Round -"))
             {
                 AB ab = Ab();
+                // The free pop-ups (they answer half a second after the fighters start): the opponent's blood shown,
+                // the light flickering once the clock runs.
+                Until(s, "OPP. BLOOD");
+                s.Do("wait 1");
+                s.Do("tap btnShowHealthInfo");
+                Assert.True(ab.blbShowBlood1 && ab.blbShowBlood2);
+                s.Do("tap btnShowLightonoff");
+                Assert.True(ab.Ready1Light && ab.Ready2Light);
                 Until(s, "AUTO FIGHT -2 c.");
                 s.Do("tap btnShowAutoFight");
                 Assert.True(ab.AutoFight);
@@ -201,8 +239,10 @@ namespace Tests
                 // Once hit, the A.I. is stopped (free now), made to change its style, and health-plus is bought with
                 // the last coin.
                 HitPara me = Fighter("FighterA");
-                for (int i = 0; i < 120 && !(me.Blood < 95 && !me.blbhit); i++) s.Do("wait 0.5");
+                for (int i = 0; i < 120 && me.Blood == 100; i++) s.Do("wait 0.5");
+                Assert.True(GameObject.Find("Directional light").GetComponent<LightOnOff>().ActiveX);
                 s.Do("click PLS DONT FIGHT!");
+                for (int i = 0; i < 20 && me.blbhit; i++) s.Do("wait 0.5");
                 s.Do("click CHANGE STYLE -2c.");
                 Assert.True(ab.AutoStyle);
                 Assert.Equal(1, ab.CoinB);
@@ -247,7 +287,7 @@ namespace Tests
         [Fact]
         public void WonLevelUpRunRaisesTheBelt()
         {
-            UnityEngine.Random.seed = 7;
+            UnityEngine.Random.seed = 2;
             Player.Session menu = Run.ToMenu();
             menu.Do("tap btn_fighter");
             menu.Do("wait 2");

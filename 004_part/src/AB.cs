@@ -759,13 +759,15 @@ public partial class AB
 
 	/// <summary>
 	/// Polled from Start until both fighters are on the stage: FighterA becomes O1 and FighterB O2,
-	/// their hips go to the camera rig, and each is started against the other.
+	/// their hips go to the camera rig, and each is started against the other. They are started one poll
+	/// after they are found (m1), once the buttons have hidden their pop-ups, so StartNow can show them.
 	/// </summary>
 	public virtual void UpdateYY()
 	{
 		GameObject a = GameObject.Find("FighterA");
 		GameObject b = GameObject.Find("FighterB");
 		if (!a || !b) return;
+		if (!m1) { m1 = true; return; }
 		CancelInvoke("UpdateYY");
 		O1 = a;
 		O2 = b;
