@@ -8,12 +8,6 @@ namespace Tests
     // reached from the main menu's buttons, against the game-server stand-in.
     public class AccountsTests
     {
-        static void LogIn(Player.Session s, string email, string password)
-        {
-            s.Do("type 1 " + email);
-            s.Do("type 2 " + password);
-        }
-
         [Fact]
         public void NewAccountChecksTheFormCreatesTheAccountAndRefusesATakenEmailOrNickname()
         {
@@ -77,9 +71,9 @@ namespace Tests
                 Assert.Equal("bbLogin", Application.loadedLevelName);
                 Assert.DoesNotContain("LOGIN (GUEST)", screen);
                 Assert.Contains("Please login with registed name to join the tournament !", screen);
-                LogIn(s, "kenji@example.com", "wrong1");
+                Run.LogIn(s, "kenji@example.com", "wrong1");
                 Assert.Contains("INVALID USER / WRONG PASSWORD", s.Do("click LOGIN"));
-                LogIn(s, "locked@example.com", "secret4");
+                Run.LogIn(s, "locked@example.com", "secret4");
                 Assert.Contains(".:USER LOCKED BY CALRILIO !:. (Locky)", s.Do("click LOGIN"));
                 s.Do("wait 2");
                 Assert.Equal("bbLogin", Application.loadedLevelName);
@@ -90,7 +84,7 @@ namespace Tests
                 var pic = new Texture2D(64, 64);
                 for (int i = 0; i < 64 * 64; i++) pic.SetPixel(i % 64, i / 64, new Color((float)noise.NextDouble(), (float)noise.NextDouble(), 0));
                 File.WriteAllBytes(Path.Combine(Application.persistentDataPath, "server", "state_files", "bbupic", "1001_1.png"), pic.EncodeToPNG());
-                LogIn(s, "kenji@example.com", "secret1");
+                Run.LogIn(s, "kenji@example.com", "secret1");
                 s.Do("click LOGIN");
                 s.Do("wait 1");
                 Assert.Equal("bbTour", Application.loadedLevelName);
@@ -112,7 +106,7 @@ namespace Tests
             using (var s = Run.ToMenu())
             {
                 s.Do("tap btn_login");
-                LogIn(s, "tom@example.com", "secret3");
+                Run.LogIn(s, "tom@example.com", "secret3");
                 s.Do("click LOGIN");
                 s.Do("wait 1");
                 s.Do("tap btn_edituser");
@@ -124,7 +118,7 @@ namespace Tests
                 s.Do("wait 2");
                 Assert.Equal("bbmenuMainC", Application.loadedLevelName);
 
-                PlayerPrefs.SetString("User", DeEnCryp.Md5XSum("User", "Tom"));
+                Run.Store("User", "Tom");
                 s.Do("tap btn_login");
                 s.Do("click LOGIN");
                 s.Do("wait 1");

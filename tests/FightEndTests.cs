@@ -13,38 +13,17 @@ namespace Tests
         static Player.Session Solo(int seed, params string[] setup)
         {
             UnityEngine.Random.seed = seed;
-            return Fight(Run.ToMenu(), setup);
-        }
-
-        static Player.Session Fight(Player.Session s, params string[] setup)
-        {
-            s.Do("tap btn_solo");
-            s.Do("click LOGIN (GUEST)");
-            s.Do("wait 3");
-            foreach (string c in setup) s.Do("click " + c);
-            s.Do("click FIGHT -");
-            return s;
-        }
-
-        // Waits a second at a time (at most max) until the screen shows the text; returns that screen.
-        static string Until(Player.Session s, string text, int max = 60)
-        {
-            string screen = s.Do("screen");
-            for (int i = 0; i < max && !screen.Contains(text); i++) screen = s.Do("wait 1");
-            Assert.Contains(text, screen);
-            return screen;
+            return Run.Fight(Run.ToMenu(), setup);
         }
 
         static AB Ab() { return GameObject.Find("DummyCam").GetComponent<AB>(); }
 
-        static HitPara Fighter(string name) { return GameObject.Find(name).GetComponent<HitPara>(); }
-
         // The stopped A.I. (1 coin) stands still: FighterA walks up to it and punches until done.
         static void PunchTheStoppedAI(Player.Session s, Func<bool> done)
         {
-            Until(s, "PLS DONT FIGHT");
+            Run.Until(s, "PLS DONT FIGHT");
             s.Do("click PLS DONT FIGHT");
-            Until(s, "btn_FWD");
+            Run.Until(s, "btn_FWD");
             GameObject a = GameObject.Find("FighterA"), b = GameObject.Find("FighterB");
             for (int i = 0; i < 150 && !done(); i++)
                 if ((a.transform.position - b.transform.position).magnitude > 16) { s.Do("hold btn_FWD"); s.Do("release"); }
@@ -61,14 +40,14 @@ namespace Tests
                 AB ab = Ab();
                 Assert.True(ab.KO);
                 Assert.Equal(1, ab.WinInt);
-                Until(s, "THE WINNER is ..YOU");
+                Run.Until(s, "THE WINNER is ..YOU");
                 Assert.Contains(s.Screen.Log, l => l == "sound: SndWINKOPerfect" || l == "sound: SndWINKO");
                 Assert.Contains("sound: SndCongratulation", s.Screen.Log);
                 Assert.Contains("sound: SndClap", s.Screen.Log);
                 Assert.Equal((coins - 1).ToString(), Run.Decoded("23"));
 
-                Until(s, "BACK TO MAIN MENU IN");
-                string menu = Until(s, "VERSION:");
+                Run.Until(s, "BACK TO MAIN MENU IN");
+                string menu = Run.Until(s, "VERSION:");
                 Assert.Equal("bbmenuMainC", Application.loadedLevelName);
                 Assert.Contains("Coins (c.): " + (coins - 1), menu);
             }
@@ -81,10 +60,10 @@ namespace Tests
             using (var s = Solo(7, "Round -", "Round -"))
             {
                 // A quarter of the A.I.'s blood gives more than the 100 points a decision needs.
-                PunchTheStoppedAI(s, () => Fighter("FighterB").Blood <= 75);
-                Assert.InRange(Fighter("FighterB").Blood, 1, 75);
+                PunchTheStoppedAI(s, () => Run.Fighter("FighterB").Blood <= 75);
+                Assert.InRange(Run.Fighter("FighterB").Blood, 1, 75);
 
-                string result = Until(s, "THE WINNER is ..YOU", 90);
+                string result = Run.Until(s, "THE WINNER is ..YOU", 90);
                 Assert.Equal(0, Ab().X);
                 Assert.False(Ab().KO);
                 Assert.Contains(".:Decision (unanimous): point-var.>100 to win:.", result);
@@ -103,23 +82,23 @@ namespace Tests
                 int bonus = int.Parse(Run.Decoded("17")), toClaim = int.Parse(Run.Decoded("16"));
                 Assert.True(bonus > 0);
                 Assert.Equal("2", Run.Decoded("159"));
-                Until(s, "FIGHT FOR ME");
+                Run.Until(s, "FIGHT FOR ME");
                 s.Do("click FIGHT FOR ME");
                 AB first = Ab();
-                Until(s, "GO TO NEXT FIGHT #2 IN", 150);
+                Run.Until(s, "GO TO NEXT FIGHT #2 IN", 150);
                 Assert.Equal(1, first.WinInt);
                 for (int i = 0; i < 30 && (!GameObject.Find("DummyCam") || Ab() == first); i++) s.Do("wait 1");
                 Assert.NotSame(first, Ab());
                 Assert.Equal("1", Run.Decoded("159"));
 
-                Until(s, "FIGHT FOR ME");
+                Run.Until(s, "FIGHT FOR ME");
                 s.Do("click FIGHT FOR ME");
-                string result = Until(s, "GOOD JOB!, you may have a BONUS", 150);
+                string result = Run.Until(s, "GOOD JOB!, you may have a BONUS", 150);
                 Assert.Contains("THE WINNER is ..YOU", result);
                 Assert.Equal((toClaim + bonus).ToString(), Run.Decoded("16"));
                 Assert.Equal("0", Run.Decoded("159"));
-                Until(s, "BACK TO MAIN MENU IN");
-                Until(s, "VERSION:");
+                Run.Until(s, "BACK TO MAIN MENU IN");
+                Run.Until(s, "VERSION:");
             }
         }
 
@@ -131,7 +110,7 @@ namespace Tests
         {
             using (var s = Solo(1, "Round -", "Round -"))
             {
-                string result = Until(s, "Please heal or let him (her) take a rest in minutes", 90);
+                string result = Run.Until(s, "Please heal or let him (her) take a rest in minutes", 90);
                 int injured = Ab().InjuredCurrentLevel;
                 Assert.Equal(2, Ab().WinInt);
                 Assert.Contains("THE WINNER is not YOU", result);
@@ -140,13 +119,13 @@ namespace Tests
                 Assert.True(int.Parse(Run.Decoded(key)) > 0);
                 Assert.Contains("sound: SndLoss", s.Screen.Log);
 
-                string menu = Until(s, "VERSION:");
+                string menu = Run.Until(s, "VERSION:");
                 Assert.Contains(" injured#" + injured + "! ", menu);
 
                 // The next fight offers to heal it (2 c.): one level less, here none left.
-                Fight(s, "Round -", "Round -");
+                Run.Fight(s, "Round -", "Round -");
                 int coins = Ab().CoinB;
-                Until(s, "HEAL -2 c.");
+                Run.Until(s, "HEAL -2 c.");
                 s.Do("tap btn_Heal");
                 Assert.Equal(injured - 1, Ab().InjuredCurrentLevel);
                 Assert.Equal(coins - 2, Ab().CoinB);
@@ -157,9 +136,9 @@ namespace Tests
         // The A.I. is stopped, the player walks off the ring onto the ring-out floor and drops there (pretend).
         static void DropOutOfTheRing(Player.Session s)
         {
-            Until(s, "PLS DONT FIGHT");
+            Run.Until(s, "PLS DONT FIGHT");
             s.Do("click PLS DONT FIGHT");
-            Until(s, "btn_FWD");
+            Run.Until(s, "btn_FWD");
             s.Do("hold btn_BCK");
             s.Do("wait 5");
             s.Do("release");
@@ -175,8 +154,8 @@ namespace Tests
             using (var s = Solo(7, "Round -", "Round -"))
             {
                 DropOutOfTheRing(s);
-                Until(s, "THE WINNER is not YOU");
-                Assert.True(Fighter("FighterA").LostYY);
+                Run.Until(s, "THE WINNER is not YOU");
+                Assert.True(Run.Fighter("FighterA").LostYY);
                 Assert.Equal(2, Ab().WinInt);
                 Assert.False(Ab().KO);
                 Assert.True(Ab().X > 0);
@@ -190,7 +169,7 @@ namespace Tests
         {
             using (var s = Solo(7, "Round -"))
             {
-                Until(s, "NO RINGOUT");
+                Run.Until(s, "NO RINGOUT");
                 s.Do("wait 1");
                 s.Do("tap btnShowNoRingout");
                 AB ab = Ab();
@@ -201,8 +180,8 @@ namespace Tests
                 for (int i = 0; i < 30 && a.position.z != mark.position.z; i++) s.Do("wait 1");
                 Assert.Equal(mark.position.x, a.position.x);
                 Assert.Equal(mark.position.z, a.position.z);
-                Until(s, "btn_FWD");
-                Assert.False(Fighter("FighterA").LostYY);
+                Run.Until(s, "btn_FWD");
+                Assert.False(Run.Fighter("FighterA").LostYY);
                 Assert.Equal(0, ab.WinInt);
                 Assert.True(ab.X > 10);
             }
@@ -218,27 +197,27 @@ namespace Tests
             UnityEngine.Random.seed = 1;
             Player.Session menu = Run.ToMenu();
             Run.Store("23", "5");
-            using (var s = Fight(menu, "Round -", "Round -"))
+            using (var s = Run.Fight(menu, "Round -", "Round -"))
             {
                 AB ab = Ab();
                 // The free pop-ups (they answer half a second after the fighters start): the opponent's blood shown,
                 // the light flickering once the clock runs.
-                Until(s, "OPP. BLOOD");
+                Run.Until(s, "OPP. BLOOD");
                 s.Do("wait 1");
                 s.Do("tap btnShowHealthInfo");
                 Assert.True(ab.blbShowBlood1 && ab.blbShowBlood2);
                 s.Do("tap btnShowLightonoff");
                 Assert.True(ab.Ready1Light && ab.Ready2Light);
-                Until(s, "AUTO FIGHT -2 c.");
+                Run.Until(s, "AUTO FIGHT -2 c.");
                 s.Do("tap btnShowAutoFight");
                 Assert.True(ab.AutoFight);
                 Assert.Equal(3, ab.CoinB);
-                Until(s, "FIGHT FOR ME");
+                Run.Until(s, "FIGHT FOR ME");
                 Assert.DoesNotContain("-1c.", s.Do("screen"));
 
                 // Once hit, the A.I. is stopped (free now), made to change its style, and health-plus is bought with
                 // the last coin.
-                HitPara me = Fighter("FighterA");
+                HitPara me = Run.Fighter("FighterA");
                 for (int i = 0; i < 120 && me.Blood == 100; i++) s.Do("wait 0.5");
                 Assert.True(GameObject.Find("Directional light").GetComponent<LightOnOff>().ActiveX);
                 s.Do("click PLS DONT FIGHT!");
@@ -294,11 +273,11 @@ namespace Tests
             menu.Do("tap MrM");
             menu.Do("tap btn_back");
             Assert.Equal("1", Run.Decoded("28"));
-            using (var s = Fight(menu, "Round -", "TAP ME to level-up"))
+            using (var s = Run.Fight(menu, "Round -", "TAP ME to level-up"))
             {
                 for (int f = 0; f < 2; f++)
                 {
-                    Until(s, "btn_FWD");
+                    Run.Until(s, "btn_FWD");
                     AB ab = Ab();
                     Assert.True(ab.LevelUpOff);
                     GameObject a = GameObject.Find("FighterA"), b = GameObject.Find("FighterB");
@@ -306,9 +285,9 @@ namespace Tests
                         s.Do((a.transform.position - b.transform.position).magnitude < 17 ? "tap btn_P" : "wait 0.5");
                     Assert.Equal(1, ab.WinInt);
                 }
-                Until(s, "THE WINNER is ..YOU / CONGRATULATION, new LEVEL! now your belt is ''GREEN BELT''");
+                Run.Until(s, "THE WINNER is ..YOU / CONGRATULATION, new LEVEL! now your belt is ''GREEN BELT''");
                 Assert.Equal("2", Run.Decoded("28"));
-                Assert.Contains("Mr. M. Guest", Until(s, "(Green) / Coins"));
+                Assert.Contains("Mr. M. Guest", Run.Until(s, "(Green) / Coins"));
             }
         }
     }

@@ -13,25 +13,10 @@ namespace Tests
         {
             Player.Session s = Run.ToMenu();
             UnityEngine.Random.seed = 7;
-            s.Do("tap btn_solo");
-            s.Do("click LOGIN (GUEST)");
-            s.Do("wait 3");
-            Assert.Equal("bbPUNoff", Application.loadedLevelName);
-            s.Do("click FIGHT -");
+            Run.Fight(s);
             Assert.Contains(s.Screen.Log, l => l.StartsWith("scene loaded: bbE"));
             return s;
         }
-
-        // The intro ends with the pad laid out on the screen.
-        static string UntilPad(Player.Session s)
-        {
-            string screen = "";
-            for (int i = 0; i < 40 && !screen.Contains("btn_FWD"); i++) screen = s.Do("wait 1");
-            Assert.Contains("btn_FWD", screen);
-            return screen;
-        }
-
-        static HitPara Fighter(string name) { return GameObject.Find(name).GetComponent<HitPara>(); }
 
         [Fact]
         public void SoloFightStartsWithBothFightersClockAndPad()
@@ -50,13 +35,13 @@ namespace Tests
                 Assert.Equal("Blood: 100", GameObject.Find("GuiBloodB").guiText.text.Substring(1));
                 Assert.Contains("03:00/3", s.Do("screen"));
 
-                UntilPad(s);
+                Run.Until(s, "btn_FWD", 40);   // the intro ends with the pad laid out
                 for (int i = 0; i < 10 && !ab.blb_timer; i++) s.Do("wait 0.5");
                 Assert.True(ab.blb_timer);
                 Assert.Contains("taps: ", s.Do("screen"));
 
                 // A kick plays its move and costs power; the guard holds while btn_H is down.
-                HitPara me = Fighter("FighterA");
+                HitPara me = Run.Fighter("FighterA");
                 AniSpeed move = a.GetComponent<AniSpeed>();
                 float power = me.Power;
                 s.Do("tap btn_K");
@@ -83,25 +68,24 @@ namespace Tests
             using (var s = ToFight())
             {
                 // The chat bar's button stops the A.I. (1 coin), so FighterB stands still.
-                string screen = "";
-                for (int i = 0; i < 10 && !screen.Contains("PLS DONT FIGHT"); i++) screen = s.Do("wait 1");
+                Run.Until(s, "PLS DONT FIGHT", 10);
                 s.Do("click PLS DONT FIGHT");
                 Assert.False(GameObject.Find("FighterB").GetComponent<LookAtOpp>().ActionblbA);
-                UntilPad(s);
+                Run.Until(s, "btn_FWD", 40);
                 s.Do("wait 3");
 
                 GameObject a = GameObject.Find("FighterA"), b = GameObject.Find("FighterB");
                 s.Do("hold btn_FWD");
                 for (int i = 0; i < 20 && (a.transform.position - b.transform.position).magnitude > 16; i++) s.Do("wait 0.5");
                 s.Do("release");
-                Assert.Equal(100, Fighter("FighterB").Blood);
+                Assert.Equal(100, Run.Fighter("FighterB").Blood);
                 s.Do("tap btn_P");
                 s.Do("wait 1");
-                HitPara opp = Fighter("FighterB");
+                HitPara opp = Run.Fighter("FighterB");
                 Assert.True(opp.Blood < 100);
                 Assert.True(opp.Chest_Point > 0);
                 Assert.Equal("Blood: " + opp.Blood, GameObject.Find("GuiBloodB").guiText.text.Substring(1));
-                Assert.Equal(100, Fighter("FighterA").Blood);
+                Assert.Equal(100, Run.Fighter("FighterA").Blood);
             }
         }
     }

@@ -36,5 +36,35 @@ namespace Tests
 
         public static string Decoded(string key) { return DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString(key)); }
         public static void Store(string key, string value) { PlayerPrefs.SetString(key, DeEnCryp.Md5XSum(key, value)); }
+
+        // Waits a second at a time (at most max) until the screen shows the text; returns that screen.
+        public static string Until(Session s, string text, int max = 60)
+        {
+            string screen = s.Do("screen");
+            for (int i = 0; i < max && !screen.Contains(text); i++) screen = s.Do("wait 1");
+            Xunit.Assert.Contains(text, screen);
+            return screen;
+        }
+
+        // The login form's two fields (bbLogin, and the tournament button's login).
+        public static void LogIn(Session s, string email, string password)
+        {
+            s.Do("type 1 " + email);
+            s.Do("type 2 " + password);
+        }
+
+        // From the menu: SOLO as a guest → the set-up clicks → FIGHT; the stage is loaded on top of bbPUNoff.
+        public static Session Fight(Session s, params string[] setup)
+        {
+            s.Do("tap btn_solo");
+            s.Do("click LOGIN (GUEST)");
+            s.Do("wait 3");
+            Xunit.Assert.Equal("bbPUNoff", Application.loadedLevelName);
+            foreach (string c in setup) s.Do("click " + c);
+            s.Do("click FIGHT -");
+            return s;
+        }
+
+        public static HitPara Fighter(string name) { return GameObject.Find(name).GetComponent<HitPara>(); }
     }
 }

@@ -12,10 +12,10 @@ namespace Tests
         // What the login leaves for a signed-in player (bbLogin's job); the menu buttons then open the lobby scenes.
         static void SignIn(int coins = 24)
         {
-            PlayerPrefs.SetString("Online", DeEnCryp.Md5XSum("Online", "1"));
-            PlayerPrefs.SetString("User", DeEnCryp.Md5XSum("User", "Kenji"));
-            PlayerPrefs.SetString("21", DeEnCryp.Md5XSum("21", "1001"));
-            PlayerPrefs.SetString("23", DeEnCryp.Md5XSum("23", coins.ToString()));
+            Run.Store("Online", "1");
+            Run.Store("User", "Kenji");
+            Run.Store("21", "1001");
+            Run.Store("23", coins.ToString());
         }
 
         [Fact]

@@ -8,7 +8,6 @@ namespace Tests
     public class MenuTests
     {
         static string Text(string name) { return GameObject.Find(name).guiText.text; }
-        static void Store(string key, string value) { PlayerPrefs.SetString(key, DeEnCryp.Md5XSum(key, value)); }
 
         [Fact]
         public void MenuShowsStatusMessagesAndGiftsAndEveryButtonLoadsItsScene()
@@ -29,7 +28,7 @@ namespace Tests
                 Assert.Equal("10", Run.Decoded("16"));
                 Assert.True(GameObject.Find("firefootage"));
                 // Coins the server sent ("38") wait on a button that moves them to the bonus.
-                Store("38", "5");
+                Run.Store("38", "5");
                 Application.LoadLevel("bbmenuMainC");
                 s.Do("wait 1");
                 s.Do("click BBVS sent 5 coin(s), TAP ME to tranfer to your ''Bonus''");
@@ -50,7 +49,7 @@ namespace Tests
                     "btn_newuser bbNewuser", "btn_edituser bbEdituser", "btn_win bbWin", "btn_photo bbEPic", "Online", "btn_online bbsite", "btn_tour bbTour", "btn_solo bbPUNoff" })
                 {
                     string[] w = step.Split(' ');
-                    if (w.Length == 1) { Store("Online", "1"); continue; }
+                    if (w.Length == 1) { Run.Store("Online", "1"); continue; }
                     s.Do("tap " + w[0]);
                     Assert.Equal(w[1], Application.loadedLevelName);
                     Application.LoadLevel("bbmenuMainC");
@@ -65,7 +64,7 @@ namespace Tests
         {
             using (var s = Run.ToMenu())
             {
-                Store("61", "1.4");
+                Run.Store("61", "1.4");
                 s.Do("tap btn_config");
                 s.Do("tap btn_back");
                 Assert.Contains("NEW VERSION: V1.4 TO CONTINUE ''ONLINE'' (VERSION: V1.3)", s.Do("wait 1").ToUpperInvariant());
@@ -87,7 +86,7 @@ namespace Tests
                 string injury = pick == "Ms. A." ? "03" : "05";
                 s.Do("tap btn_fighter");
                 s.Do("wait 2");
-                Store(injury, "100");   // 60 < 100 <= 120: injured#2
+                Run.Store(injury, "100");   // 60 < 100 <= 120: injured#2
                 s.Do("tap " + tile);
                 Assert.Equal(pick, Run.Decoded("Opp"));
                 Assert.Equal(pick + " injured#2! (Health 50%) (White)\nCoins (c.): 24.", Text("guiProperties"));
@@ -98,7 +97,7 @@ namespace Tests
                 Assert.Equal("60", Run.Decoded(injury));
                 Assert.StartsWith(pick + " injured#1!", Text("guiProperties"));
 
-                Store("23", "1");
+                Run.Store("23", "1");
                 s.Do("click Heal injured fighter (-2 c.)");
                 Assert.Equal("NOT ENOUGH MONEY!", Text("guiProperties").ToUpperInvariant());
                 s.Do("wait 3");

@@ -13,8 +13,7 @@ namespace Tests
         static void LogIn(Session s, string email, string password)
         {
             s.Do("tap btn_login");
-            s.Do("type 1 " + email);
-            s.Do("type 2 " + password);
+            Run.LogIn(s, email, password);
             s.Do("click LOGIN");
             Assert.Equal("bbmenuMainC", Application.loadedLevelName);
         }

@@ -8,16 +8,13 @@ namespace Tests
     // from bb00 through the menu and the login, against the game-server stand-in.
     public class TourTests
     {
-        static void Set(string key, string value) { PlayerPrefs.SetString(key, DeEnCryp.Md5XSum(key, value)); }
-
         // From the menu's tournament button through bbLogin as kenji; the fighter is a White Mr. B. with the given coins.
         static Session ToTournaments(int coins)
         {
             Session s = Run.ToMenu();
-            Set("Opp", "Mr. B."); Set("14", "1"); Set("23", coins.ToString());
+            Run.Store("Opp", "Mr. B."); Run.Store("14", "1"); Run.Store("23", coins.ToString());
             s.Do("tap btn_tour");
-            s.Do("type 1 kenji@example.com");
-            s.Do("type 2 secret1");
+            Run.LogIn(s, "kenji@example.com", "secret1");
             s.Do("click LOGIN");
             Assert.Equal("bbTour", Application.loadedLevelName);
             s.Do("wait 2");
@@ -35,7 +32,7 @@ namespace Tests
                 Assert.Contains("Black Belt Open", list);
                 Assert.Contains("But you have not enough coins to join !", s.Do("click Join... 2"));
                 s.Do("click OK");
-                Set("23", "60");
+                Run.Store("23", "60");
                 Assert.Contains("But your level ''White'' is lower than ''Black'' required", s.Do("click Join... 2"));
                 s.Do("click OK");
                 Assert.Contains("Fee : 10 + (10 x 0) = 10 c. Confirm to join", s.Do("click Join... 1"));
@@ -62,7 +59,7 @@ namespace Tests
                 AB ab = GameObject.Find("DummyCam").GetComponent<AB>();
                 Assert.True(ab.tournamentID > 0);
                 ab.Duration = 30; ab.OppIDSt = "1003"; ab.TotalPointX = 80;
-                Set("94", "Kenji"); Set("13", "Tom");
+                Run.Store("94", "Kenji"); Run.Store("13", "Tom");
                 ab.StartCoroutine(ab.WWWTourNow(3));
                 s.Do("wait 1");
                 Assert.Equal("OKAY", ab.RS1A);
@@ -108,7 +105,7 @@ namespace Tests
                 s.Do("click CREATE A CHALLENGE +5 c.");
                 AB ab = GameObject.Find("DummyCam").GetComponent<AB>();
                 ab.Duration = 55; ab.OppIDSt = "1002";
-                Set("94", "Kenji"); Set("13", "Maria");
+                Run.Store("94", "Kenji"); Run.Store("13", "Maria");
                 string server = System.Environment.GetEnvironmentVariable("GAME_SERVER");
                 System.Environment.SetEnvironmentVariable("GAME_SERVER", "http://127.0.0.1:9");
                 ab.StartCoroutine(ab.WWWTourNow(-1));
