@@ -53,20 +53,25 @@ namespace Tests
             }
         }
 
-        // Time out: the clock reaches 0 with both standing, and the points decide.
+        // Time out: the clock of a 2-minute fight reaches 0 with both standing, and the points decide; the fight's
+        // own limit ("112") outlasts it. During the intro the pad is off screen and takes no tap.
         [Fact]
         public void PointsDecideWhenTheClockRunsOut()
         {
-            using (var s = Solo(7, "Round -", "Round -"))
+            using (var s = Solo(7, "Round -"))
             {
+                Assert.Equal("btn_K is not on screen", s.Do("tap btn_K"));
+                int coins = int.Parse(Run.Decoded("23"));
                 // A quarter of the A.I.'s blood gives more than the 100 points a decision needs.
                 PunchTheStoppedAI(s, () => Run.Fighter("FighterB").Blood <= 75);
                 Assert.InRange(Run.Fighter("FighterB").Blood, 1, 75);
 
-                string result = Run.Until(s, "THE WINNER is ..YOU", 90);
+                string result = Run.Until(s, "THE WINNER is ..YOU", 150);
                 Assert.Equal(0, Ab().X);
                 Assert.False(Ab().KO);
                 Assert.Contains(".:Decision (unanimous): point-var.>100 to win:.", result);
+                Assert.Contains("Coins (c.): " + (coins - 1), Run.Until(s, "VERSION:"));
+                Assert.DoesNotContain(s.Screen.Log, l => l.StartsWith("ERROR"));
                 // The crowd's sound came from the server at second 5 and is kept as a WAV.
                 Assert.True(System.IO.File.Exists(Application.persistentDataPath + "/BBVS_snd/gohome.wav"));
             }
@@ -225,6 +230,13 @@ namespace Tests
                 s.Do("click CHANGE STYLE -2c.");
                 Assert.True(ab.AutoStyle);
                 Assert.Equal(1, ab.CoinB);
+
+                // Away from the A.I. first: health-plus shows only with the fighters apart, and a body that falls on
+                // the other one takes that as a hit, which ends the pretence.
+                s.Do("hold btn_BCK");
+                s.Do("wait 2");
+                s.Do("release");
+                Run.Until(s, "btn_healthplus");
                 float blood = me.Blood;
                 s.Do("tap btn_healthplus");
                 Assert.Equal(blood + 5, me.Blood);
@@ -235,11 +247,6 @@ namespace Tests
                 s.Do("tap btnShowCamReplay");
                 Assert.False(ab.ActiveCam);
 
-                // Away from the A.I. first: a body that falls on the other one takes that as a hit, which ends the pretence.
-                s.Do("hold btn_BCK");
-                s.Do("wait 2");
-                s.Do("release");
-                s.Do("wait 2");
                 s.Do("tap GuiTextPretendSwitch");
                 Assert.True(me.Pretended);
                 s.Do("wait 1");
@@ -282,7 +289,7 @@ namespace Tests
                     Assert.True(ab.LevelUpOff);
                     GameObject a = GameObject.Find("FighterA"), b = GameObject.Find("FighterB");
                     for (int i = 0; i < 300 && !ab.blbEndEnd; i++)
-                        s.Do((a.transform.position - b.transform.position).magnitude < 17 ? "tap btn_P" : "wait 0.5");
+                        if ((a.transform.position - b.transform.position).magnitude >= 17 || !s.Do("tap btn_P").StartsWith("==")) s.Do("wait 0.5");
                     Assert.Equal(1, ab.WinInt);
                 }
                 Run.Until(s, "THE WINNER is ..YOU / CONGRATULATION, new LEVEL! now your belt is ''GREEN BELT''");

@@ -638,7 +638,7 @@ public partial class AB : UnityEngine.MonoBehaviour
                 {
                     moneyfirst1 = true;
                     InvokeRepeating("StageCenterBlink", 0, 0.1f * Time.timeScale);
-                    SecWait = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("111")));
+                    SecWait = int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("112")));
                     wall.renderer.material.mainTextureOffset = new Vector2(0, 0);
                     wall.renderer.material.mainTextureScale = new Vector2(1, 1);
                     Blb_CoinMainProcess = true;

@@ -55,6 +55,7 @@ namespace UnityEngine
                 case "tap": case "hold":
                     GameObject g = Target(rest);
                     if (g == null) return "no object " + rest;
+                    if (!UnderPointer(g)) return rest + " is not on screen";
                     if (cmd == "tap") Input.Tap(g); else Input.Hold(g);
                     break;
                 case "release":
@@ -87,6 +88,18 @@ namespace UnityEngine
             GameObject g = GameObject.Find(name);
             if (g != null) return g;
             return Engine.Objects.FirstOrDefault(o => o.activeInHierarchy && string.Equals(o.name, name, StringComparison.OrdinalIgnoreCase));
+        }
+
+        // As Unity sends touches only to a GUI element under the pointer: one of the object's GUI elements is hit
+        // at its centre, and that centre lies on the screen. Other objects (colliders) are taken as they are.
+        static bool UnderPointer(GameObject g)
+        {
+            var elements = g.components.OfType<GUIElement>().ToList();
+            return elements.Count == 0 || elements.Any(e =>
+            {
+                Vector2 c = e.GetScreenRect().center;
+                return e.HitTest(c) && c.x >= 0 && c.y >= 0 && c.x < UnityEngine.Screen.width && c.y < UnityEngine.Screen.height;
+            });
         }
 
         public string Prefs(string key)
