@@ -7,7 +7,8 @@ namespace Player
     {
         // bbShop: the store (UnibillTht on "Unibill"), its status line and the fighter's properties (BlinkText2);
         // the BonusShop buttons in the order of their NoX (the product index of UnibillTht) and the bonus claim (-1);
-        // the test commands of LoadPlay, enabled by the code typed in UnibillTht's field; back to the menu (2).
+        // back to the menu (2). None of LoadPlay's test buttons (Gui+5, Gui-5, GuiLevel+/-, GuiF1): they let coins in
+        // without a purchase, and UnibillTht shows their code field only when Gui+5 is there.
         static void Shop()
         {
             Build.Camera("Main Camera", "MainCamera");
@@ -18,11 +19,6 @@ namespace Player
             for (int i = 0; i < buy.Length; i++) ShopButton(buy[i], i, 0.1f + 0.16f * (i % 6), i < 6 ? 0.7f : 0.5f, label[i]);
             // The claim bounces only while a bonus waits: BonusShop.Start turns ani_stuff on for it.
             ShopButton("b_bonus", -1, 0.4f, 0.5f, "GET BONUS").GetComponent<ani_stuff>().blbrun = false;
-            Build.Button("Gui+5", 10200, 0.1f, 0.2f, "+5 c.");
-            Build.Button("Gui-5", 10201, 0.26f, 0.2f, "-5 c.");
-            Build.Button("GuiLevel+", 101, 0.42f, 0.2f, "LEVEL +");
-            Build.Button("GuiLevel-", 102, 0.58f, 0.2f, "LEVEL -");
-            Build.Button("GuiF1", 102001, 0.74f, 0.2f, "FULL");
             Build.Button("btn_back", 2, 0.9f, 0.05f, "BACK");
             Build.Add<UnibillTht>(Build.Obj("Unibill"));
         }

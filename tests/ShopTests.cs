@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Job 16: the shop (bbShop: BonusShop, UnibillTht, LoadPlay's test commands) from the main menu's shop button.
+    // Job 16: the shop (bbShop: BonusShop, UnibillTht) from the main menu's shop button.
     public class ShopTests
     {
         const string P = "com.dalraren.blackbeltvs.";
@@ -21,7 +21,7 @@ namespace Tests
         }
 
         [Fact]
-        public void PurchasesEndUnpaidUnlessCompletedBonusIsClaimedAndTestCodeEnablesTestButtons()
+        public void PurchasesEndUnpaidUnlessCompletedAndBonusIsClaimed()
         {
             using (var s = ToShop())
             {
@@ -33,17 +33,8 @@ namespace Tests
                 }
                 Assert.Equal("100", Run.Decoded("23"));
 
-                // The test commands do nothing until the shop's own code is typed in its field.
-                s.Do("tap Gui+5");
-                Assert.Equal("100", Run.Decoded("23"));
-                Assert.Contains("field 1: \"correct!\"", s.Do("type 1 454758"));
-                s.Do("tap Gui+5"); Assert.Equal("105", Run.Decoded("23"));
-                s.Do("tap Gui-5"); Assert.Equal("100", Run.Decoded("23"));
-                s.Do("tap GuiLevel+"); Assert.Equal("2", Run.Decoded("28"));
-                s.Do("tap GuiLevel-"); Assert.Equal("1", Run.Decoded("28"));
-                s.Do("tap GuiF1");
-                Assert.Equal("3", Run.Decoded("28"));
-                Assert.Equal("0~2~3~4~5~6~7~8~", Run.Decoded("778"));
+                // No test button is built, so the store shows no field for their code.
+                Assert.DoesNotContain("field 1", s.Do("screen"));
 
                 // Only a test's own call completes a purchase: coins for a coin pack, the belt and 60 coins for "all styles".
                 Unibiller.CompletePurchaseForTest(P + "260");
