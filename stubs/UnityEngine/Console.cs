@@ -46,7 +46,8 @@ namespace UnityEngine
                     string text = rest;
                     if (w.Length > 2 && int.TryParse(w[w.Length - 1], out k)) { n = k; text = rest.Substring(0, rest.LastIndexOf(' ')).Trim(); }
                     if (!GUI.Click(text, n)) return "no control shows \"" + text + "\"" + (n > 1 ? " (" + n + ")" : "");
-                    break;
+                    Steps(FramesPerCommand);
+                    return (GUI.ClickTaken ? "" : "no control took the click on \"" + text + "\"\n") + Screen();
                 case "type":
                     int f;
                     if (w.Length < 2 || !int.TryParse(w[1], out f)) return "usage: type N TEXT";

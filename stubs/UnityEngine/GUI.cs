@@ -88,16 +88,20 @@ namespace UnityEngine
 
         internal static void ResetState() { LastPass = new List<GUIControl>(); recording = new List<GUIControl>(); clickIndex = -1; typed.Clear(); }
 
-        // The console asks: press the Nth clickable control of the last pass whose text matches.
+        // The console asks: press the Nth clickable control of the last pass whose text, as the screen prints it
+        // (line breaks as spaces), matches, case aside; the next pass takes the click if that control still shows it.
         public static bool Click(string text, int n)
         {
             var all = LastPass.Where(c => c.Clickable >= 0).ToList();
-            var hits = all.Where(c => string.Equals(c.Text.Trim(), text.Trim(), StringComparison.OrdinalIgnoreCase)).ToList();
-            if (hits.Count == 0) hits = all.Where(c => c.Text.IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
+            text = Shown(text);
+            var hits = all.Where(c => string.Equals(Shown(c.Text), text, StringComparison.OrdinalIgnoreCase)).ToList();
+            if (hits.Count == 0) hits = all.Where(c => Shown(c.Text).IndexOf(text, StringComparison.OrdinalIgnoreCase) >= 0).ToList();
             if (n < 1 || n > hits.Count) return false;
-            clickText = hits[n - 1].Text; clickIndex = hits[n - 1].Clickable;
+            clickText = Shown(hits[n - 1].Text); clickIndex = hits[n - 1].Clickable; ClickTaken = false;
             return true;
         }
+        public static bool ClickTaken { get; private set; }
+        static string Shown(string text) { return text.Replace("\n", " ").Trim(); }
         public static bool Type(int n, string text)
         {
             if (!LastPass.Any(c => c.Field == n - 1)) return false;
@@ -123,8 +127,8 @@ namespace UnityEngine
             if (offScreen) return false;
             var c = new GUIControl { Kind = kind, Text = text ?? "", Value = value, Clickable = clickables++ };
             recording.Add(c);
-            bool hit = clickIndex == c.Clickable && clickText == c.Text && enabled;
-            if (hit) { clickIndex = -1; changed = true; }
+            bool hit = clickIndex == c.Clickable && string.Equals(clickText, Shown(c.Text), StringComparison.OrdinalIgnoreCase) && enabled;
+            if (hit) { clickIndex = -1; changed = true; ClickTaken = true; }
             return hit;
         }
         internal static string Field(string kind, string value)
