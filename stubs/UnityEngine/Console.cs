@@ -1,5 +1,5 @@
 // Stand-in of the Unity 4 player's screen: a console that reads typed commands, steps the loop and prints
-// what the screen shows (GUI controls of the last OnGUI pass, visible GUIText texts, tappable GUI elements, the log).
+// what the screen shows (GUI controls of the last OnGUI pass, visible GUIText texts, visible GUITextures, the log).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -132,12 +132,22 @@ namespace UnityEngine
             }
             foreach (GUIText t in Visible<GUIText>().Cast<GUIText>().Where(t => !string.IsNullOrEmpty(t.text)))
                 sb.AppendLine("  \"" + t.text.Trim().Replace("\n", " / ") + "\"" + (Tappable(t) ? "  <tap " + t.name + ">" : ""));
-            var taps = Visible<GUITexture>().Where(Tappable).Select(t => t.name).Distinct().ToList();
+            var pictures = Visible<GUITexture>().ToList();
+            var taps = pictures.Where(Tappable).Select(Picture).Distinct().ToList();
+            var others = pictures.Where(p => !Tappable(p)).Select(Picture).Distinct().ToList();
             if (taps.Count > 0) sb.AppendLine("  taps: " + string.Join(", ", taps));
+            if (others.Count > 0) sb.AppendLine("  pictures: " + string.Join(", ", others));
             var log = Engine.TakeLog();
             shownLog.AddRange(log);
             foreach (string l in log) sb.AppendLine("  | " + l);
             return sb.ToString().TrimEnd();
+        }
+
+        // A GUITexture by its object's name, and the name of the texture it shows where that differs.
+        static string Picture(GUIElement e)
+        {
+            Texture t = ((GUITexture)e).texture;
+            return t == null || string.IsNullOrEmpty(t.name) || t.name == e.name ? e.name : e.name + " (" + t.name + ")";
         }
 
         // A GUI element takes taps when a script on its object answers OnMouseDown/Up.
