@@ -52,6 +52,13 @@ namespace Player
             return g;
         }
 
+        // A vertical SwipeUD on the object that holds a screen's script: a drag past minSwipeDist sends it ScrollUpDown.
+        public static GameObject Swipe(GameObject screen)
+        {
+            Add<SwipeUD>(screen, s => { s.Code_menuO = screen; s.minSwipeDist = 50; });
+            return screen;
+        }
+
         public static GameObject Camera(string name, string tag = null)
         {
             GameObject g = Obj(name, null, tag);

@@ -27,7 +27,7 @@ namespace Player
         // bbNewuser and bbLostPass go back to the login (6 keeps NextAction).
         static void NewUser()
         {
-            Build.Add<LoginNew>(AccountCamera());
+            Build.Add<LoginNew>(Build.Swipe(AccountCamera()));
             Build.Button("btn_back", 6, 0.8f, 0.1f, "BACK");
         }
 
@@ -35,13 +35,13 @@ namespace Player
         static void EditUser()
         {
             GameObject pic = Build.Tex("myPic", 0.85f, 0.6f, 160, 160);
-            Build.Add<LoginEdit>(Build.Camera("Main Camera", "MainCamera"), l => l.myPic = pic);
+            Build.Add<LoginEdit>(Build.Swipe(Build.Camera("Main Camera", "MainCamera")), l => l.myPic = pic);
             Build.Button("btn_back", 2, 0.8f, 0.1f, "BACK");
         }
 
         static void LostPassword()
         {
-            Build.Add<LostPass>(AccountCamera());
+            Build.Add<LostPass>(Build.Swipe(AccountCamera()));
             Build.Button("btn_back", 6, 0.8f, 0.1f, "BACK");
         }
     }

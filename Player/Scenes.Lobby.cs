@@ -8,7 +8,7 @@ namespace Player
         // bbsite: Site draws the site list on the camera object.
         static void Site()
         {
-            Build.Add<global::Site>(Build.Camera("Main Camera", "MainCamera"));
+            Build.Add<global::Site>(Build.Swipe(Build.Camera("Main Camera", "MainCamera")));
         }
 
         // bbPUN: MainMenuP on "Code_menu"; BackToLobby leaves the room of a fight loaded on top of this scene.
@@ -32,7 +32,7 @@ namespace Player
             Build.Camera("MenuCamera");
             Build.Text("guiProperties", "", 0.02f, 0.1f);
             Build.Button("Back", 4, 0.9f, 0.08f, "BACK");
-            return Build.Obj("Code_menu");
+            return Build.Swipe(Build.Obj("Code_menu"));
         }
 
         // The Inspector fields E01_Texture…E11_Texture of the stage picker: blank placeholder art.

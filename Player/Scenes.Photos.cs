@@ -24,7 +24,7 @@ namespace Player
         {
             Build.Camera("Main Camera", "MainCamera");
             GameObject debug = Build.Text("debugText", "", 0.02f, 0.3f);
-            GameObject gallery = Build.Tex("Screenshots", 0.5f, 0.5f, 480, 320);
+            GameObject gallery = Build.Swipe(Build.Tex("Screenshots", 0.5f, 0.5f, 480, 320));
             Build.Add<Ani_stuff_screenshot>(gallery, a => a.textNoPhoto = Build.Blank("NoPhoto"));
             Build.Add<UpLoadPicSS>(gallery);
             Build.Add<UniShareTht>(gallery, u => u.debugText = debug.guiText);

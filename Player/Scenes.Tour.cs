@@ -23,7 +23,7 @@ namespace Player
         // bbsitetour: Sitetour draws the tournament site list on the camera object.
         static void TournamentSite()
         {
-            Build.Add<Sitetour>(Build.Camera("Main Camera", "MainCamera"));
+            Build.Add<Sitetour>(Build.Swipe(Build.Camera("Main Camera", "MainCamera")));
         }
 
         // bbTourNow: "Code_menu" holds MainMenuTour with the stage pictures; the stage scene of a fight loads on top of it.
@@ -53,7 +53,7 @@ namespace Player
             GameObject prop = Build.Text("guiProperties", "", 0.02f, 0.1f);
             if (blink) Build.Add<BlinkText2>(prop);
             Build.Button("Back", back, 0.9f, 0.08f, "BACK");
-            return cam;
+            return Build.Swipe(cam);
         }
     }
 }

@@ -90,6 +90,25 @@ namespace Tests
             }
         }
 
+        // A swipe scrolls the site list; GO TO keeps the position and the next visit starts from it.
+        [Fact]
+        public void SiteListScrollIsKeptAndRestored()
+        {
+            using (var s = Run.ToMenu())
+            {
+                SignIn();
+                s.Do("tap btn_online");
+                s.Do("swipe up");
+                s.Do("click GO TO");
+                Assert.Equal("0|300", PlayerPrefs.GetString("1999"));
+                s.Do("tap Back");
+                s.Do("tap btn_online");
+                s.Do("swipe down");
+                s.Do("click GO TO");
+                Assert.Equal("0|0", PlayerPrefs.GetString("1999"));
+            }
+        }
+
         // A failed fetch of the site list: the cached list is shown; with no cache the lobby opens with the chosen site.
         [Fact]
         public void SiteFetchFailureUsesCachedListElseGoesOnWithTheSite()
