@@ -6,11 +6,13 @@ namespace Player
     public static partial class Scenes
     {
         // bbTour: tour draws the list; "guiProperties" is its status line (blinks through BlinkText2 when coins change);
-        // "Main CameraXX" holds online; back to the menu (LoadPlay 2) and to the leaderboards (LoadPlay 332 returns here).
+        // "Main CameraXX" holds online; back to the menu (LoadPlay 2), to the leaderboards (LoadPlay 332 returns here) and
+        // to the tips (55022 returns here).
         static void Tournaments()
         {
             Build.Add<tour>(TourPage(2, true));
             Build.Button("Top", 332, 0.75f, 0.08f, "TOP");
+            Build.Button("btn_tip", 55022, 0.6f, 0.08f, "TIPS");
         }
 
         // bbTourNowErr: MainMenuTourErr's message and the way back to the menu.
@@ -29,7 +31,7 @@ namespace Player
         // bbTourNow: "Code_menu" holds MainMenuTour with the stage pictures; the stage scene of a fight loads on top of it.
         static void TournamentLobby()
         {
-            Build.Add<MainMenuTour>(LobbyMenu(), Stages);
+            Build.Add<MainMenuTour>(LobbyMenu(65022), Stages);
         }
 
         // bbWin: tourWin; to the personal records (LoadPlay 330) and back where it came from (LoadPlay 333).

@@ -146,9 +146,11 @@ namespace Tests
                     s.Do("tap " + path[i]);
                     Assert.Equal(path[i + 1], Application.loadedLevelName);
                 }
-                // The tip page goes back where the scene that opened it said (solo set-up's tip button stores "bbPUNoff").
+                // The tip page goes back where the scene that opened it said: here the solo set-up's TIPS.
+                s.Do("tap btn_menu");
+                Run.Store("Online", "1");
+                s.Do("tap btn_solo");
                 s.Do("tap btn_tip");
-                PlayerPrefs.SetString("guiNext", "bbPUNoff");
                 s.Do("tap guiNext");
                 Assert.Equal("bbPUNoff", Application.loadedLevelName);
             }
