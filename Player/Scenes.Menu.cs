@@ -30,10 +30,10 @@ namespace Player
             Build.Add<online>(cam, o => { o.textonline = on; o.textoffline = off; o.texoffline = offText; o.b_bbvs = bbvs; });
 
             string[] labels = { "ONLINE", "TOURNAMENT", "SOLO", "SHOP", "MY FIGHTER", "SETTINGS", "LOGIN", "NEW ACCOUNT", "EDIT ACCOUNT",
-                "LEADERBOARD", "PHOTOS", "FANPAGE", "HOW TO PLAY", "TIPS", "ONLINE TOUR", "CREDITS", "QUIT" };
+                "LEADERBOARD", "PHOTOS", "FANPAGE", "HOW TO PLAY", "TIPS", "ONLINE TOUR", "CREDITS", "QUIT", "LEVEL UP" };
             string[] names = { "btn_online", "btn_tour", "btn_solo", "btn_menuBonusShop", "btn_fighter", "btn_config", "btn_login", "btn_newuser",
-                "btn_edituser", "btn_win", "btn_photo", "btn_fanpage", "btn_preface", "btn_tip", "btn_onlinetour", "btn_credit", "btn_quit" };
-            int[] scnNo = { 3, 33, 3234, 77, 8, 515, 6, 7, 19, 332, 1020, 1019, 5501, 5502, 5503, 5504, 9 };
+                "btn_edituser", "btn_win", "btn_photo", "btn_fanpage", "btn_preface", "btn_tip", "btn_onlinetour", "btn_credit", "btn_quit", "btn_levelup" };
+            int[] scnNo = { 3, 33, 3234, 77, 8, 515, 66, 7, 19, 332, 1020, 1019, 5501, 5502, 5503, 5504, 9, 323 };
             for (int i = 0; i < names.Length; i++) Build.Button(names[i], scnNo[i], 0.14f + 0.24f * (i % 4), 0.5f - 0.1f * (i / 4), labels[i]);
 
             GameObject shop = GameObject.Find("btn_menuBonusShop");

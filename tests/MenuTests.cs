@@ -44,14 +44,17 @@ namespace Tests
                 s.Do("wait 1");
                 Assert.True(GameObject.Find("LinkFB").guiTexture.pixelInset.y >= Screen.height);
 
-                // Not logged in, the online, tournament and solo buttons lead to the login first.
-                foreach (string step in new[] { "btn_online bbLogin", "btn_tour bbLogin", "btn_solo bbLogin", "btn_menuBonusShop bbShop", "btn_login bbLogin",
-                    "btn_newuser bbNewuser", "btn_edituser bbEdituser", "btn_win bbWin", "btn_photo bbEPic", "Online", "btn_online bbsite", "btn_tour bbTour", "btn_solo bbPUNoff" })
+                // Not logged in, the online, tournament and solo buttons lead to the login first; LOGIN forgets where the
+                // tournament button was going, so the guest log-in is back.
+                foreach (string step in new[] { "btn_online bbLogin", "btn_tour bbLogin", "btn_login bbLogin", "btn_solo bbLogin", "btn_menuBonusShop bbShop",
+                    "btn_newuser bbNewuser", "btn_edituser bbEdituser", "btn_win bbWin", "btn_photo bbEPic", "Online", "btn_online bbsite", "btn_tour bbTour",
+                    "btn_solo bbPUNoff", "btn_levelup bbsite" })
                 {
                     string[] w = step.Split(' ');
                     if (w.Length == 1) { Run.Store("Online", "1"); continue; }
-                    s.Do("tap " + w[0]);
+                    screen = s.Do("tap " + w[0]);
                     Assert.Equal(w[1], Application.loadedLevelName);
+                    if (w[0] == "btn_login") Assert.Contains("[LOGIN (GUEST)]", screen);
                     Application.LoadLevel("bbmenuMainC");
                     s.Do("wait 1");
                 }
