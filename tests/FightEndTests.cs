@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -67,8 +68,10 @@ namespace Tests
                 Assert.Equal(0, Ab().X);
                 Assert.False(Ab().KO);
                 Assert.Contains(".:Decision (unanimous): point-var.>100 to win:.", result);
-                // The crowd's sound came from the server at second 5 and is kept as a WAV.
-                Assert.True(System.IO.File.Exists(Application.persistentDataPath + "/BBVS_snd/gohome.wav"));
+                // The crowd's sound came from the server (8-bit) at second 5 and is kept as a 16-bit WAV of the same samples.
+                byte[] served = new WWW("http://media.example/snd/gohome.mp3").bytes, kept = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/BBVS_snd/gohome.wav");
+                Assert.Equal(BitConverter.ToInt32(served, 24), BitConverter.ToInt32(kept, 24));
+                Assert.Equal(served.Skip(44).Select(b => b - 128), Enumerable.Range(0, (kept.Length - 44) / 2).Select(i => (int)Math.Round(BitConverter.ToInt16(kept, 44 + 2 * i) / 256.0)));
             }
         }
 

@@ -129,7 +129,13 @@ namespace UnityEngine
         public float length = 1;
         public int samples = 44100, channels = 1, frequency = 44100;
         public bool isReadyToPlay = true;
-        public bool GetData(float[] data, int offset) { return true; }
+        internal float[] pcm = new float[0];   // the samples of a downloaded WAV, channels interleaved; a placeholder has none
+        public bool GetData(float[] data, int offsetSamples)
+        {
+            int from = offsetSamples * channels, n = Math.Max(0, Math.Min(data.Length, pcm.Length - from));
+            if (n > 0) Array.Copy(pcm, from, data, 0, n);
+            return true;
+        }
         public void SetData(float[] data, int offset) { }
         public static AudioClip Create(string name, int samples, int channels, int frequency, bool _3d, bool stream)
         {

@@ -95,10 +95,25 @@ namespace UnityEngine
         public void LoadImageIntoTexture(Texture2D t) { t.LoadImage(bytes ?? new byte[0]); }
         public AudioClip audioClip { get { return GetAudioClip(false); } }
         public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false); }
+        // A WAV's own channels, rate and samples (8- or 16-bit PCM, as the server sends and SavWav writes); other bytes give an empty clip.
         public AudioClip GetAudioClip(bool threeD, bool stream)
         {
-            int samples = bytes != null && bytes.Length > 44 ? (bytes.Length - 44) / 2 : 0;
-            return new AudioClip { name = Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath), samples = samples, frequency = 44100, length = samples / 44100f };
+            AudioClip c = new AudioClip { name = Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath), samples = 0, length = 0 };
+            byte[] b = bytes ?? new byte[0];
+            if (b.Length < 12 || Encoding.ASCII.GetString(b, 0, 4) != "RIFF" || Encoding.ASCII.GetString(b, 8, 4) != "WAVE") return c;
+            int bits = 0;
+            for (int p = 12, size; p + 8 <= b.Length; p += 8 + size + (size & 1))
+            {
+                string id = Encoding.ASCII.GetString(b, p, 4);
+                size = BitConverter.ToInt32(b, p + 4);
+                if (id == "fmt ") { c.channels = BitConverter.ToInt16(b, p + 10); c.frequency = BitConverter.ToInt32(b, p + 12); bits = BitConverter.ToInt16(b, p + 22); }
+                if (id != "data" || (bits != 8 && bits != 16)) continue;
+                c.pcm = new float[Math.Min(size, b.Length - p - 8) / (bits / 8)];
+                for (int i = 0; i < c.pcm.Length; i++) c.pcm[i] = bits == 8 ? (b[p + 8 + i] - 128) / 128f : BitConverter.ToInt16(b, p + 8 + 2 * i) / 32768f;
+                c.samples = c.pcm.Length / c.channels;
+                c.length = (float)c.samples / c.frequency;
+            }
+            return c;
         }
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
         public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
