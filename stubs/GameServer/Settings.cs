@@ -9,8 +9,8 @@ namespace GameServer
 {
     public sealed partial class Server
     {
-        // online.cs Online: a reply of at most 15 characters (an address) means "online".
-        string CheckIp(Req q) => "127.0.0.1";
+        // online.cs Online: the caller's address; a reply of at most 15 characters means "online".
+        string CheckIp(Req q) => q.Address;
 
         // The 0-based settings that online.cs SaveSett joins into vvv (v1-v12, v17-v23, v26-v29,
         // v35, v36) before comparing v37 with DeEnCrypJ.cs(vvv).
