@@ -63,6 +63,7 @@ namespace Tests
                 // A quarter of the A.I.'s blood gives more than the 100 points a decision needs.
                 PunchTheStoppedAI(s, () => Run.Fighter("FighterB").Blood <= 75);
                 Assert.InRange(Run.Fighter("FighterB").Blood, 1, 75);
+                Assert.Equal("Blood: " + Run.Fighter("FighterB").Blood, GameObject.Find("GuiBloodB").guiText.text.Substring(1));
 
                 string result = Run.Until(s, "THE WINNER is ..YOU", 90);
                 Assert.Equal(0, Ab().X);

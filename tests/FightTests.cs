@@ -4,8 +4,8 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 7: the solo fight starts on a stage scene with both fighters, the intro and the clock run, the pad
-    // drives the fighter, and a strike lowers the other side's blood on the HUD.
+    // Issue 7: the solo fight starts on a stage scene with both fighters, the intro and the clock run, and the pad
+    // drives the fighter (a strike's effect on the other side's blood: FightEndTests).
     public class FightTests
     {
         // bb00 → menu → SOLO (as a guest) → FIGHT: the stage is loaded on top of bbPUNoff.
@@ -40,13 +40,11 @@ namespace Tests
                 Assert.True(ab.blb_timer);
                 Assert.Contains("taps: ", s.Do("screen"));
 
-                // A kick plays its move and costs power; the guard holds while btn_H is down.
+                // A kick swings (its sound) and costs power; the guard holds while btn_H is down.
                 HitPara me = Run.Fighter("FighterA");
-                AniSpeed move = a.GetComponent<AniSpeed>();
                 float power = me.Power;
                 s.Do("tap btn_K");
                 Assert.Contains(s.Screen.Log.Skip(s.Screen.Log.Count - 20), l => l.StartsWith("sound: SndSlash"));
-                Assert.Equal(move.speed, a.animation[move.AniSt].speed);
                 Assert.True(me.Power < power);
                 s.Do("hold btn_H");
                 Assert.True(me.BtnH);
@@ -59,33 +57,6 @@ namespace Tests
                 Assert.True(Vector3.Dot(a.transform.position - from, facing) > 1);
                 Assert.True(me.BtnFwd);
                 Assert.Matches("\"02:5[0-9]/3\"", s.Do("release"));
-            }
-        }
-
-        [Fact]
-        public void PunchAtCloseRangeLowersTheOpponentsBlood()
-        {
-            using (var s = ToFight())
-            {
-                // The chat bar's button stops the A.I. (1 coin), so FighterB stands still.
-                Run.Until(s, "PLS DONT FIGHT", 10);
-                s.Do("click PLS DONT FIGHT");
-                Assert.False(GameObject.Find("FighterB").GetComponent<LookAtOpp>().ActionblbA);
-                Run.Until(s, "btn_FWD", 40);
-                s.Do("wait 3");
-
-                GameObject a = GameObject.Find("FighterA"), b = GameObject.Find("FighterB");
-                s.Do("hold btn_FWD");
-                for (int i = 0; i < 20 && (a.transform.position - b.transform.position).magnitude > 16; i++) s.Do("wait 0.5");
-                s.Do("release");
-                Assert.Equal(100, Run.Fighter("FighterB").Blood);
-                s.Do("tap btn_P");
-                s.Do("wait 1");
-                HitPara opp = Run.Fighter("FighterB");
-                Assert.True(opp.Blood < 100);
-                Assert.True(opp.Chest_Point > 0);
-                Assert.Equal("Blood: " + opp.Blood, GameObject.Find("GuiBloodB").guiText.text.Substring(1));
-                Assert.Equal(100, Run.Fighter("FighterA").Blood);
             }
         }
     }

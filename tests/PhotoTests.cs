@@ -125,7 +125,6 @@ namespace Tests
                 s.Do("wait 1");
                 s.Do("tap Btn_ShotPic");
                 Assert.Equal(coins - 1, ab.CoinB);
-                Assert.Equal(coins - 1, ab.CoinB);
                 string fight = Path.GetFileName(Assert.Single(Directory.GetFiles(dir, "fight_*.png")));
                 ab.CoinB = ab.DeductionBonus;
                 s.Do("wait 1");

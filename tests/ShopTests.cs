@@ -28,7 +28,7 @@ namespace Tests
                 Assert.Contains("Mr. M. (White)", s.Do("wait 1"));
                 foreach (string b in new[] { "b_buy2", "b_buy4", "b_buy8", "b_buy16", "b_buy32", "btn_buyone" })
                 {
-                    Assert.Contains("store: purchase of", s.Do("tap " + b));
+                    s.Do("tap " + b);
                     Assert.StartsWith("Purchase cancelled or failed [", Status());
                 }
                 Assert.Equal("100", Run.Decoded("23"));

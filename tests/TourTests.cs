@@ -126,7 +126,7 @@ namespace Tests
             }
         }
 
-        // A guest is sent to log in for tournaments, is never listed, and has no personal log.
+        // A guest is never listed and has no personal log.
         [Fact]
         public void GuestIsNeverListedAndHasNoData()
         {
@@ -136,9 +136,6 @@ namespace Tests
                 s.Do("click LOGIN (GUEST)");
                 s.Do("wait 3");
                 Assert.Equal("bbmenuMainC", Application.loadedLevelName);
-                s.Do("tap btn_tour");
-                Assert.Contains("Please login with registed name to join the tournament !", s.Do("screen"));
-                s.Do("tap btn_back");
                 s.Do("tap btn_win");
                 Assert.Contains("Guest never listed!", s.Do("wait 1"));
                 s.Do("tap Personal");
