@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace UniShare
 {
-    public enum ReturnType { SUCCESS, FAILED }
+    public enum ReturnType { FAILED }
     public class ResponseResult { public ReturnType returnType; public string description; }
 
     public abstract class Service

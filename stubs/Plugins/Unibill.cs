@@ -10,7 +10,7 @@ namespace Md5 { }
 namespace Base64 { }
 namespace AES { }
 
-public enum UnibillState { SUCCESS, SUCCESS_WITH_ERRORS, CRITICAL_ERROR }
+public enum UnibillState { SUCCESS }
 
 public class PurchasableItem
 {

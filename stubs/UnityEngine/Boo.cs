@@ -62,16 +62,6 @@ namespace UnityScript.Lang
 {
     public class Array : CollectionBase
     {
-        public Array() { }
-        public Array(params object[] items) { foreach (object o in items) List.Add(o); }
-        public int length { get { return Count; } }
-        public object this[int i] { get { return List[i]; } set { List[i] = value; } }
         public int Push(object o) { List.Add(o); return Count; }
-        public int Add(object o) { return Push(o); }
-        public object Pop() { object o = List[Count - 1]; List.RemoveAt(Count - 1); return o; }
-        public object Shift() { object o = List[0]; List.RemoveAt(0); return o; }
-        public void Clear_() { List.Clear(); }
-        public string Join(string sep) { var parts = new List<string>(); foreach (object o in List) parts.Add(o == null ? "" : o.ToString()); return string.Join(sep, parts); }
-        public System.Array ToBuiltin(Type t) { System.Array a = System.Array.CreateInstance(t, Count); List.CopyTo(a, 0); return a; }
     }
 }

@@ -2,29 +2,20 @@
 // (GUIText/GUITexture, renderers, cameras, lights, animation, audio, particles). Nothing is drawn or heard:
 // sounds and animations are logged or timed, textures hold real pixels.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 
 namespace UnityEngine
 {
-    public enum TextureFormat { Alpha8 = 1, ARGB4444, RGB24, RGBA32, ARGB32 }
-    public enum FilterMode { Point, Bilinear, Trilinear }
-    public enum TextureWrapMode { Repeat, Clamp }
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-    public enum AnimationBlendMode { Blend, Additive }
-    public enum LightType { Spot, Directional, Point }
+    public enum TextureFormat { RGB24, RGBA32 }
+    public enum WrapMode { Loop = 2 }
+    public enum QueueMode { CompleteOthers }
 
     public class Texture : Object
     {
         public virtual int width { get; set; }
         public virtual int height { get; set; }
-        public FilterMode filterMode;
-        public TextureWrapMode wrapMode;
-        public int anisoLevel;
     }
 
     public class Texture2D : Texture
@@ -53,7 +44,6 @@ namespace UnityEngine
             return Color.Lerp(a, b, fy);
         }
         public void Apply() { }
-        public void Apply(bool mip) { }
         public bool Resize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; return true; }
         // Reads what the active render texture shows: the stand-in renders a blank (white) screen.
         public void ReadPixels(Rect r, int dx, int dy)
@@ -97,31 +87,19 @@ namespace UnityEngine
     {
         public static RenderTexture active;
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
-        public void Release() { }
     }
 
-    public struct WebCamDevice { public string name { get; internal set; } public bool isFrontFacing { get; internal set; } }
+    public struct WebCamDevice { public string name { get; internal set; } }
 
     // One stand-in camera device giving a plain frame.
     public class WebCamTexture : Texture
     {
-        public static WebCamDevice[] devices { get { return new[] { new WebCamDevice { name = "Stand-in Camera", isFrontFacing = true } }; } }
+        public static WebCamDevice[] devices { get { return new[] { new WebCamDevice { name = "Stand-in Camera" } }; } }
         public string deviceName;
         public bool isPlaying { get; private set; }
-        public int requestedWidth, requestedHeight;
-        public float requestedFPS;
-        public int videoRotationAngle { get { return 0; } }
-        public bool videoVerticallyMirrored { get { return false; } }
-        public bool didUpdateThisFrame { get { return isPlaying; } }
-        public WebCamTexture() : this(devices[0].name, 640, 480) { }
-        public WebCamTexture(string device) : this(device, 640, 480) { }
-        public WebCamTexture(string device, int w, int h) { deviceName = device; width = w; height = h; requestedWidth = w; requestedHeight = h; name = device; }
-        public WebCamTexture(string device, int w, int h, int fps) : this(device, w, h) { }
+        public WebCamTexture(string device, int w, int h) { deviceName = device; width = w; height = h; name = device; }
         public void Play() { isPlaying = true; Engine.Log("camera on: " + deviceName); }
         public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
-        public Color[] GetPixels() { Color[] c = new Color[width * height]; for (int i = 0; i < c.Length; i++) c[i] = Color.gray; return c; }
-        public Color GetPixel(int x, int y) { return Color.gray; }
     }
 
     public class AudioClip : Object
@@ -136,67 +114,30 @@ namespace UnityEngine
             if (n > 0) Array.Copy(pcm, from, data, 0, n);
             return true;
         }
-        public void SetData(float[] data, int offset) { }
-        public static AudioClip Create(string name, int samples, int channels, int frequency, bool _3d, bool stream)
-        {
-            return new AudioClip { name = name, samples = samples, channels = channels, frequency = frequency, length = (float)samples / frequency };
-        }
     }
 
-    public class Shader : Object { public static Shader Find(string name) { return new Shader { name = name }; } }
     public class Font : Object { }
-    public class Mesh : Object { }
-    public class PhysicMaterial : Object { }
 
     public class Material : Object
     {
-        public Color color = Color.white;
         public Texture mainTexture;
-        public Shader shader;
         public Vector2 mainTextureOffset, mainTextureScale = Vector2.one;
-        readonly Dictionary<string, object> props = new Dictionary<string, object>();
-        public Material() { }
-        public Material(Material m) { color = m.color; mainTexture = m.mainTexture; shader = m.shader; name = m.name; }
-        public Material(Shader s) { shader = s; }
-        public void SetTexture(string p, Texture t) { if (p == "_MainTex") mainTexture = t; props[p] = t; }
-        public Texture GetTexture(string p) { object o; return props.TryGetValue(p, out o) ? o as Texture : p == "_MainTex" ? mainTexture : null; }
-        public void SetColor(string p, Color c) { if (p == "_Color") color = c; props[p] = c; }
-        public Color GetColor(string p) { object o; return props.TryGetValue(p, out o) ? (Color)o : color; }
-        public void SetFloat(string p, float f) { props[p] = f; }
-        public float GetFloat(string p) { object o; return props.TryGetValue(p, out o) ? (float)o : 0; }
-        public void SetTextureOffset(string p, Vector2 v) { mainTextureOffset = v; }
     }
 
     public class Renderer : Component
     {
-        public bool enabled = true, castShadows, receiveShadows;
         Material[] mats = { new Material() };
         public Material material { get { return mats.Length > 0 ? mats[0] : null; } set { if (mats.Length == 0) mats = new Material[1]; mats[0] = value; } }
-        public Material sharedMaterial { get { return material; } set { material = value; } }
         public Material[] materials { get { return mats; } set { mats = value; } }
-        public Material[] sharedMaterials { get { return mats; } set { mats = value; } }
-        public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer { }
-    public class ParticleRenderer : Renderer { }
-    public class LineRenderer : Renderer { }
-    public class TrailRenderer : Renderer { public float time; }
-    public class MeshFilter : Component { public Mesh mesh, sharedMesh; }
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60, nearClipPlane = 0.3f, farClipPlane = 1000, depth, orthographicSize = 5, aspect = 1.5f;
-        public bool orthographic;
-        public int cullingMask = -1;
-        public Color backgroundColor = Color.black;
-        public Rect rect = new Rect(0, 0, 1, 1);
+        public float fieldOfView = 60;
         public RenderTexture targetTexture;
         public static Camera main { get { GameObject g = GameObject.FindGameObjectWithTag("MainCamera"); return g == null ? null : g.camera; } }
-        public static Camera current { get { return main; } }
-        public static Camera[] allCameras { get { return Object.FindObjectsOfType(typeof(Camera)).Cast<Camera>().Where(c => c.enabled).ToArray(); } }
-        public float pixelWidth { get { return Screen.width; } }
-        public float pixelHeight { get { return Screen.height; } }
         // Rendering is not rebuilt: a render leaves the target blank.
         public void Render() { Engine.Log("camera render: " + name); }
         public Vector3 WorldToScreenPoint(Vector3 p)
@@ -205,48 +146,30 @@ namespace UnityEngine
             float f = Screen.height / 2f / Mathf.Sin(fieldOfView * Mathf.Deg2Rad / 2) * Mathf.Cos(fieldOfView * Mathf.Deg2Rad / 2);
             return v.z <= 0.001f ? new Vector3(Screen.width / 2, Screen.height / 2, v.z) : new Vector3(Screen.width / 2 + v.x / v.z * f, Screen.height / 2 + v.y / v.z * f, v.z);
         }
-        public Vector3 WorldToViewportPoint(Vector3 p) { Vector3 s = WorldToScreenPoint(p); return new Vector3(s.x / Screen.width, s.y / Screen.height, s.z); }
-        public Vector3 ScreenToWorldPoint(Vector3 p) { return transform.TransformPoint(new Vector3((p.x - Screen.width / 2) / Screen.height, (p.y - Screen.height / 2) / Screen.height, p.z)); }
-        public Vector3 ScreenToViewportPoint(Vector3 p) { return new Vector3(p.x / Screen.width, p.y / Screen.height, p.z); }
-        public Ray ScreenPointToRay(Vector3 p) { return new Ray(transform.position, ScreenToWorldPoint(new Vector3(p.x, p.y, 1)) - transform.position); }
     }
 
     public class Light : Behaviour
     {
-        public float intensity = 1, range = 10, spotAngle = 30, shadowStrength = 1;
         public Color color = Color.white;
-        public LightType type = LightType.Directional;
     }
     public class Skybox : Behaviour { public Material material; }
-    public class LensFlare : Behaviour { public float brightness = 1; public Color color = Color.white; }
-    public class GUILayer : Behaviour { }
-    public class AudioListener : Behaviour { public static float volume = 1; public static bool pause; }
-    public class FlareLayer : Behaviour { }
-    public class Projector : Behaviour { }
-
-    public class AnimationClip : Object { public float length = 1; public WrapMode wrapMode; public float frameRate = 30; }
+    public class LensFlare : Behaviour { public Color color = Color.white; }
+    public class AudioListener : Behaviour { }
 
     public class AnimationState
     {
-        public string name;
-        public float speed = 1, time, weight, length = 1;
+        public float speed = 1, time, length = 1;
         public bool enabled;
         public WrapMode wrapMode;
         public int layer;
-        public AnimationBlendMode blendMode;
-        public AnimationClip clip;
-        public float normalizedTime { get { return length > 0 ? time / length : 0; } set { time = value * length; } }
-        public float normalizedSpeed { get { return length > 0 ? speed / length : 0; } set { speed = value * length; } }
         internal object MemberwiseCopy() { return MemberwiseClone(); }
-        public void AddMixingTransform(Transform t) { }
-        public void AddMixingTransform(Transform t, bool recursive) { }
     }
 
     // Clips are blank placeholders of a fixed length: a state is made for any clip name the code asks for.
     // Physics takes a clip that does not loop (an action, not a cycle such as an idle or a walk) to swing the
     // object's kinematic bodies forward at Swing units a second while it plays, and to reach them Reach units
     // forward as it starts (a limb's length at the fighters' scale).
-    public class Animation : Behaviour, IEnumerable, ITick
+    public class Animation : Behaviour, ITick
     {
         public const float ClipLength = 1f, Swing = 50f, Reach = 10f;
         internal int starts;
@@ -254,59 +177,39 @@ namespace UnityEngine
         internal bool Acting { get { return states.Values.Any(s => s.enabled && !Loops(s)); } }
         Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
         List<string> queue = new List<string>();
-        public bool playAutomatically = true, animatePhysics;
-        public WrapMode wrapMode;
-        public AnimationClip clip;
         public AnimationState this[string name]
         {
             get
             {
                 AnimationState s;
-                if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { name = name, length = ClipLength, wrapMode = wrapMode, clip = new AnimationClip { name = name, length = ClipLength } };
+                if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState { length = ClipLength };
                 return s;
             }
         }
-        public void AddClip(AnimationClip c, string name) { this[name].clip = c; this[name].length = c.length; }
-        public AnimationClip GetClip(string name) { return this[name].clip; }
         // An instantiated copy has its own states.
         internal void Copied() { states = states.ToDictionary(p => p.Key, p => (AnimationState)p.Value.MemberwiseCopy()); queue = new List<string>(queue); started = null; }
-        public int GetClipCount() { return states.Count; }
-        public bool Play() { return clip != null && Play(clip.name); }
-        public bool Play(string name) { return Play(name, PlayMode.StopSameLayer); }
-        public bool Play(string name, PlayMode mode)
+        public bool Play() { return false; }   // no default clip here
+        public bool Play(string name)
         {
             AnimationState s = this[name];
-            foreach (AnimationState o in states.Values) if (o != s && (mode == PlayMode.StopAll || o.layer == s.layer)) o.enabled = false;
+            foreach (AnimationState o in states.Values) if (o != s && o.layer == s.layer) o.enabled = false;
             if (!s.enabled) { starts++; started = s; }
-            s.enabled = true; s.weight = 1;
+            s.enabled = true;
             if (s.time >= s.length || s.speed < 0 && s.time <= 0) s.time = s.speed < 0 ? s.length : 0;
             return true;
         }
         public void CrossFade(string name) { Play(name); }
         public void CrossFade(string name, float fade) { Play(name); }
-        public void CrossFade(string name, float fade, PlayMode mode) { Play(name, mode); }
-        public AnimationState CrossFadeQueued(string name) { return CrossFadeQueued(name, 0.3f, QueueMode.CompleteOthers); }
-        public AnimationState CrossFadeQueued(string name, float fade) { return CrossFadeQueued(name, fade, QueueMode.CompleteOthers); }
         public AnimationState CrossFadeQueued(string name, float fade, QueueMode q)
         {
-            if (q == QueueMode.PlayNow || !isPlaying) Play(name); else queue.Add(name);
+            if (!isPlaying) Play(name); else queue.Add(name);
             return this[name];
         }
-        public AnimationState CrossFadeQueued(string name, float fade, QueueMode q, PlayMode mode) { return CrossFadeQueued(name, fade, q); }
-        public AnimationState PlayQueued(string name) { return CrossFadeQueued(name); }
-        public AnimationState PlayQueued(string name, QueueMode q) { return CrossFadeQueued(name, 0, q); }
-        public void Blend(string name) { this[name].enabled = true; }
-        public void Blend(string name, float weight) { this[name].enabled = true; }
-        public void Blend(string name, float weight, float fade) { this[name].enabled = true; }
         public void Stop() { foreach (AnimationState s in states.Values) { s.enabled = false; s.time = 0; } queue.Clear(); }
-        public void Stop(string name) { AnimationState s = this[name]; s.enabled = false; s.time = 0; }
-        public void Rewind() { foreach (AnimationState s in states.Values) s.time = 0; }
         public void Rewind(string name) { this[name].time = 0; }
-        public void Sample() { }
-        internal bool Loops(AnimationState s) { WrapMode w = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode; return w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever; }
+        internal bool Loops(AnimationState s) { return s.wrapMode == WrapMode.Loop; }
         public bool IsPlaying(string name) { AnimationState s; return states.TryGetValue(name, out s) && s.enabled; }
         public bool isPlaying { get { return states.Values.Any(s => s.enabled); } }
-        public IEnumerator GetEnumerator() { return states.Values.ToList().GetEnumerator(); }
 
         void ITick.Tick(float dt)
         {
@@ -314,8 +217,7 @@ namespace UnityEngine
             foreach (AnimationState s in states.Values.Where(s => s.enabled).ToList())
             {
                 s.time += dt * s.speed;
-                WrapMode w = s.wrapMode == WrapMode.Default ? wrapMode : s.wrapMode;
-                if (w == WrapMode.Loop || w == WrapMode.PingPong || w == WrapMode.ClampForever) { if (w != WrapMode.ClampForever) s.time = Mathf.Repeat(s.time, s.length); continue; }
+                if (Loops(s)) { s.time = Mathf.Repeat(s.time, s.length); continue; }
                 if (s.time >= s.length || s.time < 0) { s.enabled = false; s.time = 0; }
             }
             if (!isPlaying && queue.Count > 0) { string next = queue[0]; queue.RemoveAt(0); Play(next); }
@@ -326,42 +228,21 @@ namespace UnityEngine
     public class AudioSource : Behaviour, ITick
     {
         public AudioClip clip;
-        public float volume = 1, pitch = 1, time, minDistance = 1, maxDistance = 500, panLevel, priority;
-        public bool loop, mute, playOnAwake = true, ignoreListenerVolume;
+        public float volume = 1;
+        public bool loop;
         float left;
         public bool isPlaying { get { return left > 0 || (loop && left == float.MaxValue); } }
         public void Play() { if (clip == null) return; Engine.Log("sound: " + clip.name); left = loop ? float.MaxValue : clip.length; }
-        public void Play(ulong delay) { Play(); }
         public void PlayOneShot(AudioClip c) { if (c != null) Engine.Log("sound: " + c.name); }
         public void PlayOneShot(AudioClip c, float v) { PlayOneShot(c); }
         public void Stop() { left = 0; }
-        public void Pause() { left = 0; }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 p) { if (c != null) Engine.Log("sound: " + c.name); }
-        public static void PlayClipAtPoint(AudioClip c, Vector3 p, float v) { PlayClipAtPoint(c, p); }
         void ITick.Tick(float dt) { if (left > 0 && left != float.MaxValue) left -= dt; }
-        internal void Awoken() { if (playOnAwake && clip != null) Play(); }
+        internal void Awoken() { if (clip != null) Play(); }
     }
 
     public class ParticleEmitter : Component
     {
-        public bool emit, enabled = true;
-        public float minSize, maxSize, minEnergy, maxEnergy, minEmission, maxEmission;
-        public Vector3 worldVelocity, localVelocity;
-        public int particleCount { get { return 0; } }
-        public void Emit() { }
-        public void Emit(int count) { }
-        public void ClearParticles() { }
-    }
-    public class ParticleAnimator : Component { public bool autodestruct; }
-    public class ParticleSystem : Component
-    {
-        public bool isPlaying { get; private set; }
-        public bool loop, enableEmission = true, playOnAwake;
-        public float emissionRate, startSpeed, startSize;
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
-        public void Emit(int n) { }
-        public void Clear() { }
+        public bool emit;
     }
 
     // GUI elements: their screen rect comes from the transform (viewport position) and the pixel inset.
@@ -372,9 +253,7 @@ namespace UnityEngine
             Vector3 p = transform.position, s = transform.localScale;
             return new Rect(p.x * Screen.width - s.x * Screen.width / 2, p.y * Screen.height - s.y * Screen.height / 2, s.x * Screen.width, s.y * Screen.height);
         }
-        public Rect GetScreenRect(Camera c) { return GetScreenRect(); }
         public bool HitTest(Vector3 p) { return enabled && gameObject.activeInHierarchy && GetScreenRect().Contains(p); }
-        public bool HitTest(Vector3 p, Camera c) { return HitTest(p); }
     }
 
     public class GUITexture : GUIElement
@@ -382,7 +261,6 @@ namespace UnityEngine
         public Texture texture;
         public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
         public Rect pixelInset;
-        public RectOffset border = new RectOffset();
         public override Rect GetScreenRect()
         {
             Rect b = base.GetScreenRect();
@@ -394,15 +272,9 @@ namespace UnityEngine
     {
         public string text = "";
         public int fontSize;
-        public FontStyle fontStyle;
-        public Font font;
-        public Material material = new Material();
         public Vector2 pixelOffset;
         public TextAnchor anchor;
         public TextAlignment alignment;
-        public float lineSpacing = 1, tabSize = 4;
-        public bool richText;
-        public Color color { get { return material.color; } set { material.color = value; } }
         // The text's box: about half an em a character, anchored at the element's position.
         public override Rect GetScreenRect()
         {

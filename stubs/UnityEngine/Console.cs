@@ -94,7 +94,7 @@ namespace UnityEngine
             var sb = new StringBuilder();
             foreach (string k in PlayerPrefs.Keys.Where(k => key.Length == 0 || k == key))
             {
-                string raw = PlayerPrefs.Show(k);
+                string raw = PlayerPrefs.GetString(k);
                 sb.AppendLine(k + " = " + (raw.Contains("$") && decode != null ? decode(raw) : raw));
             }
             return sb.Length == 0 ? "(no stored value" + (key.Length > 0 ? " " + key : "") + ")" : sb.ToString().TrimEnd();

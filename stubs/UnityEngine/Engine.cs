@@ -28,7 +28,7 @@ namespace UnityEngine
         static int loading;
         static float fixedAcc;
 
-        internal static float time, realtime, deltaTime, timeScale = 1, levelLoadTime;
+        internal static float time, realtime, deltaTime, timeScale = 1;
         internal static int frameCount;
         internal static bool inFixed;
         public static bool QuitRequested { get; set; }
@@ -46,7 +46,7 @@ namespace UnityEngine
             foreach (GameObject g in all.ToList()) g.destroyed = true;
             all.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); scenes.Clear(); buildOrder.Clear(); resources.Clear(); log.Clear();
             pendingLoads.Clear(); pendingOps.Clear();
-            time = realtime = deltaTime = levelLoadTime = fixedAcc = 0; timeScale = 1; frameCount = 0; QuitRequested = false; LoadedLevelName = "";
+            time = realtime = deltaTime = fixedAcc = 0; timeScale = 1; frameCount = 0; QuitRequested = false; LoadedLevelName = "";
             System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
             DataPath = Path.GetFullPath(dataPath);
             Directory.CreateDirectory(DataPath);
@@ -57,7 +57,6 @@ namespace UnityEngine
         }
 
         public static void RegisterScene(string name, Action build) { scenes[name] = build; buildOrder.Add(name); }
-        public static IEnumerable<string> Scenes { get { return buildOrder; } }
 
         // Resources: the builder makes the asset (a template outside the scene) when first needed.
         public static void RegisterResource(string name, Object asset) { resources[name] = asset; }
@@ -211,7 +210,7 @@ namespace UnityEngine
         {
             GameObject g = new GameObject(src.name);
             map[src] = g;
-            g.tag = src.tag; g.layer = src.layer; g.activeSelfFlag = src.activeSelfFlag;
+            g.tag = src.tag; g.activeSelfFlag = src.activeSelfFlag;
             Transform t = g.transform;
             t.SetParentLocal(parent);
             t.localPosition = src.transform.localPosition; t.localRotation = src.transform.localRotation; t.localScale = src.transform.localScale;
@@ -361,7 +360,6 @@ namespace UnityEngine
             invokes.Add(new InvokeEntry { owner = owner, name = name, due = time + delay, rate = rate });
         }
         internal static void CancelInvoke(MonoBehaviour owner, string name) { invokes.RemoveAll(i => i.owner == owner && (name == null || i.name == name)); }
-        internal static bool IsInvoking(MonoBehaviour owner, string name) { return invokes.Any(i => i.owner == owner && i.name == name); }
 
         static void RunInvokes()
         {
@@ -398,7 +396,6 @@ namespace UnityEngine
                 foreach (GameObject g in Live().Where(g => g.transform.parent == null && !g.transform.root.gameObject.keepOnLoad).ToList()) DestroyNow(g);
                 coroutines.RemoveAll(c => c.owner.destroyed);
                 LoadedLevelName = name;
-                levelLoadTime = time;
             }
             HashSet<GameObject> before = new HashSet<GameObject>(all);
             loading++;

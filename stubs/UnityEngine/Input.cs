@@ -1,30 +1,25 @@
 // Stand-in of the Unity 4 engine: touches, mouse and keys, fed by the console's tap/hold/release/key/swipe commands.
 using System;
 using System.Collections.Generic;
-using System.Linq;
 
 namespace UnityEngine
 {
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum KeyCode { None, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32, A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, UpArrow = 273, DownArrow, RightArrow, LeftArrow, Menu = 319, Mouse0 = 323 }
+    public enum KeyCode { None, D, F, S }
 
     public struct Touch
     {
-        public int fingerId { get; internal set; }
         public Vector2 position { get; internal set; }
         public Vector2 deltaPosition { get; internal set; }
-        public float deltaTime { get; internal set; }
-        public int tapCount { get; internal set; }
         public TouchPhase phase { get; internal set; }
     }
 
     public static class Input
     {
-        class Finger { public GameObject target; public Vector2 pos, delta; public TouchPhase phase; public bool began, release, autoRelease; public Vector2[] path; public int step; }
+        class Finger { public GameObject target; public Vector2 pos, delta; public TouchPhase phase; public bool release, autoRelease; public Vector2[] path; public int step; }
         static Finger finger;
         static readonly Queue<Finger> queued = new Queue<Finger>();
         static KeyCode pendingKey, keyThisFrame;
-        static bool mouseDown, mouseUp;
 
         internal static void Reset() { finger = null; queued.Clear(); pendingKey = keyThisFrame = KeyCode.None; }
 
@@ -50,16 +45,14 @@ namespace UnityEngine
         internal static void BeginFrame()
         {
             keyThisFrame = pendingKey; pendingKey = KeyCode.None;
-            mouseDown = mouseUp = false;
-            if (finger == null && queued.Count > 0) { finger = queued.Dequeue(); finger.phase = TouchPhase.Began; finger.began = true; mouseDown = true; return; }
+            if (finger == null && queued.Count > 0) { finger = queued.Dequeue(); finger.phase = TouchPhase.Began; return; }
             if (finger == null) return;
-            finger.began = false;
             finger.delta = Vector2.zero;
             if (finger.path != null && finger.step < finger.path.Length)
             {
                 finger.delta = finger.path[finger.step] - finger.pos; finger.pos = finger.path[finger.step++]; finger.phase = TouchPhase.Moved;
             }
-            else if (finger.release || finger.autoRelease) { finger.phase = TouchPhase.Ended; mouseUp = true; }
+            else if (finger.release || finger.autoRelease) finger.phase = TouchPhase.Ended;
             else finger.phase = TouchPhase.Stationary;
         }
 
@@ -81,22 +74,11 @@ namespace UnityEngine
         public static Touch GetTouch(int i)
         {
             if (finger == null || i != 0) throw new ArgumentException("Index out of bounds.");
-            return new Touch { fingerId = 0, position = finger.pos, deltaPosition = finger.delta, deltaTime = Time.deltaTime, tapCount = 1, phase = finger.phase };
+            return new Touch { position = finger.pos, deltaPosition = finger.delta, phase = finger.phase };
         }
-        public static bool multiTouchEnabled = true;
-        public static Vector3 mousePosition { get { return finger == null ? Vector3.zero : (Vector3)finger.pos; } }
         public static bool GetMouseButton(int b) { return b == 0 && finger != null && finger.phase != TouchPhase.Ended; }
-        public static bool GetMouseButtonDown(int b) { return b == 0 && mouseDown; }
-        public static bool GetMouseButtonUp(int b) { return b == 0 && mouseUp; }
         public static bool GetKey(KeyCode k) { return keyThisFrame == k && k != KeyCode.None; }
         public static bool GetKeyDown(KeyCode k) { return GetKey(k); }
-        public static bool GetKeyUp(KeyCode k) { return false; }
-        public static bool GetKey(string k) { return false; }
-        public static bool GetKeyDown(string k) { return false; }
-        public static bool GetButton(string b) { return false; }
-        public static bool GetButtonDown(string b) { return false; }
         public static float GetAxis(string axis) { return 0; }
-        public static Vector3 acceleration { get { return Vector3.zero; } }
-        public static bool anyKeyDown { get { return keyThisFrame != KeyCode.None || mouseDown; } }
     }
 }

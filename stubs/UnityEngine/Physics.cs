@@ -14,10 +14,8 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
-    [Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
+    [Flags] public enum RigidbodyConstraints { FreezePosition = 14, FreezeAll = 126 }
     [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
 
     public struct Bounds
     {
@@ -34,32 +32,23 @@ namespace UnityEngine
     {
         public Vector3 origin, direction;
         public Ray(Vector3 origin, Vector3 direction) { this.origin = origin; this.direction = direction.normalized; }
-        public Vector3 GetPoint(float d) { return origin + direction * d; }
     }
 
     public struct RaycastHit
     {
-        public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
         public float distance { get; internal set; }
         public Collider collider { get; internal set; }
-        public Transform transform { get { return collider == null ? null : collider.transform; } }
-        public Rigidbody rigidbody { get { return collider == null ? null : collider.attachedRigidbody; } }
     }
 
     public struct ContactPoint
     {
         public Vector3 point { get; internal set; }
-        public Vector3 normal { get; internal set; }
-        public Collider thisCollider { get; internal set; }
-        public Collider otherCollider { get; internal set; }
     }
 
     public class Collision
     {
         public Vector3 relativeVelocity { get; internal set; }
         public Collider collider { get; internal set; }
-        public Rigidbody rigidbody { get { return collider.attachedRigidbody; } }
         public GameObject gameObject { get { return collider.gameObject; } }
         public Transform transform { get { return collider.transform; } }
         public ContactPoint[] contacts { get; internal set; }
@@ -68,44 +57,18 @@ namespace UnityEngine
     public class Rigidbody : Component
     {
         public Vector3 velocity, angularVelocity;
-        public float mass = 1, drag, angularDrag = 0.05f, maxAngularVelocity = 7, sleepVelocity;
-        public bool useGravity = true, isKinematic, detectCollisions = true, freezeRotation;
+        public float mass = 1, drag, angularDrag = 0.05f;
+        public bool isKinematic;
         public RigidbodyConstraints constraints;
-        public RigidbodyInterpolation interpolation;
-        public int solverIterationCount = 6;
         internal Vector3 lastPosition;
         internal bool seen;
-        public Vector3 position { get { return transform.position; } set { transform.position = value; } }
-        public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
-        public void AddForce(Vector3 f) { AddForce(f, ForceMode.Force); }
+        public void AddForce(Vector3 f) { if (!isKinematic) velocity += f / mass * Time.fixedDeltaTime; }
         public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
-        public void AddForce(Vector3 f, ForceMode mode)
-        {
-            if (isKinematic) return;
-            switch (mode)
-            {
-                case ForceMode.Force: velocity += f / mass * Time.fixedDeltaTime; break;
-                case ForceMode.Acceleration: velocity += f * Time.fixedDeltaTime; break;
-                case ForceMode.Impulse: velocity += f / mass; break;
-                default: velocity += f; break;
-            }
-        }
-        public void AddRelativeForce(Vector3 f) { AddForce(transform.TransformDirection(f)); }
-        public void AddTorque(Vector3 t) { if (!isKinematic) angularVelocity += t / mass * Time.fixedDeltaTime; }
-        public void AddTorque(float x, float y, float z) { AddTorque(new Vector3(x, y, z)); }
-        public void AddRelativeTorque(Vector3 t) { AddTorque(transform.TransformDirection(t)); }
-        public void AddExplosionForce(float force, Vector3 at, float radius) { Vector3 d = position - at; if (d.magnitude < radius) AddForce(d.normalized * force); }
-        public void MovePosition(Vector3 p) { position = p; }
-        public void MoveRotation(Quaternion q) { rotation = q; }
-        public void Sleep() { velocity = angularVelocity = Vector3.zero; }
-        public void WakeUp() { }
-        public bool IsSleeping() { return velocity.sqrMagnitude < 1e-6f; }
     }
 
     public class Collider : Component
     {
-        public bool enabled = true, isTrigger;
-        public PhysicMaterial material, sharedMaterial;
+        public bool enabled = true;
         public Rigidbody attachedRigidbody
         {
             get { for (Transform t = transform; t != null; t = t.parent) { Rigidbody r = t.GetComponent<Rigidbody>(); if (r != null) return r; } return null; }
@@ -127,47 +90,31 @@ namespace UnityEngine
                 return new Bounds(transform.TransformPoint(LocalCenter), w * 2);
             }
         }
-        public bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Physics.RayBox(this, ray, distance, out hit); }
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center, size = Vector3.one;
-        protected override Vector3 LocalCenter { get { return center; } }
+        public Vector3 size = Vector3.one;
         protected override Vector3 LocalExtents { get { return size / 2; } }
     }
-    public class SphereCollider : Collider
-    {
-        public Vector3 center; public float radius = 0.5f;
-        protected override Vector3 LocalCenter { get { return center; } }
-        protected override Vector3 LocalExtents { get { return new Vector3(radius, radius, radius); } }
-    }
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center; public float radius = 0.5f, height = 2; public int direction = 1;
-        protected override Vector3 LocalCenter { get { return center; } }
-        protected override Vector3 LocalExtents { get { Vector3 e = new Vector3(radius, radius, radius); e[direction] = Math.Max(radius, height / 2); return e; } }
-    }
-    public class MeshCollider : Collider { public Mesh sharedMesh; public bool convex; }
-    public class WheelCollider : Collider { }
+    // Spheres and capsules are never sized here: the default unit box.
+    public class SphereCollider : Collider { }
+    public class CapsuleCollider : Collider { }
 
     public class CharacterController : Collider
     {
         public Vector3 center = Vector3.zero;
-        public float radius = 0.5f, height = 2, slopeLimit = 45, stepOffset = 0.3f;
+        public float radius = 0.5f, height = 2;
         public bool detectCollisions = true;
         public bool isGrounded { get; private set; }
         public CollisionFlags collisionFlags { get; private set; }
-        public Vector3 velocity { get; private set; }
         protected override Vector3 LocalCenter { get { return center; } }
         protected override Vector3 LocalExtents { get { return new Vector3(radius, Math.Max(radius, height / 2), radius); } }
         public CollisionFlags Move(Vector3 motion)
         {
-            Vector3 start = transform.position;
             transform.position += motion;
             collisionFlags = Physics.PushOut(this);
             isGrounded = (collisionFlags & CollisionFlags.Below) != 0;
-            velocity = Time.deltaTime > 0 ? (transform.position - start) / Time.deltaTime : Vector3.zero;
             return collisionFlags;
         }
         public bool SimpleMove(Vector3 speed)
@@ -177,42 +124,28 @@ namespace UnityEngine
         }
     }
 
-    public struct SoftJointLimit { public float limit, spring, damper, bounciness; }
-    public struct JointSpring { public float spring, damper, targetPosition; }
-    public struct JointLimits { public float min, max, minBounce, maxBounce; }
+    public struct SoftJointLimit { public float bounciness; }
     public class Joint : Component
     {
         public Rigidbody connectedBody;
-        public Vector3 anchor, axis = Vector3.right, connectedAnchor;
-        public float breakForce = float.PositiveInfinity, breakTorque = float.PositiveInfinity;
     }
     public class CharacterJoint : Joint
     {
-        public Vector3 swingAxis = Vector3.up;
-        public SoftJointLimit lowTwistLimit, highTwistLimit, swing1Limit, swing2Limit;
+        public SoftJointLimit lowTwistLimit, highTwistLimit, swing1Limit;
     }
-    public class HingeJoint : Joint { public bool useSpring, useLimits, useMotor; public JointSpring spring; public JointLimits limits; }
-    public class FixedJoint : Joint { }
-    public class SpringJoint : Joint { public float spring, damper; }
-    public class ConstantForce : Behaviour { public Vector3 force, relativeForce, torque; }
 
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
-        public const int DefaultRaycastLayers = -5, AllLayers = -1, IgnoreRaycastLayer = 4;
         static readonly HashSet<long> touching = new HashSet<long>();
-        static readonly HashSet<long> ignored = new HashSet<long>();
         static long Key(Collider a, Collider b) { int x = a.GetInstanceID(), y = b.GetInstanceID(); return x < y ? ((long)x << 32) | (uint)y : ((long)y << 32) | (uint)x; }
-        public static void IgnoreCollision(Collider a, Collider b) { IgnoreCollision(a, b, true); }
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore) { if (ignore) ignored.Add(Key(a, b)); else ignored.Remove(Key(a, b)); }
-        public static void IgnoreLayerCollision(int a, int b, bool ignore) { }
 
         static List<Collider> Colliders() { return Engine.Live().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled && !c.destroyed).ToList(); }
 
         static Dictionary<Animation, int> starts = new Dictionary<Animation, int>();
         const float Settle = 1;
         static float clock;
-        internal static void Reset() { clock = 0; touching.Clear(); ignored.Clear(); starts.Clear(); }
+        internal static void Reset() { clock = 0; touching.Clear(); starts.Clear(); }
 
         // The Animation that moves a kinematic body: the nearest one above it that is playing.
         static Animation Animator(Rigidbody r)
@@ -243,7 +176,7 @@ namespace UnityEngine
                     continue;
                 }
                 if ((r.constraints & RigidbodyConstraints.FreezePosition) == RigidbodyConstraints.FreezePosition) { r.velocity = Vector3.zero; continue; }
-                if (r.useGravity) r.velocity += gravity * dt;
+                r.velocity += gravity * dt;
                 r.velocity *= Math.Max(0, 1 - r.drag * dt);
                 moves.Add(new KeyValuePair<Rigidbody, Vector3>(r, r.transform.position + r.velocity * dt));
             }
@@ -282,15 +215,10 @@ namespace UnityEngine
                     bool da = ra != null && !ra.isKinematic, db = rb != null && !rb.isKinematic;
                     Animation aa = animators[a], ab = animators[b];
                     bool animated = aa != null && ab != null && aa != ab;
-                    if (!da && !db && !(a.isTrigger || b.isTrigger) && !animated || (ra == null && rb == null)) continue;
-                    if (ignored.Contains(Key(a, b)) || Joined(ra, rb) || !reach[a].Intersects(reach[b])) continue;
+                    if (!da && !db && !animated || (ra == null && rb == null)) continue;
+                    if (Joined(ra, rb) || !reach[a].Intersects(reach[b])) continue;
                     long k = Key(a, b);
                     now.Add(k);
-                    if (a.isTrigger || b.isTrigger)
-                    {
-                        if (!touching.Contains(k)) { a.gameObject.SendMessage("OnTriggerEnter", b, SendMessageOptions.DontRequireReceiver); b.gameObject.SendMessage("OnTriggerEnter", a, SendMessageOptions.DontRequireReceiver); }
-                        continue;
-                    }
                     Vector3 va = ra == null ? Vector3.zero : ra.velocity, vb = rb == null ? Vector3.zero : rb.velocity;
                     Vector3 point = (bounds[a].center + bounds[b].center) / 2;
                     if (!touching.Contains(k) || reaching.Contains(a) || reaching.Contains(b) || settle && (ra == null || rb == null))
@@ -314,7 +242,7 @@ namespace UnityEngine
 
         static void Hit(Collider self, Collider other, Vector3 relative, Vector3 point)
         {
-            Collision c = new Collision { collider = other, relativeVelocity = relative, contacts = new[] { new ContactPoint { point = point, normal = (self.bounds.center - other.bounds.center).normalized, thisCollider = self, otherCollider = other } } };
+            Collision c = new Collision { collider = other, relativeVelocity = relative, contacts = new[] { new ContactPoint { point = point } } };
             self.gameObject.SendMessage("OnCollisionEnter", c, SendMessageOptions.DontRequireReceiver);
             Rigidbody r = self.attachedRigidbody;
             if (r != null && r.gameObject != self.gameObject) r.gameObject.SendMessage("OnCollisionEnter", c, SendMessageOptions.DontRequireReceiver);
@@ -352,60 +280,43 @@ namespace UnityEngine
             Transform root = cc.transform.root;
             foreach (Collider o in Colliders())
             {
-                if (o == cc || o.isTrigger || o.transform.IsChildOf(root) || (o.attachedRigidbody != null && o.attachedRigidbody.isKinematic)) continue;
+                if (o == cc || o.transform.IsChildOf(root) || (o.attachedRigidbody != null && o.attachedRigidbody.isKinematic)) continue;
                 flags |= Separate(cc, null, o.bounds, o is CharacterController);
             }
             return flags;
         }
 
-        internal static bool RayBox(Collider c, Ray ray, float max, out RaycastHit hit)
+        static bool RayBox(Collider c, Ray ray, float max, out RaycastHit hit)
         {
             hit = new RaycastHit();
             Bounds b = c.bounds;
             float tmin = 0, tmax = max;
-            Vector3 n = Vector3.zero;
             for (int i = 0; i < 3; i++)
             {
                 float o = ray.origin[i], d = ray.direction[i], lo = b.min[i], hi = b.max[i];
                 if (Math.Abs(d) < 1e-8f) { if (o < lo || o > hi) return false; continue; }
                 float t1 = (lo - o) / d, t2 = (hi - o) / d;
                 if (t1 > t2) { float s = t1; t1 = t2; t2 = s; }
-                if (t1 > tmin) { tmin = t1; n = Vector3.zero; n[i] = -Math.Sign(d); }
+                tmin = Math.Max(tmin, t1);
                 tmax = Math.Min(tmax, t2);
                 if (tmin > tmax) return false;
             }
-            hit = new RaycastHit { collider = c, distance = tmin, point = ray.GetPoint(tmin), normal = n };
+            hit = new RaycastHit { collider = c, distance = tmin };
             return true;
         }
-
-        public static bool Raycast(Vector3 origin, Vector3 direction) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, float.PositiveInfinity, -1); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, -1); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int mask) { RaycastHit h; return Raycast(new Ray(origin, direction), out h, distance, mask); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) { return Raycast(new Ray(origin, direction), out hit, float.PositiveInfinity, -1); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(new Ray(origin, direction), out hit, distance, -1); }
-        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int mask) { return Raycast(new Ray(origin, direction), out hit, distance, mask); }
-        public static bool Raycast(Ray ray, out RaycastHit hit) { return Raycast(ray, out hit, float.PositiveInfinity, -1); }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray, out hit, distance, -1); }
-        public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int mask)
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance)
         {
+            Ray ray = new Ray(origin, direction);
             hit = new RaycastHit();
             bool found = false;
             foreach (Collider c in Colliders())
             {
                 // As in Unity, a ray does not hit a collider it starts inside.
-                if ((mask & (1 << c.gameObject.layer)) == 0 || c.bounds.Contains(ray.origin)) continue;
+                if (c.bounds.Contains(ray.origin)) continue;
                 RaycastHit h;
                 if (RayBox(c, ray, distance, out h) && (!found || h.distance < hit.distance)) { hit = h; found = true; }
             }
             return found;
         }
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float distance)
-        {
-            Ray ray = new Ray(origin, direction);
-            var list = new List<RaycastHit>();
-            foreach (Collider c in Colliders()) { RaycastHit h; if (RayBox(c, ray, distance, out h)) list.Add(h); }
-            return list.ToArray();
-        }
-        public static Collider[] OverlapSphere(Vector3 p, float r) { Bounds s = new Bounds(p, Vector3.one * r * 2); return Colliders().Where(c => c.bounds.Intersects(s)).ToArray(); }
     }
 }

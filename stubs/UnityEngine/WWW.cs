@@ -2,10 +2,8 @@
 // http://127.0.0.1:PORT) sends every http(s)://HOST/path request to that server, path kept. A request runs to
 // its end when made, so a run is repeatable; the coroutine that yields it resumes on the next frame.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Net.Http;
 using System.Text;
 
@@ -17,11 +15,7 @@ namespace UnityEngine
         internal readonly List<Tuple<string, byte[], string, string>> files = new List<Tuple<string, byte[], string, string>>();
         public void AddField(string name, string value) { fields.Add(new KeyValuePair<string, string>(name, value ?? "")); }
         public void AddField(string name, int value) { AddField(name, value.ToString()); }
-        public void AddBinaryData(string name, byte[] data) { AddBinaryData(name, data, name + ".dat", "application/octet-stream"); }
-        public void AddBinaryData(string name, byte[] data, string fileName) { AddBinaryData(name, data, fileName, "application/octet-stream"); }
         public void AddBinaryData(string name, byte[] data, string fileName, string mimeType) { files.Add(Tuple.Create(name, data, fileName, mimeType ?? "application/octet-stream")); }
-        public Hashtable headers { get { return new Hashtable(); } }
-        public byte[] data { get { return Encoding.UTF8.GetBytes(string.Join("&", fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value)))); } }
         internal HttpContent Content()
         {
             if (files.Count == 0) return new FormUrlEncodedContent(fields);
@@ -32,31 +26,20 @@ namespace UnityEngine
         }
     }
 
-    public class WWW : IDisposable
+    public class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
         public string url { get; private set; }
         public byte[] bytes { get; private set; }
         public string error { get; private set; }
         public bool isDone { get { return true; } }
-        public float progress { get { return 1; } }
-        public float uploadProgress { get { return 1; } }
         public string text { get { return bytes == null ? "" : Encoding.UTF8.GetString(bytes); } }
-        public Dictionary<string, string> responseHeaders { get; private set; }
 
         public WWW(string url) : this(url, (WWWForm)null) { }
         public WWW(string url, WWWForm form)
         {
             this.url = url;
-            responseHeaders = new Dictionary<string, string>();
             Fetch(form == null ? null : form.Content());
-        }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
-        public WWW(string url, byte[] postData, Hashtable headers)
-        {
-            this.url = url;
-            responseHeaders = new Dictionary<string, string>();
-            Fetch(postData == null ? null : new ByteArrayContent(postData));
         }
 
         // Where a request goes: GAME_SERVER, when set, takes every web request, path kept.
@@ -81,7 +64,6 @@ namespace UnityEngine
                 string target = Route(url);
                 HttpResponseMessage r = content == null ? client.GetAsync(target).GetAwaiter().GetResult() : client.PostAsync(target, content).GetAwaiter().GetResult();
                 bytes = r.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
-                foreach (var h in r.Headers.Concat(r.Content.Headers)) responseHeaders[h.Key.ToUpperInvariant()] = string.Join(",", h.Value);
                 if (!r.IsSuccessStatusCode) error = (int)r.StatusCode + " " + r.ReasonPhrase;
             }
             catch (Exception e)
@@ -92,31 +74,28 @@ namespace UnityEngine
         }
 
         public Texture2D texture { get { Texture2D t = new Texture2D(2, 2); t.LoadImage(bytes ?? new byte[0]); t.name = url; return t; } }
-        public void LoadImageIntoTexture(Texture2D t) { t.LoadImage(bytes ?? new byte[0]); }
-        public AudioClip audioClip { get { return GetAudioClip(false); } }
-        public AudioClip GetAudioClip(bool threeD) { return GetAudioClip(threeD, false); }
         // A WAV's own channels, rate and samples (8- or 16-bit PCM, as the server sends and SavWav writes); other bytes give an empty clip.
-        public AudioClip GetAudioClip(bool threeD, bool stream)
+        public AudioClip audioClip
         {
-            AudioClip c = new AudioClip { name = Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath), samples = 0, length = 0 };
-            byte[] b = bytes ?? new byte[0];
-            if (b.Length < 12 || Encoding.ASCII.GetString(b, 0, 4) != "RIFF" || Encoding.ASCII.GetString(b, 8, 4) != "WAVE") return c;
-            int bits = 0;
-            for (int p = 12, size; p + 8 <= b.Length; p += 8 + size + (size & 1))
+            get
             {
-                string id = Encoding.ASCII.GetString(b, p, 4);
-                size = BitConverter.ToInt32(b, p + 4);
-                if (id == "fmt ") { c.channels = BitConverter.ToInt16(b, p + 10); c.frequency = BitConverter.ToInt32(b, p + 12); bits = BitConverter.ToInt16(b, p + 22); }
-                if (id != "data" || (bits != 8 && bits != 16)) continue;
-                c.pcm = new float[Math.Min(size, b.Length - p - 8) / (bits / 8)];
-                for (int i = 0; i < c.pcm.Length; i++) c.pcm[i] = bits == 8 ? (b[p + 8 + i] - 128) / 128f : BitConverter.ToInt16(b, p + 8 + 2 * i) / 32768f;
-                c.samples = c.pcm.Length / c.channels;
-                c.length = (float)c.samples / c.frequency;
+                AudioClip c = new AudioClip { name = Path.GetFileNameWithoutExtension(new Uri(url).AbsolutePath), samples = 0, length = 0 };
+                byte[] b = bytes ?? new byte[0];
+                if (b.Length < 12 || Encoding.ASCII.GetString(b, 0, 4) != "RIFF" || Encoding.ASCII.GetString(b, 8, 4) != "WAVE") return c;
+                int bits = 0;
+                for (int p = 12, size; p + 8 <= b.Length; p += 8 + size + (size & 1))
+                {
+                    string id = Encoding.ASCII.GetString(b, p, 4);
+                    size = BitConverter.ToInt32(b, p + 4);
+                    if (id == "fmt ") { c.channels = BitConverter.ToInt16(b, p + 10); c.frequency = BitConverter.ToInt32(b, p + 12); bits = BitConverter.ToInt16(b, p + 22); }
+                    if (id != "data" || (bits != 8 && bits != 16)) continue;
+                    c.pcm = new float[Math.Min(size, b.Length - p - 8) / (bits / 8)];
+                    for (int i = 0; i < c.pcm.Length; i++) c.pcm[i] = bits == 8 ? (b[p + 8 + i] - 128) / 128f : BitConverter.ToInt16(b, p + 8 + 2 * i) / 32768f;
+                    c.samples = c.pcm.Length / c.channels;
+                    c.length = (float)c.samples / c.frequency;
+                }
+                return c;
             }
-            return c;
         }
-        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-        public static string UnEscapeURL(string s) { return Uri.UnescapeDataString(s); }
-        public void Dispose() { }
     }
 }
