@@ -77,8 +77,7 @@ public class AnistuffGrowF : UnityEngine.MonoBehaviour
         {
             float divisorX = default(float);
             float divisorY = default(float);
-            // In 2 of the 6 outcomes, the X divisor gets +5 and the Y divisor stays at 0, so posY
-            // becomes infinite, or NaN if the difference is zero.
+            // In 2 of the 6 outcomes, the X divisor gets +5 and the Y divisor keeps posY2.
             if (UnityEngine.Random.Range(0, 6) > 1)
             {
                 divisorX = posX2;
@@ -87,6 +86,7 @@ public class AnistuffGrowF : UnityEngine.MonoBehaviour
             else
             {
                 divisorX = posX2 + 5;
+                divisorY = posY2;
             }
             float posX = (UnityEngine.Screen.width - ((UnityEngine.Component)this).guiTexture.pixelInset.width) / divisorX;
             inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
