@@ -72,7 +72,6 @@ namespace Player
             }
 
             GameObject shot = Build.Tex("Btn_ShotPic", 0.93f, 0.55f, 80, 80);
-            Build.Add<GUIText>(shot);
             Build.Add<BtnCamShot>(shot, b => b.osound = (GameObject)Resources.Load("SndTick"));
             Build.Add<ani_stuffPlus_Cam>(shot);
             Build.Add<SwitchCam>(Build.Tex("btn_switchcam", 0.93f, 0.75f, 80, 80), s => s.ObGuiHit = hit);

@@ -53,7 +53,7 @@ public class BtnCamShot : MonoBehaviour
 	            {
 	                // Only a single touch that has just begun counts as a press, so a held or
 	                // multi-finger touch never fires twice.
-	                if (this.guiText.HitTest(etouch.position))
+	                if (this.guiTexture.HitTest(etouch.position))
 	                    OnMouseDown();
 	            }
 	        }
