@@ -1278,8 +1278,8 @@ public class BtnHitX : MonoBehaviour
 				continue;
 			}
 			// Tap buttons start a timed press on Began, which ends by itself after Duration * 4.
-			// Hold buttons press on Began and release only on Canceled; a normal lift releases
-			// them through OnMouseOver or OnMouseExit.
+			// Hold buttons press on Began and release on Ended or Canceled; OnMouseOver and
+			// OnMouseExit may also release them.
 			if (BtnAtt != "H" && BtnAtt != "Fwd" && BtnAtt != "Bck" && BtnAtt != "L" && BtnAtt != "R" && BtnAtt != "Down")
 			{
 				if (touches[i].phase == TouchPhase.Began)
@@ -1294,7 +1294,7 @@ public class BtnHitX : MonoBehaviour
 				{
 					OnMouseDownX();
 				}
-				if (touches[i].phase == TouchPhase.Canceled)
+				if (touches[i].phase == TouchPhase.Ended || touches[i].phase == TouchPhase.Canceled)
 				{
 					StartCoroutine_Auto(OnMouseExitX());
 				}
