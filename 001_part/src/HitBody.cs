@@ -49,7 +49,7 @@ public class HitBody : MonoBehaviour {
 		RootName=RootFather(gameObject.transform);
 		GObj = GameObject.Find(RootName);
 		DummyOO=GameObject.Find("DummyCam");
-		ABm=(AB)(GameObject.Find("DummyCam").GetComponent("AB"));
+		if(DummyOO!=null)ABm=(AB)(DummyOO.GetComponent("AB"));
 		if(DummyOO==null)Alone=true;
 
 		InvokeRepeating("UpdateY", 1, 1.5f);
