@@ -95,7 +95,7 @@ public class LoadPlayOnPhonePad : MonoBehaviour
 			Touch touch = Input.touches[0];
 			if (touch.phase == TouchPhase.Began)
 			{
-				if (guiText.HitTest(touch.position))
+				if (guiTexture.HitTest(touch.position))
 				{
 					OnMouseDown();
 				}
