@@ -743,8 +743,11 @@ public class LookAtOpp : MonoBehaviour
 											if (x <= (7))
 											{
 												actionblbAll = true;
+												actionblb = false;
+												actionblbStrike = false;
 												StartCoroutine_Auto(UpdateS1XX());
 												yield return new WaitForSeconds((1.2f) * Time.timeScale);
+												actionblbAll = false;
 												actionblbStrike = false;
 												actionblb = false;
 												actionUpdateX = false;
@@ -977,8 +980,11 @@ public class LookAtOpp : MonoBehaviour
 											if (x <= (7))
 											{
 												actionblbAll = true;
+												actionblb = false;
+												actionblbStrike = false;
 												StartCoroutine_Auto(UpdateKXX());
 												yield return new WaitForSeconds((1.2f) * Time.timeScale);
+												actionblbAll = false;
 												actionblbStrike = false;
 												actionblb = false;
 												actionUpdateX = false;
@@ -2069,14 +2075,27 @@ public class LookAtOpp : MonoBehaviour
 												ff -= 2;
 											}
 
-											// hitRayblb is only set true here, and the else branch
-											// below clears it only when the ray hits nothing.
+											// hitRayblb is set only when the close ray hits the
+											// rival, and is cleared otherwise.
 											FighterCast = RootFather(hit.collider.gameObject.transform);
 											if ((FighterCast == FighterOpp))
 												hitRayblb = true;
+											else
+												hitRayblb = false;
 										}
 										else
+										{
+											if (ff <= 0)
+											{
+												ff = 0;
+												hitRayblb2 = false;
+											}
+											else
+											{
+												ff -= 2;
+											}
 											hitRayblb = false;
+										}
 										StartCoroutine_Auto(UpdateX());
 									}
 								}
@@ -2214,9 +2233,22 @@ public class LookAtOpp : MonoBehaviour
 											FighterCast = RootFather(hit.collider.gameObject.transform);
 											if ((FighterCast == FighterOpp))
 												hitRayblb = true;
+											else
+												hitRayblb = false;
 										}
 										else
+										{
+											if (ff <= 0)
+											{
+												ff = 0;
+												hitRayblb2 = false;
+											}
+											else
+											{
+												ff -= 2;
+											}
 											hitRayblb = false;
+										}
 										StartCoroutine_Auto(UpdateX());
 									}
 								}
