@@ -685,9 +685,8 @@ public class NewBonus : MonoBehaviour {
 						PlayerPrefs.SetString("803" , DeEnCryp.Md5XSum("803" , DeEnCryp.DeMd5XXSum( (PlayerPrefs.GetString("803").ToString()))+"\n"+"BBVS gifts you "+t_coins +" coin(s)!!!" )) ; 
 						
 						
-						// The stored gift amount replaces the coin balance rather than adding to
-						// it.
-						CoinB = t_coins;
+						// The stored gift amount is added to the coin balance.
+						CoinB += t_coins;
 						
 						PlayerPrefs.SetString("23" , DeEnCryp.Md5XSum("23" ,  ((CoinB).ToString()) )) ; 
 						prop.guiText.text = Opp+" "+User+StInjuredCurrent+" ("+LevelSt( LevelX )+")"+ShowStyleCnt(StyleCntX)+"\n"+"Coins (c.): "+CoinB.ToString()+string.Empty;
@@ -719,12 +718,12 @@ public class NewBonus : MonoBehaviour {
 					{
 						// Integer division truncates, so the count of extra black belts is (BLb -
 						// 10) / 10. For example, BLb 25 gives 15 / 10 = 1 and BLb 47 gives 3. The
-						// count is capped at 8 on the next lines.
+						// count is capped at 7, the number of other fighters, on the next lines.
 						int scBL    =    Mathf.RoundToInt((BLb-10) / 10);
 						int scBLrand =    0;
 						string oppst   =  null;
 						UnityScript.Lang.Array ary     =   new UnityScript.Lang.Array() ;
-						if(scBL > 8 )scBL = 8;
+						if(scBL > 7 )scBL = 7;
 						scBLrand = scBL ;					
 						ary.Push(Opp);
 						var skip =  false ;
