@@ -38,16 +38,16 @@ public class ani_stuff_grow : MonoBehaviour
         if (guiTexture.pixelInset.width >= Screen.width * ScreenSizePop - 0.1f && !blb)
         {
             blb = true;
-            posX2 = UnityEngine.Random.Range(-10, 10);
-            posY2 = UnityEngine.Random.Range(-10, 10);
+            posX2 = UnityEngine.Random.Range(1, 10);
+            posY2 = UnityEngine.Random.Range(1, 10);
         }
         // Shrinking stops 25 pixels above the starting width for the same reason, since Lerp
         // toward w never arrives.
         if (guiTexture.pixelInset.width <= w + 25 && blb)
         {
             blb = false;
-            posX2 = UnityEngine.Random.Range(-10, 10);
-            posY2 = UnityEngine.Random.Range(-10, 10);
+            posX2 = UnityEngine.Random.Range(1, 10);
+            posY2 = UnityEngine.Random.Range(1, 10);
         }
         if (!blb)
         {
@@ -73,8 +73,8 @@ public class ani_stuff_grow : MonoBehaviour
             hr.height = y;
             guiTexture.pixelInset = hr;
         }
-        // posX2 and posY2 are whole numbers from -10 to 9 and may be 0, which makes the offset
-        // infinite; values other than 2 move the image off centre, negative ones off screen.
+        // posX2 and posY2 are whole numbers from 1 to 9, so the offset stays on screen; values
+        // other than 2 move the image off centre.
         var u2 = (Screen.width - guiTexture.pixelInset.width) / posX2;
         var z = guiTexture.pixelInset;
         z.x = u2;
