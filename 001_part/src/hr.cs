@@ -22,7 +22,7 @@ public class hr : MonoBehaviour {
 		// Drag is set once, scaled to mass and current speed, e.g. mass 3 at speed 10 gives 10;
 		// the drag==0 check stops it being recomputed each frame.
 		if(HitParam.blbAngleVelo && gameObject.rigidbody.drag ==0)gameObject.rigidbody.drag =gameObject.rigidbody.mass *  gameObject.rigidbody.velocity.magnitude / 3;
-		else {
+		else if(!HitParam.blbAngleVelo) {
 			gameObject.rigidbody.drag =0;
 			gameObject.rigidbody.angularDrag = 0.05f;
 			}
