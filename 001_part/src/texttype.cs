@@ -14,8 +14,8 @@ public class texttype : MonoBehaviour
         guiText.text = string.Empty;
         currentPosition = 0;
         Text = aText;
-        // Calling again before the last run ends leaves the old coroutine running, and both append
-        // letters to the text.
+        // Any earlier typing coroutine is stopped first, so only one appends letters to the text.
+        StopAllCoroutines();
         StartCoroutine_Auto(StartX());
     }
     #endregion
