@@ -11,6 +11,8 @@ public class BtnHitC : Photon.MonoBehaviour {
 	private float H;
 	private float X;
 	private float Y;
+	private int heldFinger = -1;
+	private bool held;
 	public bool blb;
 	public bool blb1;	
     /// <summary>
@@ -47,10 +49,12 @@ public class BtnHitC : Photon.MonoBehaviour {
 			{
 	            if(touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position))
 	            {
+			       heldFinger = touch.fingerId;
 			       OnMouseDownX();
 	            }
-	            if(touch.phase == TouchPhase.Ended && guiTexture.HitTest(touch.position))
+	            if(touch.phase == TouchPhase.Ended && touch.fingerId == heldFinger)
 	            {
+			       heldFinger = -1;
 			       StartCoroutine(OnMouseExitX());
 	            }
 			}
@@ -88,7 +92,7 @@ public class BtnHitC : Photon.MonoBehaviour {
 		}
     	if(BtnAtt == "H" || BtnAtt == "Fwd" || BtnAtt == "Bck" || BtnAtt == "L" || BtnAtt == "R")
 		{
-			if(!Input.GetMouseButton(0))
+			if(!Input.GetMouseButton(0) && held)
 			{
        			StartCoroutine(OnMouseExitX());
 			}
@@ -111,7 +115,7 @@ public class BtnHitC : Photon.MonoBehaviour {
         OnMouseDownX();
 	    if(BtnAtt == "H" || BtnAtt == "Fwd" || BtnAtt == "Bck" || BtnAtt == "L" || BtnAtt == "R")
 		{
-			if(Input.GetMouseButton(0))
+			while(Input.GetMouseButton(0))
 			{
         		yield return null;
 			}
@@ -122,6 +126,7 @@ public class BtnHitC : Photon.MonoBehaviour {
 	void OnMouseDownX()
 	{
         PV.RPC("HitKeyAction", PhotonTargets.All, BtnAtt);
+        held = true;
         // Grows the button to twice its original size, shifted by half so it stays centred. A 100
         // px button at x=50 becomes 200 px at x=0.
         guiTexture.pixelInset = new Rect(guiTexture.pixelInset.x - W /2, guiTexture.pixelInset.y - H /2, W * 2, H * 2);		
@@ -138,6 +143,7 @@ public class BtnHitC : Photon.MonoBehaviour {
     }
     void OnMouseExitXEND()
     {
+        held = false;
         guiTexture.pixelInset = new Rect(X, Y, W, H);		
 
         // Sends the opponent's current position and rotation with the stop, to every client.

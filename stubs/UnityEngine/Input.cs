@@ -12,6 +12,7 @@ namespace UnityEngine
         public Vector2 position { get; internal set; }
         public Vector2 deltaPosition { get; internal set; }
         public TouchPhase phase { get; internal set; }
+        public int fingerId { get { return 0; } }
     }
 
     public static class Input
