@@ -1699,6 +1699,12 @@ public class MainMenuTour : MonoBehaviour
         Debug.Log("Disconnected from Photon.");
     }
 
+    private void OnPhotonJoinRoomFailed()
+    {
+        Debug.Log("OnPhotonJoinRoomFailed");
+        this.gogogo = false;
+    }
+
     private void OnFailedToConnectToPhoton(object parameters)
     {
         this.connectFailed = true;
