@@ -192,8 +192,8 @@ public class Sitetour : MonoBehaviour
         GUILayout.BeginHorizontal();
         if (RS1 == "OKAY")
         {
-            string[] list = RS.Split('|');
-            // Split always returns at least one item, so this branch is never entered and a single
+            string[] list = RS.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
+            // Empty entries are dropped, so only an empty list enters this branch and a single
             // site is still shown in the grid.
             if (list.Length <= 0)
             {
