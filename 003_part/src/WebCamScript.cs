@@ -79,7 +79,7 @@ public class WebCamScript : MonoBehaviour {
             }
         userID = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("21").ToString());
          // Needs at least one camera, because devices[currentCam] throws when none exist.
-         StartCfg(CamBack);
+         if (camCount > 0) StartCfg(CamBack);
         
         nameWebCams = new string[camCount];
         for ( int i=0; i<camCount; i++) 
@@ -87,7 +87,7 @@ public class WebCamScript : MonoBehaviour {
             //prepare names of each camera
             nameWebCams[i] =WebCamTexture.devices[i].name;
         }
-        ShowCamera();
+        if (camCount > 0) ShowCamera();
 
         // int.Parse throws if the stored value is not an integer.
         picIndex = int.Parse(PlayerPrefs.GetString("101"));
