@@ -354,6 +354,7 @@ public class tour : MonoBehaviour {
 		if (!string.IsNullOrEmpty(w.error)) {
 			print("err:" + w.error);
 			RSA = "err:" + w.error;
+			RS1A = "-1";
 			// get back pre-paid
 			if (PrePaidMark > 0) {
 				
@@ -524,6 +525,7 @@ public class tour : MonoBehaviour {
 		if (!string.IsNullOrEmpty(w.error)) {
 			print("err:" + w.error);
 			RSA = "err:" + w.error;
+			RS1A = "-1";
 			// get back pre-paid
 			if (PrePaidMark>0){
 				 
