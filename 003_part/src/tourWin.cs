@@ -218,6 +218,7 @@ public class tourWin : MonoBehaviour {
         if (!string.IsNullOrEmpty(w.error)) {
             print("err:"+w.error);
             RS = "err:"+w.error;
+            RS1="-1";
             ERRORWWW="ERROR";
         }
         else {
