@@ -67,6 +67,7 @@ private bool ShowWinPlaceCancel=false;
 private bool ShowWinPlaceOK=false;
 private bool ShowWinPlaceConfirm=false;
 public int _kindX;
+private int reqSeq;
 
 	void Awake () {
 	}
@@ -195,6 +196,7 @@ private void ScrollUpDown(float y)
 	 /// </summary>
 	 private IEnumerator WWWLogin() { 
 
+	int seq=++reqSeq;
 	ERRORWWW=string.Empty;
 	if(_kind==0) {RS="NO"; RS1="dNONER";blb_run=false;} else {				
 				WWWForm form = new WWWForm();			
@@ -215,11 +217,13 @@ private void ScrollUpDown(float y)
 				}
 
 				 yield return w;
+				if(seq!=reqSeq) yield break;
 				string xd;
 				if (!string.IsNullOrEmpty (w.error)) {
 					print ("err:" + w.error);
 					RS ="err:" + w.error;
 					ERRORWWW="ERROR";
+					RS1="-1";
 				} else {
 					
 					ERRORWWW=string.Empty;
