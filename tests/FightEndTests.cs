@@ -111,6 +111,19 @@ namespace Tests
             }
         }
 
+        // A streak fight lost: the streak ends ("159" back to 0) and the main menu comes back instead of the next fight.
+        [Fact]
+        public void LostStreakFightEndsTheStreak()
+        {
+            using (var s = Solo(1, "Round -", "TAP ME to fight for bonus"))
+            {
+                Assert.Equal("2", Run.Decoded("159"));
+                Run.Until(s, "THE WINNER is not YOU", 150);
+                Assert.Equal("0", Run.Decoded("159"));
+                Run.Until(s, "VERSION:");
+            }
+        }
+
         // The injury keys "01"-"08", by the fighter's tag (HitPara.UpdateFighterInjuredValue).
         static readonly string[] InjuryTags = { "Player_I", "Player_D", "Player_A", "Player_R", "Player_Tomo", "Player_Big", "Player_Kururu", "Player_Marcus" };
 

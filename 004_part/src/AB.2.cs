@@ -165,6 +165,7 @@ public partial class AB : MonoBehaviour
 			WinInt=2;
 			if(!RightControl)
 			{
+				if(PhotonNetworkofflineMode) if(LevelUpOff|| SeqFightOff){PlayerPrefs.SetString("159",DeEnCryp.Md5XSum("159","0"));var_159_int=0;}
 				CoinB-= int.Parse(DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("22").ToString()));
 				MoneyRefresh(CoinB.ToString());
 				if(KO && Stt==string.Empty) StartCoroutine(WWWTourNow(-2)); else StartCoroutine(WWWTourNow(-1));
