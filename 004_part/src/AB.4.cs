@@ -192,6 +192,7 @@ public partial class AB : UnityEngine.MonoBehaviour
             {
                 UnityEngine.Debug.Log("WWW Error: " + tWWW.error);
                 Blb_CoinMainProcess = false;
+                blb_run22x = false;
                 yield break;
             }
             Texture2D Picx = null;
@@ -251,6 +252,7 @@ public partial class AB : UnityEngine.MonoBehaviour
             {
                 UnityEngine.Debug.Log("WWW Error: " + tWWW.error);
                 Blb_CoinMainProcess = false;
+                blb_run22xx = false;
                 yield break;
             }
             Texture2D Picx = null;
@@ -310,6 +312,7 @@ public partial class AB : UnityEngine.MonoBehaviour
             {
                 UnityEngine.Debug.Log("WWW Error: " + tWWW.error);
                 Blb_CoinMainProcess = false;
+                blb_run22 = false;
                 yield break;
             }
             PicMe = tWWW.texture;
