@@ -2418,6 +2418,10 @@ public class MainMenuP : MonoBehaviour {
 
 	}
 	
+	void OnPhotonJoinRoomFailed() { Debug.Log("OnPhotonJoinRoomFailed");
+		gogogo = false;
+	}
+	
 	void OnDisconnectedFromPhoton() { 
 		Debug.Log("Disconnected from Photon."); 
 	}
