@@ -216,9 +216,9 @@ public class Site : MonoBehaviour
         GUILayout.BeginHorizontal();
         if (RS1 == "OKAY" || Offline)
         {
-            string[] list = RS.Split('|');
-            // Splitting never yields zero items, so this catches the one-site case. That site is
-            // saved as the current one and the scene loads without showing the grid.
+            string[] list = RS.Split(new char[] { '|' }, System.StringSplitOptions.RemoveEmptyEntries);
+            // Empty entries are dropped, so this catches an empty list and the one-site case. A
+            // single site is saved as the current one and the scene loads without showing the grid.
             if (list.Length <= 1)
             {
                 if (list.Length == 1)
