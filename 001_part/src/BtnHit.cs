@@ -11,6 +11,7 @@ public class BtnHit : MonoBehaviour {
     public bool go;
 	
 	private int W, H, X, Y; 
+	private int heldFinger = -1;
 
 	private HitPara HitParam;
 	private AB ABm;
@@ -81,9 +82,9 @@ public class BtnHit : MonoBehaviour {
             }else
 			{
 				if (touch.phase == TouchPhase.Began && guiTexture.HitTest(touch.position))
-					OnMouseDownX();
-			 if (touch.phase == TouchPhase.Ended && guiTexture.HitTest(touch.position))
-					StartCoroutine(OnMouseExitX());
+					{ heldFinger = touch.fingerId; OnMouseDownX(); }
+			 if (touch.phase == TouchPhase.Ended && touch.fingerId == heldFinger)
+					{ heldFinger = -1; StartCoroutine(OnMouseExitX()); }
 	  		}
 			
 			
