@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 8: the fight ends (KO, points, time-out), is settled (coins, level, injury, streak bonus) and the
+    // The fight ends (KO, points, time-out), is settled (coins, level, injury, streak bonus) and the
     // player goes on to the next fight of a streak or back to the main menu; the extras a fight offers.
     public class FightEndTests
     {

@@ -4,7 +4,7 @@ using Xunit;
 
 namespace Tests
 {
-    // Issue 7: the solo fight starts on a stage scene with both fighters, the intro and the clock run, and the pad
+    // The solo fight starts on a stage scene with both fighters, the intro and the clock run, and the pad
     // drives the fighter (a strike's effect on the other side's blood: FightEndTests).
     public class FightTests
     {

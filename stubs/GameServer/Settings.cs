@@ -13,7 +13,7 @@ namespace GameServer
         string CheckIp(Req q) => q.Address;
 
         // The 0-based settings that online.cs SaveSett joins into vvv (v1-v12, v17-v23, v26-v29,
-        // v35, v36) before comparing v37 with DeEnCrypJ.cs(vvv).
+        // v35, v36) before comparing v37 with DeEnCryp.phpEn(vvv).
         static readonly int[] Signed = { 0, 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11, 16, 17, 18, 19, 20, 21, 22, 25, 26, 27, 28, 34, 35 };
 
         // online.cs SaveSett: "OKAY" + 36 '~' fields + the checksum as field 37.
