@@ -6,9 +6,9 @@ using Boo.Lang;
 
 public partial class AB : MonoBehaviour
 {
-	internal sealed partial class j : GenericGenerator<WWW>
+	internal sealed partial class ShowInfoFighterGenerator : GenericGenerator<WWW>
 	{
-		internal sealed partial class k : GenericGeneratorEnumerator<WWW>, IEnumerator
+		internal sealed partial class ShowInfoFighterEnumerator : GenericGeneratorEnumerator<WWW>, IEnumerator
 		{
 			/// <summary>
 			/// This is a state machine. State 0 (default) builds and sends the request, state 2
@@ -122,20 +122,20 @@ public partial class AB : MonoBehaviour
 						dy = new WWWForm();
 						// An opponent id of "0" sends no request. The panel is then built from the
 						// placeholder values set above.
-						if (ep.OppIDSt.Trim() != "0")
+						if (owner.OppIDSt.Trim() != "0")
 						{
-							dy.AddField("userid", ep.OppIDSt.Trim());
-							dy.AddField("kt", DeEnCryp.phpEn(ep.OppIDSt.Trim()));
+							dy.AddField("userid", owner.OppIDSt.Trim());
+							dy.AddField("kt", DeEnCryp.phpEn(owner.OppIDSt.Trim()));
 							eo = new WWW("http://game-server.example/stats/userinfo.php", dy);
 							return Yield(2, eo);
 						}
 						break;
 				}
-				cz = ep.OrgFighterNameA + " (" + ep.LevelSt(ep.LevelA) + " - " + ep.OrgFighterPlaceA + ")";
-				dk = ep.OrgFighterNameB + " (" + ep.LevelSt(ep.LevelB) + " - " + ep.OrgFighterPlaceB + ")";
+				cz = owner.OrgFighterNameA + " (" + owner.LevelSt(owner.LevelA) + " - " + owner.OrgFighterPlaceA + ")";
+				dk = owner.OrgFighterNameB + " (" + owner.LevelSt(owner.LevelB) + " - " + owner.OrgFighterPlaceB + ")";
 				// RightControl swaps sides. Without it, the saved local stats fill the da..dj
 				// column and the opponent's reply fills dl..dv. With it, the columns are reversed.
-				if (!ep.RightControl)
+				if (!owner.RightControl)
 				{
 					da = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("173"));
 					// The join value is cut to 10 characters, so a longer stored value shows only
@@ -161,13 +161,13 @@ public partial class AB : MonoBehaviour
 					dq = en;
 					// DataOfFighterX must return at least 5 '~'-separated fields, because indexes
 					// 0 to 4 are read.
-					dx = ep.DataOfFighterX(ep.MainCharacter).Split("~"[0]);
+					dx = owner.DataOfFighterX(owner.MainCharacter).Split("~"[0]);
 					df = dx[0];
 					dg = dx[1];
 					dh = dx[2];
 					di = dx[3];
 					dj = dx[4];
-					dx = ep.DataOfFighterX(ep.OppFighterSt).Split("~"[0]);
+					dx = owner.DataOfFighterX(owner.OppFighterSt).Split("~"[0]);
 					dr = dx[0];
 					ds = dx[1];
 					dt = dx[2];
@@ -194,13 +194,13 @@ public partial class AB : MonoBehaviour
 					dc = ed;
 					dd = "(" + ef + ") " + eg + "/" + eh + " - " + ei + " - " + ej + "/" + ek;
 					de = en;
-					dx = ep.DataOfFighterX(ep.MainCharacter).Split("~"[0]);
+					dx = owner.DataOfFighterX(owner.MainCharacter).Split("~"[0]);
 					dr = dx[0];
 					ds = dx[1];
 					dt = dx[2];
 					du = dx[3];
 					dv = dx[4];
-					dx = ep.DataOfFighterX(ep.OppFighterSt).Split("~"[0]);
+					dx = owner.DataOfFighterX(owner.OppFighterSt).Split("~"[0]);
 					df = dx[0];
 					dg = dx[1];
 					dh = dx[2];
@@ -214,64 +214,64 @@ public partial class AB : MonoBehaviour
 				// and a 9-character right value get 3 spaces after the right value.
 				if (dd.Length > dp.Length)
 				{
-					cy = cy + "\n" + dd + "   .RECORD *.   " + dp + ep.TXTaddspace(dd.Length - dp.Length);
+					cy = cy + "\n" + dd + "   .RECORD *.   " + dp + owner.TXTaddspace(dd.Length - dp.Length);
 				}
 				else
 				{
-					cy = cy + "\n" + ep.TXTaddspaceL(dp.Length - dd.Length) + dd + "   .RECORD *.   " + dp;
+					cy = cy + "\n" + owner.TXTaddspaceL(dp.Length - dd.Length) + dd + "   .RECORD *.   " + dp;
 				}
 				if (de.Length > dq.Length)
 				{
-					cy = cy + "\n" + de + "   .CHAMPIONSHIP *.   " + dq + ep.TXTaddspace(de.Length - dq.Length);
+					cy = cy + "\n" + de + "   .CHAMPIONSHIP *.   " + dq + owner.TXTaddspace(de.Length - dq.Length);
 				}
 				else
 				{
-					cy = cy + "\n" + ep.TXTaddspaceL(dq.Length - de.Length) + de + "   .CHAMPIONSHIP *.   " + dq;
+					cy = cy + "\n" + owner.TXTaddspaceL(dq.Length - de.Length) + de + "   .CHAMPIONSHIP *.   " + dq;
 				}
 				if (db.Length > dm.Length)
 				{
-					cy = cy + "\n" + db + "   .RANK *.   " + dm + ep.TXTaddspace(db.Length - dm.Length);
+					cy = cy + "\n" + db + "   .RANK *.   " + dm + owner.TXTaddspace(db.Length - dm.Length);
 				}
 				else
 				{
-					cy = cy + "\n" + ep.TXTaddspaceL(dm.Length - db.Length) + db + "   .RANK *.   " + dm;
+					cy = cy + "\n" + owner.TXTaddspaceL(dm.Length - db.Length) + db + "   .RANK *.   " + dm;
 				}
 				if (dc.Length > dn.Length)
 				{
-					cy = cy + "\n" + dc + "   .OKAYs.   " + dn + ep.TXTaddspace(dc.Length - dn.Length);
+					cy = cy + "\n" + dc + "   .OKAYs.   " + dn + owner.TXTaddspace(dc.Length - dn.Length);
 				}
 				else
 				{
-					cy = cy + "\n" + ep.TXTaddspaceL(dn.Length - dc.Length) + dc + "   .OKAYs.   " + dn;
+					cy = cy + "\n" + owner.TXTaddspaceL(dn.Length - dc.Length) + dc + "   .OKAYs.   " + dn;
 				}
 				if (da.Length > dl.Length)
 				{
-					cy = cy + "\n" + da + "   .JOINED.   " + dl + ep.TXTaddspace(da.Length - dl.Length);
+					cy = cy + "\n" + da + "   .JOINED.   " + dl + owner.TXTaddspace(da.Length - dl.Length);
 				}
 				else
 				{
-					cy = cy + "\n" + ep.TXTaddspaceL(dl.Length - da.Length) + da + "   .BBVS-JOINED.   " + dl;
+					cy = cy + "\n" + owner.TXTaddspaceL(dl.Length - da.Length) + da + "   .BBVS-JOINED.   " + dl;
 				}
 				if (di.Length > du.Length)
 				{
-					cy = cy + "\n" + di + "   .STYLE.   " + du + ep.TXTaddspace(di.Length - du.Length);
+					cy = cy + "\n" + di + "   .STYLE.   " + du + owner.TXTaddspace(di.Length - du.Length);
 				}
 				else
 				{
-					cy = cy + "\n" + ep.TXTaddspaceL(du.Length - di.Length) + di + "   .STYLE.   " + du;
+					cy = cy + "\n" + owner.TXTaddspaceL(du.Length - di.Length) + di + "   .STYLE.   " + du;
 				}
 				cy = cy + "\n" + "\n" + "(*) Stat from tournament joined.";
-				ep.TxtResultPoint.SendMessage(string.Empty, cy, SendMessageOptions.DontRequireReceiver);
-				ep.TxtResultPoint.alignment = TextAlignment.Center;
+				owner.TxtResultPoint.SendMessage(string.Empty, cy, SendMessageOptions.DontRequireReceiver);
+				owner.TxtResultPoint.alignment = TextAlignment.Center;
 				// With a Duration of 0 the full text is written at once. Otherwise WriteText gets
 				// an empty string.
-				if (ep.Duration == 0)
+				if (owner.Duration == 0)
 				{
-					ep.TxtResultPoint.SendMessage("WriteText", cy, SendMessageOptions.DontRequireReceiver);
+					owner.TxtResultPoint.SendMessage("WriteText", cy, SendMessageOptions.DontRequireReceiver);
 				}
 				else
 				{
-					ep.TxtResultPoint.SendMessage("WriteText", string.Empty, SendMessageOptions.DontRequireReceiver);
+					owner.TxtResultPoint.SendMessage("WriteText", string.Empty, SendMessageOptions.DontRequireReceiver);
 				}
 				// This marks the generator finished, so the next MoveNext returns false.
 				YieldDefault(1);
@@ -281,13 +281,13 @@ public partial class AB : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class l : GenericGenerator<WaitForSeconds>
+	internal sealed class ShowPicFighterGenerator : GenericGenerator<WaitForSeconds>
 	{
 		internal bool showAll;
 
 		internal AB owner;
 
-		public l(bool b, AB self_)
+		public ShowPicFighterGenerator(bool b, AB self_)
 		{
 			showAll = b;
 			owner = self_;
@@ -295,11 +295,11 @@ public partial class AB : MonoBehaviour
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new m(showAll, owner);
+			return new ShowPicFighterEnumerator(showAll, owner);
 		}
 
 		[Serializable]
-		internal sealed class m : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class ShowPicFighterEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal float slideSpeed;
 
@@ -347,7 +347,7 @@ public partial class AB : MonoBehaviour
 
 			internal AB owner;
 
-			public m(bool b, AB self_)
+			public ShowPicFighterEnumerator(bool b, AB self_)
 			{
 				showAll = b;
 				owner = self_;
@@ -486,26 +486,26 @@ public partial class AB : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed class n : GenericGenerator<WaitForSeconds>
+	internal sealed class ControlPadOffGenerator : GenericGenerator<WaitForSeconds>
 	{
 		internal AB owner;
 
-		public n(AB self_)
+		public ControlPadOffGenerator(AB self_)
 		{
 			owner = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new o(owner);
+			return new ControlPadOffEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed class o : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed class ControlPadOffEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal AB owner;
 
-			public o(AB self_)
+			public ControlPadOffEnumerator(AB self_)
 			{
 				owner = self_;
 			}
@@ -541,22 +541,22 @@ public partial class AB : MonoBehaviour
 	}
 
 	[Serializable]
-	internal sealed partial class t : GenericGenerator<WaitForSeconds>
+	internal sealed partial class CongratulationWinnerGenerator : GenericGenerator<WaitForSeconds>
 	{
-		internal AB ft;
+		internal AB owner;
 
-		public t(AB self_)
+		public CongratulationWinnerGenerator(AB self_)
 		{
-			ft = self_;
+			owner = self_;
 		}
 
 		public override IEnumerator<WaitForSeconds> GetEnumerator()
 		{
-			return new u(ft);
+			return new CongratulationWinnerEnumerator(owner);
 		}
 
 		[Serializable]
-		internal sealed partial class u : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+		internal sealed partial class CongratulationWinnerEnumerator : GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
 		{
 			internal GameObject fu;
 
@@ -586,11 +586,11 @@ public partial class AB : MonoBehaviour
 
 			internal string gh;
 
-			internal AB gi;
+			internal AB owner;
 
-			public u(AB self_)
+			public CongratulationWinnerEnumerator(AB self_)
 			{
-				gi = self_;
+				owner = self_;
 			}
 		}
 	}

@@ -641,32 +641,32 @@ public virtual void ShowInfoFighterOff() {
 
 public partial class AB
 {
-	internal sealed partial class j
+	internal sealed partial class ShowInfoFighterGenerator
 	{
 		internal AB owner;
 
-		public j(AB self_)
+		public ShowInfoFighterGenerator(AB self_)
 		{
 			owner = self_;
 		}
 
 		public override System.Collections.Generic.IEnumerator<WWW> GetEnumerator()
 		{
-			return new k(owner);
+			return new ShowInfoFighterEnumerator(owner);
 		}
 
-		internal sealed partial class k
+		internal sealed partial class ShowInfoFighterEnumerator
 		{
 			internal string cy, cz, da, db, dc, dd, de, df, dg, dh, di, dj, dk, dl, dm, dn, dp, dq, dr, ds, dt, du, dv;
 			internal string[] dw, dx;
 			internal WWWForm dy;
 			internal string dz, ea, eb, ec, ed, ee, ef, eg, eh, ei, ej, ek, el, em, en;
 			internal WWW eo;
-			internal AB ep;
+			internal AB owner;
 
-			public k(AB self_)
+			public ShowInfoFighterEnumerator(AB self_)
 			{
-				ep = self_;
+				owner = self_;
 			}
 		}
 	}
@@ -707,22 +707,22 @@ public partial class AB
 		GameObject.Find("guiInfo").SendMessage("ActivateBlink", ".: YOUR OPPONENT LIKES YOU :.");
 	}
 
-	/// <summary>The winner's cheer (AB.5.cs t/u).</summary>
+	/// <summary>The winner's cheer (CongratulationWinnerGenerator).</summary>
 	public virtual IEnumerator CongratulationWinner()
 	{
-		return new t(this).GetEnumerator();
+		return new CongratulationWinnerGenerator(this).GetEnumerator();
 	}
 
-	/// <summary>The fighter info panel (AB.5.cs j/k).</summary>
+	/// <summary>The fighter info panel (ShowInfoFighterGenerator).</summary>
 	public virtual IEnumerator ShowInfoFighter()
 	{
-		return new j(this).GetEnumerator();
+		return new ShowInfoFighterGenerator(this).GetEnumerator();
 	}
 
-	/// <summary>Grows the fighters' portraits and slides them in, or hides them (AB.5.cs l/m).</summary>
+	/// <summary>Grows the fighters' portraits and slides them in, or hides them (ShowPicFighterGenerator).</summary>
 	public virtual IEnumerator ShowPicFighter(bool showAll)
 	{
-		return new l(showAll, this).GetEnumerator();
+		return new ShowPicFighterGenerator(showAll, this).GetEnumerator();
 	}
 
 	/// <summary>
@@ -813,10 +813,10 @@ public partial class AB
 		if (GuiTextPretendSwitch) GuiTextPretendSwitch.active = true;
 	}
 
-	/// <summary>The pad goes away; 3 s later the portraits are shown (AB.5.cs n/o).</summary>
+	/// <summary>The pad goes away; 3 s later the portraits are shown (ControlPadOffGenerator).</summary>
 	public virtual IEnumerator ControlPadOffNowX()
 	{
-		return new n(this).GetEnumerator();
+		return new ControlPadOffGenerator(this).GetEnumerator();
 	}
 
 	/// <summary>The clock goes on from x.</summary>
@@ -890,9 +890,9 @@ public partial class AB
 		wall.renderer.material.mainTextureScale = new Vector2(wallXY, wallXY);
 	}
 
-	internal sealed partial class t
+	internal sealed partial class CongratulationWinnerGenerator
 	{
-		internal sealed partial class u
+		internal sealed partial class CongratulationWinnerEnumerator
 		{
 			// The congratulation call, then the crowd's applause.
 			public override bool MoveNext()
@@ -902,10 +902,10 @@ public partial class AB
 					case 1:
 						return false;
 					case 2:
-						gi.SayX(8);
+						owner.SayX(8);
 						return Yield(3, new WaitForSeconds(2f * Time.timeScale));
 					case 3:
-						gi.SayX(9);
+						owner.SayX(9);
 						YieldDefault(1);
 						return false;
 					default:
