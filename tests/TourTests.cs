@@ -55,7 +55,7 @@ namespace Tests
                 Assert.Equal("2", PhotonNetwork.room.customProperties["type"]);
 
                 // The fight waits for an opponent, who never comes here; its end is the fight's own report
-                // (AB.4.cs WWWTourNow): a KO win over Tom at 30 s with 80 points.
+                // (AB.Clock.cs WWWTourNow): a KO win over Tom at 30 s with 80 points.
                 AB ab = GameObject.Find("DummyCam").GetComponent<AB>();
                 Assert.True(ab.tournamentID > 0);
                 ab.Duration = 30; ab.OppIDSt = "1003"; ab.TotalPointX = 80;

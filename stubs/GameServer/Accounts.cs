@@ -1,6 +1,6 @@
 // Stand-in of the game's web server: the account endpoints, bb/login.php (Login.cs),
 // bb/loginNew.php (LoginNew.cs), account/loginEdit.php (LoginEdit.cs), api/lostp.php (LostPass.cs),
-// bb/loginEditPic.php (UpLoadPic.cs), bb/userinfo.php (online.cs), stats/userinfo.php (AB.5.cs),
+// bb/loginEditPic.php (UpLoadPic.cs), bb/userinfo.php (online.cs), stats/userinfo.php (AB.Generators.cs),
 // bb/likeu.php (AB.cs) and shop/userm.php (BonusShop.cs), answered as those callers parse.
 using System;
 using System.Linq;
@@ -20,10 +20,10 @@ namespace GameServer
             return a.Fights == 0 ? "n/a" : fought.Count(x => x.Points > a.Points) + 1 + "/" + fought.Count;
         }
 
-        // fights~wins~wins by KO~draws~losses~losses by KO (AB.5.cs shows "(f) w/ko - d - l/ko").
+        // fights~wins~wins by KO~draws~losses~losses by KO (AB.Generators.cs shows "(f) w/ko - d - l/ko").
         static string Record(Account a) => string.Join("~", a.Fights, a.Wins, a.WinKO, a.Draws, a.Losses, a.LossKO);
 
-        // The 13 fields that online.cs SaveUserSett (v1-v13) and AB.5.cs (dw[0]-dw[12]) read:
+        // The 13 fields that online.cs SaveUserSett (v1-v13) and AB.Generators.cs (dw[0]-dw[12]) read:
         // guest~joined~OKAYs~rank~record(6)~points~0~championship.
         string Stats(Account a) => string.Join("~", 0, a.Joined, a.Likes, Rank(a), Record(a), a.Points, 0, a.Champ);
 
@@ -86,7 +86,7 @@ namespace GameServer
             return "OKAY" + Stats(a) + "~" + (a.Locked ? 1 : 0) + "~" + gift + "~" + Php.En(a.Id + "~" + gift) + "\n";
         }
 
-        // AB.5.cs: "OKAY" + the opponent's 13 stats.
+        // AB.Generators.cs: "OKAY" + the opponent's 13 stats.
         string StatsInfo(Req q)
         {
             var a = ById(q.Int("userid"));

@@ -1,6 +1,6 @@
 // Stand-in of the game's web server: tournaments and leaderboards, bb/touruser.php,
 // bb/tourusernew.php, bb/touruserfight.php, bb/tourwaitingcnt.php, bb/tourwaitinglist.php (tour.cs,
-// AB.4.cs), bb/tourcham.php (AB.cs), api/top.php (tourWin.cs), game/toprec.php and
+// AB.Clock.cs), bb/tourcham.php (AB.cs), api/top.php (tourWin.cs), game/toprec.php and
 // game/topmonrank.php (tourWinPersonal.cs), answered as those callers parse.
 using System;
 using System.Collections.Generic;
@@ -49,7 +49,7 @@ namespace GameServer
             return "OKAY\n";
         }
 
-        // tour.cs and AB.4.cs: kind 1 = continue (a level > 0 registers the fighter's level),
+        // tour.cs and AB.Clock.cs: kind 1 = continue (a level > 0 registers the fighter's level),
         // kind 2 = back from the tournament lobby, kind 3 = the result of fight# "round" (win 3 KO,
         // 2 points, 1 draw, -1 lost, -2 lost by KO). A result already recorded is acknowledged again.
         string TourUserFight(Req q)
