@@ -1,6 +1,6 @@
 // Stand-in of the game's web server: the start-up and site endpoints, bb/checkip.php and
-// bb/sett.php (004_part online.cs), api/srv.php, api/srvtour.php, bb/srvu.php, bb/srvtouru.php
-// (003_part Site.cs, Sitetour.cs, MainMenuP/MainMenuOff/MainMenuTour), answered as they parse.
+// bb/sett.php (online.cs), api/srv.php, api/srvtour.php, bb/srvu.php, bb/srvtouru.php
+// (Site.cs, Sitetour.cs, MainMenuP/MainMenuOff/MainMenuTour), answered as they parse.
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -52,7 +52,7 @@ namespace GameServer
 
     internal static class Php
     {
-        // What DeEnCryp.phpEn (002_part/src/DeEnCryp.cs) computes: MD5, lowercase hex, of the value
+        // What DeEnCryp.phpEn (Game/DeEnCryp.cs) computes: MD5, lowercase hex, of the value
         // wrapped in the same two strings.
         public static string En(string v) =>
             Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes("PREFIX_PLACEHOLDER$" + v + "$SUFFIX_PLACEHOLDER")));
