@@ -52,18 +52,18 @@ public class Ani_stuff_screenshot : UnityEngine.MonoBehaviour
         else
             SR = SR - 0.9f;
         c = UnityEngine.GameObject.Find("DeviceID");
-        w = ((UnityEngine.Component)this).guiTexture.pixelInset.width;
-        h = ((UnityEngine.Component)this).guiTexture.pixelInset.height;
-        y = ((UnityEngine.Component)this).guiTexture.pixelInset.y;
-        ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position = new UnityEngine.Vector3(0, 0, -0.1f);
-        float centerX = (UnityEngine.Screen.width - ((UnityEngine.Component)this).guiTexture.pixelInset.width) / 2;
-        UnityEngine.Rect inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        w = guiTexture.pixelInset.width;
+        h = guiTexture.pixelInset.height;
+        y = guiTexture.pixelInset.y;
+        ((UnityEngine.Component)(guiTexture)).transform.position = new UnityEngine.Vector3(0, 0, -0.1f);
+        float centerX = (UnityEngine.Screen.width - guiTexture.pixelInset.width) / 2;
+        UnityEngine.Rect inset = guiTexture.pixelInset;
         inset.x = centerX;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
-        float centerY = (UnityEngine.Screen.height - ((UnityEngine.Component)this).guiTexture.pixelInset.height) / 2;
-        inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        guiTexture.pixelInset = inset;
+        float centerY = (UnityEngine.Screen.height - guiTexture.pixelInset.height) / 2;
+        inset = guiTexture.pixelInset;
         inset.y = centerY;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        guiTexture.pixelInset = inset;
         // The wait is scaled by timeScale, so with timeScale at 0 the listing runs on the next
         // frame, and with timeScale at 2 the wait lasts two seconds.
         yield return new UnityEngine.WaitForSeconds(1 * UnityEngine.Time.timeScale);
@@ -74,28 +74,28 @@ public class Ani_stuff_screenshot : UnityEngine.MonoBehaviour
     public virtual System.Collections.IEnumerator ShowPic()
     {
         float width = UnityEngine.Screen.width / 1.3f;
-        UnityEngine.Rect inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        UnityEngine.Rect inset = guiTexture.pixelInset;
         inset.width = width;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        guiTexture.pixelInset = inset;
         float height = UnityEngine.Screen.height / 1.3f;
-        inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        inset = guiTexture.pixelInset;
         inset.height = height;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        guiTexture.pixelInset = inset;
         // The picture is offset toward the left of centre: on a 1300-wide screen the width is
         // 1000, and X becomes 300 / 1.33 / 2, about 113.
-        float posX = (UnityEngine.Screen.width - ((UnityEngine.Component)this).guiTexture.pixelInset.width) / 1.33f / 2;
-        inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        float posX = (UnityEngine.Screen.width - guiTexture.pixelInset.width) / 1.33f / 2;
+        inset = guiTexture.pixelInset;
         inset.x = posX;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        guiTexture.pixelInset = inset;
         // The vertical position is moved down by 35 pixels per SR unit, so it leaves room below
         // for the list and buttons.
-        float posY = (UnityEngine.Screen.height - ((UnityEngine.Component)this).guiTexture.pixelInset.height) / 1.33f / 2 - 35 * SR;
-        inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        float posY = (UnityEngine.Screen.height - guiTexture.pixelInset.height) / 1.33f / 2 - 35 * SR;
+        inset = guiTexture.pixelInset;
         inset.y = posY;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
-        UnityEngine.Vector3 position = ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position;
+        guiTexture.pixelInset = inset;
+        UnityEngine.Vector3 position = ((UnityEngine.Component)(guiTexture)).transform.position;
         position.x = 0.15f;
-        ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position = position;
+        ((UnityEngine.Component)(guiTexture)).transform.position = position;
         UnityEngine.WWW tWWW = null;
         // The path must match the one given to ListFileX in Start, because filest holds only the
         // file name.
@@ -103,7 +103,7 @@ public class Ani_stuff_screenshot : UnityEngine.MonoBehaviour
         // The texture is assigned only after the load finishes, so the old picture stays visible
         // until then.
         yield return tWWW;
-        ((UnityEngine.Component)this).gameObject.guiTexture.texture = (UnityEngine.Texture)tWWW.texture;
+        gameObject.guiTexture.texture = (UnityEngine.Texture)tWWW.texture;
         yield break;
     }
     /// <summary>
@@ -113,26 +113,26 @@ public class Ani_stuff_screenshot : UnityEngine.MonoBehaviour
     public virtual void ShowPicNo()
     {
         float width = UnityEngine.Screen.width / 1.3f;
-        UnityEngine.Rect inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        UnityEngine.Rect inset = guiTexture.pixelInset;
         inset.width = width;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        guiTexture.pixelInset = inset;
         float height = UnityEngine.Screen.height / 1.3f;
-        inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        inset = guiTexture.pixelInset;
         inset.height = height;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
-        float posX = (UnityEngine.Screen.width - ((UnityEngine.Component)this).guiTexture.pixelInset.width) / 1.33f / 2;
-        inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        guiTexture.pixelInset = inset;
+        float posX = (UnityEngine.Screen.width - guiTexture.pixelInset.width) / 1.33f / 2;
+        inset = guiTexture.pixelInset;
         inset.x = posX;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
-        float posY = (UnityEngine.Screen.height - ((UnityEngine.Component)this).guiTexture.pixelInset.height) / 1.33f / 2 - 35 * SR;
-        inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        guiTexture.pixelInset = inset;
+        float posY = (UnityEngine.Screen.height - guiTexture.pixelInset.height) / 1.33f / 2 - 35 * SR;
+        inset = guiTexture.pixelInset;
         inset.y = posY;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
-        UnityEngine.Vector3 position = ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position;
+        guiTexture.pixelInset = inset;
+        UnityEngine.Vector3 position = ((UnityEngine.Component)(guiTexture)).transform.position;
         position.x = 0.15f;
-        ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position = position;
+        ((UnityEngine.Component)(guiTexture)).transform.position = position;
         blbShowPicNo = true;
-        ((UnityEngine.Component)this).gameObject.guiTexture.texture = (UnityEngine.Texture)textNoPhoto;
+        gameObject.guiTexture.texture = (UnityEngine.Texture)textNoPhoto;
     }
     public virtual void ScrollUpDown(float y)
     {
@@ -193,10 +193,10 @@ public class Ani_stuff_screenshot : UnityEngine.MonoBehaviour
             {
                 filest = selStrings[selGridInt].ToString();
                 StartCoroutine_Auto(ShowPic());
-                ((UnityEngine.Component)this).SendMessage("UpLoadSSFileName", filest);
-                ((UnityEngine.Component)this).SendMessage("UpLoadSSFileNameSocialNet", filest);
-                ((UnityEngine.Component)this).gameObject.SendMessage("OffShowFileSS", "0", UnityEngine.SendMessageOptions.DontRequireReceiver);
-                ((UnityEngine.Component)this).gameObject.SendMessage("OffShowFileUni", "0", UnityEngine.SendMessageOptions.DontRequireReceiver);
+                SendMessage("UpLoadSSFileName", filest);
+                SendMessage("UpLoadSSFileNameSocialNet", filest);
+                gameObject.SendMessage("OffShowFileSS", "0", UnityEngine.SendMessageOptions.DontRequireReceiver);
+                gameObject.SendMessage("OffShowFileUni", "0", UnityEngine.SendMessageOptions.DontRequireReceiver);
             }
             // This is cleared so that if every file goes away later, the no-photo view is shown
             // again.
@@ -208,8 +208,8 @@ public class Ani_stuff_screenshot : UnityEngine.MonoBehaviour
             if (!blbShowPicNo)
             {
                 ShowPicNo();
-                ((UnityEngine.Component)this).gameObject.SendMessage("OffShowFileSS", "1", UnityEngine.SendMessageOptions.DontRequireReceiver);
-                ((UnityEngine.Component)this).gameObject.SendMessage("OffShowFileUni", "1", UnityEngine.SendMessageOptions.DontRequireReceiver);
+                gameObject.SendMessage("OffShowFileSS", "1", UnityEngine.SendMessageOptions.DontRequireReceiver);
+                gameObject.SendMessage("OffShowFileUni", "1", UnityEngine.SendMessageOptions.DontRequireReceiver);
             }
         }
         UnityEngine.GUILayout.EndHorizontal();
@@ -283,7 +283,7 @@ public class Ani_stuff_screenshot : UnityEngine.MonoBehaviour
         if (((System.Array)fileListing).Length > 0)
         {
             x -= 1;
-            ((UnityEngine.Component)this).gameObject.guiTexture.texture = (UnityEngine.Texture)tex[0];
+            gameObject.guiTexture.texture = (UnityEngine.Texture)tex[0];
             blb1 = true;
         }
     }

@@ -23,37 +23,37 @@ public class AnistuffGrowF : UnityEngine.MonoBehaviour
     public virtual System.Collections.IEnumerator Start()
     {
         yield return new UnityEngine.WaitForSeconds(3);
-        w = ((UnityEngine.Component)this).guiTexture.pixelInset.width;
-        h = ((UnityEngine.Component)this).guiTexture.pixelInset.height;
-        y = ((UnityEngine.Component)this).guiTexture.pixelInset.y;
-        UnityEngine.Vector3 position = ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position;
+        w = guiTexture.pixelInset.width;
+        h = guiTexture.pixelInset.height;
+        y = guiTexture.pixelInset.y;
+        UnityEngine.Vector3 position = ((UnityEngine.Component)(guiTexture)).transform.position;
         position.x = 0;
-        ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position = position;
-        position = ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position;
+        ((UnityEngine.Component)(guiTexture)).transform.position = position;
+        position = ((UnityEngine.Component)(guiTexture)).transform.position;
         position.y = 0;
-        ((UnityEngine.Component)(((UnityEngine.Component)this).guiTexture)).transform.position = position;
+        ((UnityEngine.Component)(guiTexture)).transform.position = position;
         Screenwidth = w;
         Screenheight = h;
-        float centerX = (UnityEngine.Screen.width - ((UnityEngine.Component)this).guiTexture.pixelInset.width) / 2;
-        UnityEngine.Rect inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        float centerX = (UnityEngine.Screen.width - guiTexture.pixelInset.width) / 2;
+        UnityEngine.Rect inset = guiTexture.pixelInset;
         inset.x = centerX;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
-        float centerY = (UnityEngine.Screen.height - ((UnityEngine.Component)this).guiTexture.pixelInset.height) / 2;
-        inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        guiTexture.pixelInset = inset;
+        float centerY = (UnityEngine.Screen.height - guiTexture.pixelInset.height) / 2;
+        inset = guiTexture.pixelInset;
         inset.y = centerY;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        guiTexture.pixelInset = inset;
         GO = true;
     }
     public virtual void ShowSelectedFighter()
     {
         if (!GO)
             return;
-        UnityEngine.Rect inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        UnityEngine.Rect inset = guiTexture.pixelInset;
         inset.width = w;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
-        inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+        guiTexture.pixelInset = inset;
+        inset = guiTexture.pixelInset;
         inset.height = h;
-        ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+        guiTexture.pixelInset = inset;
         HideShowPosOnly = false;
         blb = false;
     }
@@ -63,14 +63,14 @@ public class AnistuffGrowF : UnityEngine.MonoBehaviour
             return;
         // Once the width reaches the target size (within 0.1), the panel switches to the
         // position-only mode.
-        if (!(((UnityEngine.Component)this).guiTexture.pixelInset.width < Screenwidth * ScreenSizePop - 0.1f) && !blb)
+        if (!(guiTexture.pixelInset.width < Screenwidth * ScreenSizePop - 0.1f) && !blb)
         {
             blb = true;
             HideShowPosOnly = true;
         }
         // The 25-pixel margin gives hysteresis, so blb resets only after the panel has shrunk
         // almost back to its start width.
-        if (!(((UnityEngine.Component)this).guiTexture.pixelInset.width > w + 25) && blb)
+        if (!(guiTexture.pixelInset.width > w + 25) && blb)
             blb = false;
         UnityEngine.Rect inset;
         if (HideShowPosOnly)
@@ -88,14 +88,14 @@ public class AnistuffGrowF : UnityEngine.MonoBehaviour
                 divisorX = posX2 + 5;
                 divisorY = posY2;
             }
-            float posX = (UnityEngine.Screen.width - ((UnityEngine.Component)this).guiTexture.pixelInset.width) / divisorX;
-            inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+            float posX = (UnityEngine.Screen.width - guiTexture.pixelInset.width) / divisorX;
+            inset = guiTexture.pixelInset;
             inset.x = posX;
-            ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
-            float posY = (UnityEngine.Screen.height - ((UnityEngine.Component)this).guiTexture.pixelInset.height) / divisorY;
-            inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+            guiTexture.pixelInset = inset;
+            float posY = (UnityEngine.Screen.height - guiTexture.pixelInset.height) / divisorY;
+            inset = guiTexture.pixelInset;
             inset.y = posY;
-            ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+            guiTexture.pixelInset = inset;
         }
         else
         {
@@ -103,35 +103,35 @@ public class AnistuffGrowF : UnityEngine.MonoBehaviour
             {
                 // Lerp with deltaTime / speedN moves a small fraction of the way each frame; at
                 // speedN 10 and 60 fps, that is about 0.17% per frame.
-                float width = UnityEngine.Mathf.Lerp(((UnityEngine.Component)this).guiTexture.pixelInset.width, Screenwidth * ScreenSizePop, UnityEngine.Time.deltaTime / speedN);
-                inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+                float width = UnityEngine.Mathf.Lerp(guiTexture.pixelInset.width, Screenwidth * ScreenSizePop, UnityEngine.Time.deltaTime / speedN);
+                inset = guiTexture.pixelInset;
                 inset.width = width;
-                ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
-                float height = UnityEngine.Mathf.Lerp(((UnityEngine.Component)this).guiTexture.pixelInset.height, Screenheight * ScreenSizePop, UnityEngine.Time.deltaTime / speedN);
-                inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+                guiTexture.pixelInset = inset;
+                float height = UnityEngine.Mathf.Lerp(guiTexture.pixelInset.height, Screenheight * ScreenSizePop, UnityEngine.Time.deltaTime / speedN);
+                inset = guiTexture.pixelInset;
                 inset.height = height;
-                ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+                guiTexture.pixelInset = inset;
             }
             else
             {
                 // Dividing by 0.5 makes the shrink twice as fast as the growth.
-                float width = UnityEngine.Mathf.Lerp(((UnityEngine.Component)this).guiTexture.pixelInset.width, w, UnityEngine.Time.deltaTime / speedN / 0.5f);
-                inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+                float width = UnityEngine.Mathf.Lerp(guiTexture.pixelInset.width, w, UnityEngine.Time.deltaTime / speedN / 0.5f);
+                inset = guiTexture.pixelInset;
                 inset.width = width;
-                ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
-                float height = UnityEngine.Mathf.Lerp(((UnityEngine.Component)this).guiTexture.pixelInset.height, h, UnityEngine.Time.deltaTime / speedN / 0.5f);
-                inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+                guiTexture.pixelInset = inset;
+                float height = UnityEngine.Mathf.Lerp(guiTexture.pixelInset.height, h, UnityEngine.Time.deltaTime / speedN / 0.5f);
+                inset = guiTexture.pixelInset;
                 inset.height = height;
-                ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+                guiTexture.pixelInset = inset;
             }
-            float posX = (UnityEngine.Screen.width - ((UnityEngine.Component)this).guiTexture.pixelInset.width) / posX2;
-            inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+            float posX = (UnityEngine.Screen.width - guiTexture.pixelInset.width) / posX2;
+            inset = guiTexture.pixelInset;
             inset.x = posX;
-            ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
-            float posY = (UnityEngine.Screen.height - ((UnityEngine.Component)this).guiTexture.pixelInset.height) / posY2;
-            inset = ((UnityEngine.Component)this).guiTexture.pixelInset;
+            guiTexture.pixelInset = inset;
+            float posY = (UnityEngine.Screen.height - guiTexture.pixelInset.height) / posY2;
+            inset = guiTexture.pixelInset;
             inset.y = posY;
-            ((UnityEngine.Component)this).guiTexture.pixelInset = inset;
+            guiTexture.pixelInset = inset;
         }
     }
     public virtual void Main()

@@ -20,7 +20,7 @@ public class BBMove : UnityEngine.MonoBehaviour
         // An Alone value set in the Inspector also skips the lookup, even when DummyCam exists.
         if (!Alone)
             DummyCamC = (DummyCam)UnityEngine.GameObject.Find("DummyCam").GetComponent("DummyCam");
-        controller = (UnityEngine.CharacterController)((UnityEngine.Component)this).GetComponent(typeof (UnityEngine.CharacterController));
+        controller = (UnityEngine.CharacterController)GetComponent(typeof (UnityEngine.CharacterController));
     }
     public virtual void Update()
     {

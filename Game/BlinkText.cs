@@ -8,7 +8,7 @@ public class BlinkText : UnityEngine.MonoBehaviour
     private string st;
     public virtual void Start()
     {
-        st = ((UnityEngine.Component)this).gameObject.guiText.text;
+        st = gameObject.guiText.text;
         // The interval is fixed when the component starts, so later changes to timeScale or
         // intervalS have no effect.
         InvokeRepeating("UpdateX", 0.1f, intervalS * UnityEngine.Time.timeScale);
@@ -19,14 +19,14 @@ public class BlinkText : UnityEngine.MonoBehaviour
         {
             // A label whose text is empty at start blinks back to empty text, because st was taken
             // from it.
-            if (((UnityEngine.Component)this).gameObject.guiText.text == string.Empty)
+            if (gameObject.guiText.text == string.Empty)
             {
-                ((UnityEngine.Component)this).gameObject.guiText.text = st;
+                gameObject.guiText.text = st;
             }
             else
             {
-                st = ((UnityEngine.Component)this).gameObject.guiText.text;
-                ((UnityEngine.Component)this).gameObject.guiText.text = string.Empty;
+                st = gameObject.guiText.text;
+                gameObject.guiText.text = string.Empty;
             }
         }
     }

@@ -11,8 +11,8 @@ public class BlinkText2 : UnityEngine.MonoBehaviour
     public UnityEngine.GameObject Dumm;
     public virtual void Start()
     {
-        st = ((UnityEngine.Component)this).gameObject.guiText.text;
-        y = ((UnityEngine.Component)this).gameObject.guiText.pixelOffset.y;
+        st = gameObject.guiText.text;
+        y = gameObject.guiText.pixelOffset.y;
         CancelInvoke("UpdateX");
     }
     public virtual void Awake()
@@ -21,7 +21,7 @@ public class BlinkText2 : UnityEngine.MonoBehaviour
     }
     public virtual void ActivateBlink(string stt)
     {
-        ((UnityEngine.Component)this).gameObject.guiText.text = stt;
+        gameObject.guiText.text = stt;
         // Each call adds another repeating invoke without cancelling the previous one, so repeated
         // calls can make the label toggle more than once per interval.
         InvokeRepeating("UpdateX", 0, intervalS * UnityEngine.Time.timeScale);
@@ -39,10 +39,10 @@ public class BlinkText2 : UnityEngine.MonoBehaviour
         if (((bool)Dumm) && ABm.ILiked)
             return;
         CancelInvoke("UpdateX");
-        ((UnityEngine.Component)this).gameObject.guiText.text = stt;
-        UnityEngine.Vector2 offset = ((UnityEngine.Component)this).gameObject.guiText.pixelOffset;
+        gameObject.guiText.text = stt;
+        UnityEngine.Vector2 offset = gameObject.guiText.pixelOffset;
         offset.y = y;
-        ((UnityEngine.Component)this).gameObject.guiText.pixelOffset = offset;
+        gameObject.guiText.pixelOffset = offset;
     }
     /// <summary>
     /// This works like DeActivateBlink but always stops the blink, whatever ILiked says.
@@ -50,21 +50,21 @@ public class BlinkText2 : UnityEngine.MonoBehaviour
     public virtual void DeActivateBlinkX(string stt)
     {
         CancelInvoke("UpdateX");
-        ((UnityEngine.Component)this).gameObject.guiText.text = stt;
-        UnityEngine.Vector2 offset = ((UnityEngine.Component)this).gameObject.guiText.pixelOffset;
+        gameObject.guiText.text = stt;
+        UnityEngine.Vector2 offset = gameObject.guiText.pixelOffset;
         offset.y = y;
-        ((UnityEngine.Component)this).gameObject.guiText.pixelOffset = offset;
+        gameObject.guiText.pixelOffset = offset;
     }
     public virtual System.Collections.IEnumerator ActivateBlinkInSec(float sec)
     {
-        st = ((UnityEngine.Component)this).gameObject.guiText.text;
+        st = gameObject.guiText.text;
         InvokeRepeating("UpdateX", 0, intervalS * UnityEngine.Time.timeScale);
         // The wait is scaled by timeScale, so at timeScale 0 the blink stops on the next frame.
         yield return new UnityEngine.WaitForSeconds(sec * UnityEngine.Time.timeScale);
         CancelInvoke("UpdateX");
-        UnityEngine.Vector2 offset = ((UnityEngine.Component)this).gameObject.guiText.pixelOffset;
+        UnityEngine.Vector2 offset = gameObject.guiText.pixelOffset;
         offset.y = y;
-        ((UnityEngine.Component)this).gameObject.guiText.pixelOffset = offset;
+        gameObject.guiText.pixelOffset = offset;
         yield break;
     }
     public virtual void UpdateX()
@@ -72,17 +72,17 @@ public class BlinkText2 : UnityEngine.MonoBehaviour
         UnityEngine.Vector2 offset;
         // Blinking works by moving the label to a y offset of -5000, off screen, and back to its
         // starting offset, so the text itself is never changed.
-        if (((UnityEngine.Component)this).gameObject.guiText.pixelOffset.y == -5000)
+        if (gameObject.guiText.pixelOffset.y == -5000)
         {
-            offset = ((UnityEngine.Component)this).gameObject.guiText.pixelOffset;
+            offset = gameObject.guiText.pixelOffset;
             offset.y = y;
-            ((UnityEngine.Component)this).gameObject.guiText.pixelOffset = offset;
+            gameObject.guiText.pixelOffset = offset;
         }
         else
         {
-            offset = ((UnityEngine.Component)this).gameObject.guiText.pixelOffset;
+            offset = gameObject.guiText.pixelOffset;
             offset.y = -5000;
-            ((UnityEngine.Component)this).gameObject.guiText.pixelOffset = offset;
+            gameObject.guiText.pixelOffset = offset;
         }
     }
     public virtual void Main()
