@@ -22,94 +22,94 @@ public partial class AB : MonoBehaviour
 					case 1:
 						return false;
 					case 2:
-						if (!string.IsNullOrEmpty(eo.error))
+						if (!string.IsNullOrEmpty(request.error))
 						{
-							dz = "err:" + eo.error;
+							replyText = "err:" + request.error;
 						}
 						else
 						{
-							MonoBehaviour.print("w.text:" + eo.text);
-							dz = eo.text;
+							MonoBehaviour.print("w.text:" + request.text);
+							replyText = request.text;
 							// TrimStart with an empty char array trims leading whitespace, so
 							// blank lines before the prefix are ignored.
-							dz = eo.text.TrimStart(new char[0]);
+							replyText = request.text.TrimStart(new char[0]);
 							// The reply needs at least 5 characters: the 4-character prefix plus
-							// some data. A bare "OKAY" is treated like a bad reply because ea
+							// some data. A bare "OKAY" is treated like a bad reply because replyPrefix
 							// becomes "-1".
-							if (dz.Length >= 5)
+							if (replyText.Length >= 5)
 							{
-								ea = dz.Substring(0, 4);
+								replyPrefix = replyText.Substring(0, 4);
 							}
 							else
 							{
-								ea = "-1";
+								replyPrefix = "-1";
 							}
-							if (ea == "OKAY")
+							if (replyPrefix == "OKAY")
 							{
 								// This strips the prefix, so "OKAYa~b~..." leaves "a~b~...".
-								dz = dz.Substring(4, dz.Length - 4);
-								MonoBehaviour.print("data: " + dz);
+								replyText = replyText.Substring(4, replyText.Length - 4);
+								MonoBehaviour.print("data: " + replyText);
 							}
 							else
 							{
 								MonoBehaviour.print("Invalid daata! ");
 							}
 						}
-						if (ea == "OKAY")
+						if (replyPrefix == "OKAY")
 						{
 							// "~"[0] is the char '~'. Fields 0 to 12 are read, so the reply needs
 							// at least 13 '~'-separated fields.
-							dw = dz.Split("~"[0]);
-							eb = dw[0];
-							ec = dw[1];
-							ed = dw[2];
-							ee = dw[3];
-							ef = dw[4];
-							eg = dw[5];
-							eh = dw[6];
-							ei = dw[7];
-							ej = dw[8];
-							ek = dw[9];
-							el = dw[10];
-							em = dw[11];
-							en = dw[12];
+							replyFields = replyText.Split("~"[0]);
+							eb = replyFields[0];
+							replyJoined = replyFields[1];
+							replyOkays = replyFields[2];
+							replyRank = replyFields[3];
+							ef = replyFields[4];
+							eg = replyFields[5];
+							eh = replyFields[6];
+							ei = replyFields[7];
+							ej = replyFields[8];
+							ek = replyFields[9];
+							el = replyFields[10];
+							em = replyFields[11];
+							replyChampionship = replyFields[12];
 						}
 						break;
 					default:
-						cy = string.Empty;
-						cz = null;
-						da = null;
-						db = null;
-						dc = null;
-						dd = null;
-						de = null;
+						panelText = string.Empty;
+						captionA = null;
+						joinedA = null;
+						rankA = null;
+						okaysA = null;
+						recordA = null;
+						championshipA = null;
 						df = null;
 						dg = null;
 						dh = null;
-						di = null;
+						styleA = null;
 						dj = null;
-						dk = null;
-						dl = null;
-						dm = null;
-						dn = null;
-						dp = null;
-						dq = null;
+						captionB = null;
+						joinedB = null;
+						rankB = null;
+						okaysB = null;
+						recordB = null;
+						championshipB = null;
 						dr = null;
 						ds = null;
 						dt = null;
-						du = null;
+						styleB = null;
 						dv = null;
-						dw = null;
-						dx = null;
-						dy = null;
-						dz = string.Empty;
-						ea = string.Empty;
+						replyFields = null;
+						fighterData = null;
+						form = null;
+						replyText = string.Empty;
+						replyPrefix = string.Empty;
 						// These placeholders stay in the panel when there is no request, the
 						// request fails, or the reply lacks the "OKAY" prefix.
 						eb = "n/a";
-						ec = string.Empty;
-						ed = "0";
-						ee = "n/a";
+						replyJoined = string.Empty;
+						replyOkays = "0";
+						replyRank = "n/a";
 						ef = "0";
 						eg = "0";
 						eh = "0";
@@ -118,156 +118,157 @@ public partial class AB : MonoBehaviour
 						ek = "0";
 						el = "0";
 						em = "n/a";
-						en = "none";
-						dy = new WWWForm();
+						replyChampionship = "none";
+						form = new WWWForm();
 						// An opponent id of "0" sends no request. The panel is then built from the
 						// placeholder values set above.
 						if (owner.OppIDSt.Trim() != "0")
 						{
-							dy.AddField("userid", owner.OppIDSt.Trim());
-							dy.AddField("kt", DeEnCryp.phpEn(owner.OppIDSt.Trim()));
-							eo = new WWW("http://game-server.example/stats/userinfo.php", dy);
-							return Yield(2, eo);
+							form.AddField("userid", owner.OppIDSt.Trim());
+							form.AddField("kt", DeEnCryp.phpEn(owner.OppIDSt.Trim()));
+							request = new WWW("http://game-server.example/stats/userinfo.php", form);
+							return Yield(2, request);
 						}
 						break;
 				}
-				cz = owner.OrgFighterNameA + " (" + owner.LevelSt(owner.LevelA) + " - " + owner.OrgFighterPlaceA + ")";
-				dk = owner.OrgFighterNameB + " (" + owner.LevelSt(owner.LevelB) + " - " + owner.OrgFighterPlaceB + ")";
-				// RightControl swaps sides. Without it, the saved local stats fill the da..dj
-				// column and the opponent's reply fills dl..dv. With it, the columns are reversed.
+				captionA = owner.OrgFighterNameA + " (" + owner.LevelSt(owner.LevelA) + " - " + owner.OrgFighterPlaceA + ")";
+				captionB = owner.OrgFighterNameB + " (" + owner.LevelSt(owner.LevelB) + " - " + owner.OrgFighterPlaceB + ")";
+				// RightControl swaps sides. Without it, the saved local stats fill the left
+				// column (…A) and the opponent's reply the right one (…B). With it, the columns
+				// are reversed.
 				if (!owner.RightControl)
 				{
-					da = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("173"));
+					joinedA = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("173"));
 					// The join value is cut to 10 characters, so a longer stored value shows only
 					// its first 10.
-					if (da.Length > 10)
+					if (joinedA.Length > 10)
 					{
-						da = da.Substring(0, 10);
+						joinedA = joinedA.Substring(0, 10);
 					}
-					db = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("172"));
-					dc = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("171"));
-					dd = "(" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("170")) + ") " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("169")) + "/" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("164")) + " - " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("162")) + " - " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("168")) + "/" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("166"));
-					de = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("160"));
-					dl = ec;
-					if (dl.Length > 10)
+					rankA = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("172"));
+					okaysA = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("171"));
+					recordA = "(" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("170")) + ") " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("169")) + "/" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("164")) + " - " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("162")) + " - " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("168")) + "/" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("166"));
+					championshipA = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("160"));
+					joinedB = replyJoined;
+					if (joinedB.Length > 10)
 					{
-						dl = dl.Substring(0, 10);
+						joinedB = joinedB.Substring(0, 10);
 					}
-					dm = ee;
-					dn = ed;
+					rankB = replyRank;
+					okaysB = replyOkays;
 					// This is the same layout as the local record: "(f) g/h - i - j/k", for
 					// example "(3) 10/4 - 2 - 1/0".
-					dp = "(" + ef + ") " + eg + "/" + eh + " - " + ei + " - " + ej + "/" + ek;
-					dq = en;
+					recordB = "(" + ef + ") " + eg + "/" + eh + " - " + ei + " - " + ej + "/" + ek;
+					championshipB = replyChampionship;
 					// DataOfFighterX must return at least 5 '~'-separated fields, because indexes
 					// 0 to 4 are read.
-					dx = owner.DataOfFighterX(owner.MainCharacter).Split("~"[0]);
-					df = dx[0];
-					dg = dx[1];
-					dh = dx[2];
-					di = dx[3];
-					dj = dx[4];
-					dx = owner.DataOfFighterX(owner.OppFighterSt).Split("~"[0]);
-					dr = dx[0];
-					ds = dx[1];
-					dt = dx[2];
-					du = dx[3];
-					dv = dx[4];
+					fighterData = owner.DataOfFighterX(owner.MainCharacter).Split("~"[0]);
+					df = fighterData[0];
+					dg = fighterData[1];
+					dh = fighterData[2];
+					styleA = fighterData[3];
+					dj = fighterData[4];
+					fighterData = owner.DataOfFighterX(owner.OppFighterSt).Split("~"[0]);
+					dr = fighterData[0];
+					ds = fighterData[1];
+					dt = fighterData[2];
+					styleB = fighterData[3];
+					dv = fighterData[4];
 				}
 				else
 				{
-					dl = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("173"));
-					if (dl.Length > 10)
+					joinedB = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("173"));
+					if (joinedB.Length > 10)
 					{
-						dl = dl.Substring(0, 10);
+						joinedB = joinedB.Substring(0, 10);
 					}
-					dm = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("172"));
-					dn = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("171"));
-					dp = "(" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("170")) + ") " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("169")) + "/" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("164")) + " - " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("162")) + " - " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("168")) + "/" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("166"));
-					dq = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("160"));
-					da = ec;
-					if (da.Length > 10)
+					rankB = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("172"));
+					okaysB = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("171"));
+					recordB = "(" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("170")) + ") " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("169")) + "/" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("164")) + " - " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("162")) + " - " + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("168")) + "/" + DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("166"));
+					championshipB = DeEnCryp.DeMd5XXSum(PlayerPrefs.GetString("160"));
+					joinedA = replyJoined;
+					if (joinedA.Length > 10)
 					{
-						da = da.Substring(0, 10);
+						joinedA = joinedA.Substring(0, 10);
 					}
-					db = ee;
-					dc = ed;
-					dd = "(" + ef + ") " + eg + "/" + eh + " - " + ei + " - " + ej + "/" + ek;
-					de = en;
-					dx = owner.DataOfFighterX(owner.MainCharacter).Split("~"[0]);
-					dr = dx[0];
-					ds = dx[1];
-					dt = dx[2];
-					du = dx[3];
-					dv = dx[4];
-					dx = owner.DataOfFighterX(owner.OppFighterSt).Split("~"[0]);
-					df = dx[0];
-					dg = dx[1];
-					dh = dx[2];
-					di = dx[3];
-					dj = dx[4];
+					rankA = replyRank;
+					okaysA = replyOkays;
+					recordA = "(" + ef + ") " + eg + "/" + eh + " - " + ei + " - " + ej + "/" + ek;
+					championshipA = replyChampionship;
+					fighterData = owner.DataOfFighterX(owner.MainCharacter).Split("~"[0]);
+					dr = fighterData[0];
+					ds = fighterData[1];
+					dt = fighterData[2];
+					styleB = fighterData[3];
+					dv = fighterData[4];
+					fighterData = owner.DataOfFighterX(owner.OppFighterSt).Split("~"[0]);
+					df = fighterData[0];
+					dg = fighterData[1];
+					dh = fighterData[2];
+					styleA = fighterData[3];
+					dj = fighterData[4];
 				}
-				cy = "\n" + ".: FIGHTER_PLAYER INFORMATION :.";
-				cy = cy + "\n";
+				panelText = "\n" + ".: FIGHTER_PLAYER INFORMATION :.";
+				panelText = panelText + "\n";
 				// Each row pads the shorter side with spaces so both sides match in width and the
 				// label stays in the middle when centred. For example, a 12-character left value
 				// and a 9-character right value get 3 spaces after the right value.
-				if (dd.Length > dp.Length)
+				if (recordA.Length > recordB.Length)
 				{
-					cy = cy + "\n" + dd + "   .RECORD *.   " + dp + owner.TXTaddspace(dd.Length - dp.Length);
+					panelText = panelText + "\n" + recordA + "   .RECORD *.   " + recordB + owner.TXTaddspace(recordA.Length - recordB.Length);
 				}
 				else
 				{
-					cy = cy + "\n" + owner.TXTaddspaceL(dp.Length - dd.Length) + dd + "   .RECORD *.   " + dp;
+					panelText = panelText + "\n" + owner.TXTaddspaceL(recordB.Length - recordA.Length) + recordA + "   .RECORD *.   " + recordB;
 				}
-				if (de.Length > dq.Length)
+				if (championshipA.Length > championshipB.Length)
 				{
-					cy = cy + "\n" + de + "   .CHAMPIONSHIP *.   " + dq + owner.TXTaddspace(de.Length - dq.Length);
+					panelText = panelText + "\n" + championshipA + "   .CHAMPIONSHIP *.   " + championshipB + owner.TXTaddspace(championshipA.Length - championshipB.Length);
 				}
 				else
 				{
-					cy = cy + "\n" + owner.TXTaddspaceL(dq.Length - de.Length) + de + "   .CHAMPIONSHIP *.   " + dq;
+					panelText = panelText + "\n" + owner.TXTaddspaceL(championshipB.Length - championshipA.Length) + championshipA + "   .CHAMPIONSHIP *.   " + championshipB;
 				}
-				if (db.Length > dm.Length)
+				if (rankA.Length > rankB.Length)
 				{
-					cy = cy + "\n" + db + "   .RANK *.   " + dm + owner.TXTaddspace(db.Length - dm.Length);
+					panelText = panelText + "\n" + rankA + "   .RANK *.   " + rankB + owner.TXTaddspace(rankA.Length - rankB.Length);
 				}
 				else
 				{
-					cy = cy + "\n" + owner.TXTaddspaceL(dm.Length - db.Length) + db + "   .RANK *.   " + dm;
+					panelText = panelText + "\n" + owner.TXTaddspaceL(rankB.Length - rankA.Length) + rankA + "   .RANK *.   " + rankB;
 				}
-				if (dc.Length > dn.Length)
+				if (okaysA.Length > okaysB.Length)
 				{
-					cy = cy + "\n" + dc + "   .OKAYs.   " + dn + owner.TXTaddspace(dc.Length - dn.Length);
+					panelText = panelText + "\n" + okaysA + "   .OKAYs.   " + okaysB + owner.TXTaddspace(okaysA.Length - okaysB.Length);
 				}
 				else
 				{
-					cy = cy + "\n" + owner.TXTaddspaceL(dn.Length - dc.Length) + dc + "   .OKAYs.   " + dn;
+					panelText = panelText + "\n" + owner.TXTaddspaceL(okaysB.Length - okaysA.Length) + okaysA + "   .OKAYs.   " + okaysB;
 				}
-				if (da.Length > dl.Length)
+				if (joinedA.Length > joinedB.Length)
 				{
-					cy = cy + "\n" + da + "   .JOINED.   " + dl + owner.TXTaddspace(da.Length - dl.Length);
+					panelText = panelText + "\n" + joinedA + "   .JOINED.   " + joinedB + owner.TXTaddspace(joinedA.Length - joinedB.Length);
 				}
 				else
 				{
-					cy = cy + "\n" + owner.TXTaddspaceL(dl.Length - da.Length) + da + "   .BBVS-JOINED.   " + dl;
+					panelText = panelText + "\n" + owner.TXTaddspaceL(joinedB.Length - joinedA.Length) + joinedA + "   .BBVS-JOINED.   " + joinedB;
 				}
-				if (di.Length > du.Length)
+				if (styleA.Length > styleB.Length)
 				{
-					cy = cy + "\n" + di + "   .STYLE.   " + du + owner.TXTaddspace(di.Length - du.Length);
+					panelText = panelText + "\n" + styleA + "   .STYLE.   " + styleB + owner.TXTaddspace(styleA.Length - styleB.Length);
 				}
 				else
 				{
-					cy = cy + "\n" + owner.TXTaddspaceL(du.Length - di.Length) + di + "   .STYLE.   " + du;
+					panelText = panelText + "\n" + owner.TXTaddspaceL(styleB.Length - styleA.Length) + styleA + "   .STYLE.   " + styleB;
 				}
-				cy = cy + "\n" + "\n" + "(*) Stat from tournament joined.";
-				owner.TxtResultPoint.SendMessage(string.Empty, cy, SendMessageOptions.DontRequireReceiver);
+				panelText = panelText + "\n" + "\n" + "(*) Stat from tournament joined.";
+				owner.TxtResultPoint.SendMessage(string.Empty, panelText, SendMessageOptions.DontRequireReceiver);
 				owner.TxtResultPoint.alignment = TextAlignment.Center;
 				// With a Duration of 0 the full text is written at once. Otherwise WriteText gets
 				// an empty string.
 				if (owner.Duration == 0)
 				{
-					owner.TxtResultPoint.SendMessage("WriteText", cy, SendMessageOptions.DontRequireReceiver);
+					owner.TxtResultPoint.SendMessage("WriteText", panelText, SendMessageOptions.DontRequireReceiver);
 				}
 				else
 				{

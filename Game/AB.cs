@@ -657,11 +657,11 @@ public partial class AB
 
 		internal sealed partial class ShowInfoFighterEnumerator
 		{
-			internal string cy, cz, da, db, dc, dd, de, df, dg, dh, di, dj, dk, dl, dm, dn, dp, dq, dr, ds, dt, du, dv;
-			internal string[] dw, dx;
-			internal WWWForm dy;
-			internal string dz, ea, eb, ec, ed, ee, ef, eg, eh, ei, ej, ek, el, em, en;
-			internal WWW eo;
+			internal string panelText, captionA, joinedA, rankA, okaysA, recordA, championshipA, df, dg, dh, styleA, dj, captionB, joinedB, rankB, okaysB, recordB, championshipB, dr, ds, dt, styleB, dv;
+			internal string[] replyFields, fighterData;
+			internal WWWForm form;
+			internal string replyText, replyPrefix, eb, replyJoined, replyOkays, replyRank, ef, eg, eh, ei, ej, ek, el, em, replyChampionship;
+			internal WWW request;
 			internal AB owner;
 
 			public ShowInfoFighterEnumerator(AB self_)

@@ -23,7 +23,7 @@ namespace GameServer
         // fights~wins~wins by KO~draws~losses~losses by KO (AB.Generators.cs shows "(f) w/ko - d - l/ko").
         static string Record(Account a) => string.Join("~", a.Fights, a.Wins, a.WinKO, a.Draws, a.Losses, a.LossKO);
 
-        // The 13 fields that online.cs SaveUserSett (v1-v13) and AB.Generators.cs (dw[0]-dw[12]) read:
+        // The 13 fields that online.cs SaveUserSett (v1-v13) and AB.Generators.cs (replyFields[0]-[12]) read:
         // guest~joined~OKAYs~rank~record(6)~points~0~championship.
         string Stats(Account a) => string.Join("~", 0, a.Joined, a.Likes, Rank(a), Record(a), a.Points, 0, a.Champ);
 
