@@ -58,120 +58,122 @@ public partial class AB: MonoBehaviour {
 	/// pixelInset acts as plain screen pixels from the bottom-left corner.
 	/// </summary>
 	public virtual void SetPicZero() {
+		Vector3 position;
+		Rect inset;
 		// Only guiPICAX is checked here, but guiPICBX is used in the same block, so both must
 		// exist together.
 		if (guiPICAX) {
 			int pcX;
 			pcX = 0;
-			Vector3 vpc = guiPICAX.transform.position;
-			vpc.x = pcX;
-			guiPICAX.transform.position = vpc;
+			position = guiPICAX.transform.position;
+			position.x = pcX;
+			guiPICAX.transform.position = position;
 			int pcY;
 			pcY = 0;
-			vpc = guiPICAX.transform.position;
-			vpc.y = pcY;
-			guiPICAX.transform.position = vpc;
+			position = guiPICAX.transform.position;
+			position.y = pcY;
+			guiPICAX.transform.position = position;
 
 			int pcXx;
 			pcXx = 0;
-			Vector3 vpcx = guiPICBX.transform.position;
-			vpcx.x = pcXx;
-			guiPICBX.transform.position = vpcx;
+			position = guiPICBX.transform.position;
+			position.x = pcXx;
+			guiPICBX.transform.position = position;
 			int pcYx;
 			pcYx = 0;
-			vpcx = guiPICBX.transform.position;
-			vpcx.y = pcYx;
-			guiPICBX.transform.position = vpcx;
+			position = guiPICBX.transform.position;
+			position.y = pcYx;
+			guiPICBX.transform.position = position;
 
 			// The portrait height is one seventh of the screen, and the width follows 16:9 in
 			// integer math. At 1080 px that is 1080/7 = 154 high and 154*16/9 = 273 wide.
 			int iY2 = Screen.height / 7;
-			var v2 = guiPICAX.guiTexture.pixelInset;
-			v2.height = iY2;
-			guiPICAX.guiTexture.pixelInset = v2;
+			inset = guiPICAX.guiTexture.pixelInset;
+			inset.height = iY2;
+			guiPICAX.guiTexture.pixelInset = inset;
 			int iX2 = Screen.height / 7 * 16 / 9;
-			v2 = guiPICAX.guiTexture.pixelInset;
-			v2.width = iX2;
-			guiPICAX.guiTexture.pixelInset = v2;
+			inset = guiPICAX.guiTexture.pixelInset;
+			inset.width = iX2;
+			guiPICAX.guiTexture.pixelInset = inset;
 
 			int iY3 = Screen.height / 7;
-			var v3 = guiPICBX.guiTexture.pixelInset;
-			v3.height = iY3;
-			guiPICBX.guiTexture.pixelInset = v3;
+			inset = guiPICBX.guiTexture.pixelInset;
+			inset.height = iY3;
+			guiPICBX.guiTexture.pixelInset = inset;
 			int iX3 = Screen.height / 7 * 16 / 9;
-			v3 = guiPICBX.guiTexture.pixelInset;
-			v3.width = iX3;
-			guiPICBX.guiTexture.pixelInset = v3;
+			inset = guiPICBX.guiTexture.pixelInset;
+			inset.width = iX3;
+			guiPICBX.guiTexture.pixelInset = inset;
 
 			// Portrait A is placed with its right edge at 45% of the screen width, so the two
 			// portraits leave a 10% gap around the centre.
 			float fposX1 = (float)Screen.width * 0.45f - (float)guiPICAX.guiTexture.pixelInset.width;
-			var v4 = guiPICAX.guiTexture.pixelInset;
-			v4.x = fposX1;
-			guiPICAX.guiTexture.pixelInset = v4;
+			inset = guiPICAX.guiTexture.pixelInset;
+			inset.x = fposX1;
+			guiPICAX.guiTexture.pixelInset = inset;
 
 			// Portrait B's left edge is at 55% of the screen width.
 			float fposX2 = (float)Screen.width * 0.55f;
-			var v5 = guiPICBX.guiTexture.pixelInset;
-			v5.x = fposX2;
-			guiPICBX.guiTexture.pixelInset = v5;
+			inset = guiPICBX.guiTexture.pixelInset;
+			inset.x = fposX2;
+			guiPICBX.guiTexture.pixelInset = inset;
 
 			// Both portraits sit at three quarters of the screen height.
 			float fposY1 = (float)Screen.height * 0.75f;
-			var v6 = guiPICAX.guiTexture.pixelInset;
-			v6.y = fposY1;
-			guiPICAX.guiTexture.pixelInset = v6;
+			inset = guiPICAX.guiTexture.pixelInset;
+			inset.y = fposY1;
+			guiPICAX.guiTexture.pixelInset = inset;
 			float fposY2 = (float)Screen.height * 0.75f;
-			var v7 = guiPICBX.guiTexture.pixelInset;
-			v7.y = fposY2;
-			guiPICBX.guiTexture.pixelInset = v7;
+			inset = guiPICBX.guiTexture.pixelInset;
+			inset.y = fposY2;
+			guiPICBX.guiTexture.pixelInset = inset;
 
 			// Both portraits are pushed 5000 px to the left, which puts them off screen until
 			// something moves them back.
 			float fposX3 = (float)guiPICAX.guiTexture.pixelInset.x - 5000f;
-			var v8 = guiPICAX.guiTexture.pixelInset;
-			v8.x = fposX3;
-			guiPICAX.guiTexture.pixelInset = v8;
+			inset = guiPICAX.guiTexture.pixelInset;
+			inset.x = fposX3;
+			guiPICAX.guiTexture.pixelInset = inset;
 
 			float fposX4 = (float)guiPICBX.guiTexture.pixelInset.x - 5000f;
-			var v9 = guiPICBX.guiTexture.pixelInset;
-			v9.x = fposX4;
-			guiPICBX.guiTexture.pixelInset = v9;
+			inset = guiPICBX.guiTexture.pixelInset;
+			inset.x = fposX4;
+			guiPICBX.guiTexture.pixelInset = inset;
 		}
 
 		if (guiPICAXLoss) {
 			int pcX;
 			pcX = 0;
-			Vector3 vpc = guiPICAXLoss.transform.position;
-			vpc.x = pcX;
-			guiPICAXLoss.transform.position = vpc;
+			position = guiPICAXLoss.transform.position;
+			position.x = pcX;
+			guiPICAXLoss.transform.position = position;
 			int pcY;
 			pcY = 0;
-			vpc = guiPICAXLoss.transform.position;
-			vpc.y = pcY;
-			guiPICAXLoss.transform.position = vpc;
+			position = guiPICAXLoss.transform.position;
+			position.y = pcY;
+			guiPICAXLoss.transform.position = position;
 
 			int pcXx;
 			pcXx = 0;
-			Vector3 vpcx = guiPICBXLoss.transform.position;
-			vpcx.x = pcXx;
-			guiPICBXLoss.transform.position = vpcx;
+			position = guiPICBXLoss.transform.position;
+			position.x = pcXx;
+			guiPICBXLoss.transform.position = position;
 			int pcYx;
 			pcYx = 0;
-			vpcx = guiPICBXLoss.transform.position;
-			vpcx.y = pcYx;
-			guiPICBXLoss.transform.position = vpcx;
+			position = guiPICBXLoss.transform.position;
+			position.y = pcYx;
+			guiPICBXLoss.transform.position = position;
 
 			// The loss portraits keep their own inset sizes and are only moved 5000 px off screen.
 			float fposX3 = (float)guiPICAXLoss.guiTexture.pixelInset.x - 5000f;
-			var v8 = guiPICAXLoss.guiTexture.pixelInset;
-			v8.x = fposX3;
-			guiPICAXLoss.guiTexture.pixelInset = v8;
+			inset = guiPICAXLoss.guiTexture.pixelInset;
+			inset.x = fposX3;
+			guiPICAXLoss.guiTexture.pixelInset = inset;
 
 			float fposX4 = (float)guiPICBXLoss.guiTexture.pixelInset.x - 5000f;
-			var v9 = guiPICBXLoss.guiTexture.pixelInset;
-			v9.x = fposX4;
-			guiPICBXLoss.guiTexture.pixelInset = v9;
+			inset = guiPICBXLoss.guiTexture.pixelInset;
+			inset.x = fposX4;
+			guiPICBXLoss.guiTexture.pixelInset = inset;
 		}
 	}
 	/// <summary>
@@ -180,31 +182,33 @@ public partial class AB: MonoBehaviour {
 	/// on-screen y is between 0 and 2000.
 	/// </summary>
 	public virtual void BlinkguiPICXXLossA() {
+		Rect inset;
 		if (!guiPICAXLoss) return;
 		if (guiPICAXLoss.guiTexture.pixelInset.y > 0) {
 				float fposY2 = (float)guiPICAXLoss.guiTexture.pixelInset.y - 2000f;
-				var v9 = guiPICAXLoss.guiTexture.pixelInset;
-				v9.y = fposY2;
-				guiPICAXLoss.guiTexture.pixelInset = v9;
+				inset = guiPICAXLoss.guiTexture.pixelInset;
+				inset.y = fposY2;
+				guiPICAXLoss.guiTexture.pixelInset = inset;
 		} else {
 				float fposY2 = (float)guiPICAXLoss.guiTexture.pixelInset.y + 2000f;
-				var v9 = guiPICAXLoss.guiTexture.pixelInset;
-				v9.y = fposY2;
-				guiPICAXLoss.guiTexture.pixelInset = v9;
+				inset = guiPICAXLoss.guiTexture.pixelInset;
+				inset.y = fposY2;
+				guiPICAXLoss.guiTexture.pixelInset = inset;
 		}
 	}
 	public virtual void BlinkguiPICXXLossB() {
+		Rect inset;
 		if (!guiPICBXLoss) return;
 		if (guiPICBXLoss.guiTexture.pixelInset.y > 0) {
 				float fposY2 = (float)guiPICBXLoss.guiTexture.pixelInset.y - 2000f;
-				var v9 = guiPICBXLoss.guiTexture.pixelInset;
-				v9.y = fposY2;
-				guiPICBXLoss.guiTexture.pixelInset = v9;
+				inset = guiPICBXLoss.guiTexture.pixelInset;
+				inset.y = fposY2;
+				guiPICBXLoss.guiTexture.pixelInset = inset;
 		} else {
 				float fposY2 = (float)guiPICBXLoss.guiTexture.pixelInset.y + 2000f;
-				var v9 = guiPICBXLoss.guiTexture.pixelInset;
-				v9.y = fposY2;
-				guiPICBXLoss.guiTexture.pixelInset = v9;
+				inset = guiPICBXLoss.guiTexture.pixelInset;
+				inset.y = fposY2;
+				guiPICBXLoss.guiTexture.pixelInset = inset;
 		}
 	}
 	/// <summary>
@@ -398,16 +402,14 @@ public partial class AB: MonoBehaviour {
 		BoardObj = GameObject.Find("b_board");
 
 		GUIFIGHTERSX = GameObject.Find("GUIFIGHTERS");
-		var x5 = GUIFIGHTERSX.guiText.transform.position.y - 0.018f;
-		var v5 = GUIFIGHTERSX.guiText.transform.position;
-			v5.y = x5;
-		GUIFIGHTERSX.guiText.transform.position = v5;
+		Vector3 position = GUIFIGHTERSX.guiText.transform.position;
+		position.y = GUIFIGHTERSX.guiText.transform.position.y - 0.018f;
+		GUIFIGHTERSX.guiText.transform.position = position;
 
 		GameObject guiSpeed = GameObject.Find("GuiSpeed");
-		var x6 = guiSpeed.guiText.transform.position.y + 0.006f;
-		var v6 = guiSpeed.guiText.transform.position;
-			v6.y = x6;
-		guiSpeed.guiText.transform.position = v6;
+		position = guiSpeed.guiText.transform.position;
+		position.y = guiSpeed.guiText.transform.position.y + 0.006f;
+		guiSpeed.guiText.transform.position = position;
 
 		guiPICBX = GameObject.Find("guiPICB");
 		guiPICAX = GameObject.Find("guiPICA");

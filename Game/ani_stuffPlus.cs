@@ -19,27 +19,29 @@ public class ani_stuffPlus : MonoBehaviour
     /// </summary>
     public virtual void Start()
     {
+        Rect inset;
         w = guiTexture.pixelInset.width;
         h = guiTexture.pixelInset.height;
         y = guiTexture.pixelInset.y;
         YY = guiTexture.pixelInset.y;
         XX = guiTexture.pixelInset.x;
-        var ge = guiTexture.pixelInset;
-        ge.x = -1000;
-        guiTexture.pixelInset = ge;
+        inset = guiTexture.pixelInset;
+        inset.x = -1000;
+        guiTexture.pixelInset = inset;
         i = ii;
     }
     #endregion
     #region SizePop
     public virtual void SizePop()
     {
+        Rect inset;
         if (blbrun)
         {
             if (guiTexture.pixelInset.y >= y + i)
             {
-                var ge = guiTexture.pixelInset;
-                ge.y = y;
-                guiTexture.pixelInset = ge;
+                inset = guiTexture.pixelInset;
+                inset.y = y;
+                guiTexture.pixelInset = inset;
                 if (i >= 0.05f)
                 {
                     i = i / 1.1f;
@@ -49,9 +51,9 @@ public class ani_stuffPlus : MonoBehaviour
                     i = ii;
                 }
             }
-            var tr = guiTexture.pixelInset;
-            tr.y = guiTexture.pixelInset.y + 1;
-            guiTexture.pixelInset = tr;
+            inset = guiTexture.pixelInset;
+            inset.y = guiTexture.pixelInset.y + 1;
+            guiTexture.pixelInset = inset;
         }
     }
     #endregion
@@ -62,20 +64,21 @@ public class ani_stuffPlus : MonoBehaviour
     /// </summary>
     public virtual void blbrunY(bool a)
     {
+        Rect inset;
         blbrun = a;
         if (blbrun == true)
         {
-            var tr = guiTexture.pixelInset;
-            tr.x = XX;
-            guiTexture.pixelInset = tr;
+            inset = guiTexture.pixelInset;
+            inset.x = XX;
+            guiTexture.pixelInset = inset;
             InvokeRepeating("SizePop", 0, 0.09f);
         }
         else
         {
             CancelInvoke("SizePop");
-            var ge = guiTexture.pixelInset;
-            ge.x = -1000;
-            guiTexture.pixelInset = ge;
+            inset = guiTexture.pixelInset;
+            inset.x = -1000;
+            guiTexture.pixelInset = inset;
         }
     }
     #endregion

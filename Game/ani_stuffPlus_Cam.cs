@@ -33,13 +33,14 @@ public class ani_stuffPlus_Cam : MonoBehaviour
     /// </summary>
     public virtual void SizePop()
     {
+        Rect inset;
         if (blbrun)
         {
             if (guiTexture.pixelInset.y >= y + i)
             {
-                var ge = guiTexture.pixelInset;
-                ge.y = y;
-                guiTexture.pixelInset = ge;
+                inset = guiTexture.pixelInset;
+                inset.y = y;
+                guiTexture.pixelInset = inset;
                 if (i >= 0.05f)
                 {
                     i = i / 1.1f;
@@ -49,9 +50,9 @@ public class ani_stuffPlus_Cam : MonoBehaviour
                     i = ii;
                 }
             }
-            var tr = guiTexture.pixelInset;
-            tr.y = guiTexture.pixelInset.y + 1;
-            guiTexture.pixelInset = tr;
+            inset = guiTexture.pixelInset;
+            inset.y = guiTexture.pixelInset.y + 1;
+            guiTexture.pixelInset = inset;
         }
     }
     #endregion

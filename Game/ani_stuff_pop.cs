@@ -99,6 +99,7 @@ public class ani_stuff_pop : MonoBehaviour
     /// </summary>
     public virtual void ReStartIn()
     {
+        Rect inset;
         GoOut = false;
         GoIn = false;
         blbrun = false;
@@ -106,22 +107,18 @@ public class ani_stuff_pop : MonoBehaviour
         CancelInvoke("SizeUpDown");
         CancelInvoke("SizePopOut");
         CancelInvoke("SizePopIn");
-        var rr = Screen.width * ScreenSizePopOut;
-        var mx = guiTexture.pixelInset;
-        mx.width = rr;
-        guiTexture.pixelInset = mx;
-        var iir = Ratexy * guiTexture.pixelInset.width;
-        var lt = guiTexture.pixelInset;
-        lt.height = iir;
-        guiTexture.pixelInset = lt;
-        var ge3 = -ScreenSizePopOut * (Screen.width - guiTexture.pixelInset.width) / 2;
-        var ge = guiTexture.pixelInset;
-        ge.x = ge3;
-        guiTexture.pixelInset = ge;
-        var cx = -ScreenSizePopOut * (Screen.height - guiTexture.pixelInset.height) / 2;
-        var xt = guiTexture.pixelInset;
-        xt.y = cx;
-        guiTexture.pixelInset = xt;
+        inset = guiTexture.pixelInset;
+        inset.width = Screen.width * ScreenSizePopOut;
+        guiTexture.pixelInset = inset;
+        inset = guiTexture.pixelInset;
+        inset.height = Ratexy * guiTexture.pixelInset.width;
+        guiTexture.pixelInset = inset;
+        inset = guiTexture.pixelInset;
+        inset.x = -ScreenSizePopOut * (Screen.width - guiTexture.pixelInset.width) / 2;
+        guiTexture.pixelInset = inset;
+        inset = guiTexture.pixelInset;
+        inset.y = -ScreenSizePopOut * (Screen.height - guiTexture.pixelInset.height) / 2;
+        guiTexture.pixelInset = inset;
         // An interval of 0.0033 is shorter than a frame, so InvokeRepeating runs at most once per
         // frame in practice.
         InvokeRepeating("SizePopIn", 0, 0.0033f * Time.timeScale);
@@ -147,16 +144,16 @@ public class ani_stuff_pop : MonoBehaviour
     #region SizeUpDown
     public virtual void SizeUpDown()
     {
+        Rect inset;
         if (blbrun)
         {
             // Same shrinking bob as ani_stuff, applied to width with height kept at Ratexy; x
             // counts ticks, so Duration 600 at 0.01 s is about six seconds before pop-out.
             if (guiTexture.pixelInset.width >= w + i)
             {
-                var rr4 = w;
-                var ge = guiTexture.pixelInset;
-                ge.width = rr4;
-                guiTexture.pixelInset = ge;
+                inset = guiTexture.pixelInset;
+                inset.width = w;
+                guiTexture.pixelInset = inset;
                 if (i >= 0.05f)
                 {
                     i = i / 1.1f;
@@ -166,22 +163,18 @@ public class ani_stuff_pop : MonoBehaviour
                     i = ii;
                 }
             }
-            var dx = guiTexture.pixelInset.width + 1;
-            var iir = guiTexture.pixelInset;
-            iir.width = dx;
-            guiTexture.pixelInset = iir;
-            var mx = Ratexy * guiTexture.pixelInset.width;
-            var ch = guiTexture.pixelInset;
-            ch.height = mx;
-            guiTexture.pixelInset = ch;
-            var sv = (Screen.width - guiTexture.pixelInset.width) / 2;
-            var st = guiTexture.pixelInset;
-            st.x = sv;
-            guiTexture.pixelInset = st;
-            var zy = (Screen.height - guiTexture.pixelInset.height) / 2;
-            var @in = guiTexture.pixelInset;
-            @in.y = zy;
-            guiTexture.pixelInset = @in;
+            inset = guiTexture.pixelInset;
+            inset.width = guiTexture.pixelInset.width + 1;
+            guiTexture.pixelInset = inset;
+            inset = guiTexture.pixelInset;
+            inset.height = Ratexy * guiTexture.pixelInset.width;
+            guiTexture.pixelInset = inset;
+            inset = guiTexture.pixelInset;
+            inset.x = (Screen.width - guiTexture.pixelInset.width) / 2;
+            guiTexture.pixelInset = inset;
+            inset = guiTexture.pixelInset;
+            inset.y = (Screen.height - guiTexture.pixelInset.height) / 2;
+            guiTexture.pixelInset = inset;
             x--;
             if (x <= 0)
             {
@@ -194,6 +187,7 @@ public class ani_stuff_pop : MonoBehaviour
     #region SizePopIn
     public virtual void SizePopIn()
     {
+        Rect inset;
         if (!GoIn)
         {
             return;
@@ -202,14 +196,12 @@ public class ani_stuff_pop : MonoBehaviour
         // target and becomes the base w for the bob.
         if (guiTexture.pixelInset.width <= Screen.width * ScreenSizePopIn * 1.1f)
         {
-            var r1r = Screen.width * ScreenSizePopIn;
-            var q1 = guiTexture.pixelInset;
-            q1.width = r1r;
-            guiTexture.pixelInset = q1;
-            var xx = Ratexy * guiTexture.pixelInset.width;
-            var w1 = guiTexture.pixelInset;
-            w1.height = xx;
-            guiTexture.pixelInset = w1;
+            inset = guiTexture.pixelInset;
+            inset.width = Screen.width * ScreenSizePopIn;
+            guiTexture.pixelInset = inset;
+            inset = guiTexture.pixelInset;
+            inset.height = Ratexy * guiTexture.pixelInset.width;
+            guiTexture.pixelInset = inset;
             i = ii;
             w = guiTexture.pixelInset.width;
             InvokeRepeating("SizeUpDown", 0, 0.01f);
@@ -222,29 +214,26 @@ public class ani_stuff_pop : MonoBehaviour
         {
             // Speed rises by SpeedX every tick, so each step closes a larger share of the gap;
             // from 1 with 0.1 the tenth step uses Speed 2.
-            var er = Mathf.Lerp(guiTexture.pixelInset.width, Screen.width * ScreenSizePopIn, Time.deltaTime * Speed);
-            var xs = guiTexture.pixelInset;
-            xs.width = er;
-            guiTexture.pixelInset = xs;
-            var cs = Ratexy * guiTexture.pixelInset.width;
-            var cd = guiTexture.pixelInset;
-            cd.height = cs;
-            guiTexture.pixelInset = cd;
+            inset = guiTexture.pixelInset;
+            inset.width = Mathf.Lerp(guiTexture.pixelInset.width, Screen.width * ScreenSizePopIn, Time.deltaTime * Speed);
+            guiTexture.pixelInset = inset;
+            inset = guiTexture.pixelInset;
+            inset.height = Ratexy * guiTexture.pixelInset.width;
+            guiTexture.pixelInset = inset;
             Speed += SpeedX;
         }
-        var cw = (Screen.width - guiTexture.pixelInset.width) / 2;
-        var dc = guiTexture.pixelInset;
-        dc.x = cw;
-        guiTexture.pixelInset = dc;
-        var config = (Screen.height - guiTexture.pixelInset.height) / 2;
-        var cv = guiTexture.pixelInset;
-        cv.y = config;
-        guiTexture.pixelInset = cv;
+        inset = guiTexture.pixelInset;
+        inset.x = (Screen.width - guiTexture.pixelInset.width) / 2;
+        guiTexture.pixelInset = inset;
+        inset = guiTexture.pixelInset;
+        inset.y = (Screen.height - guiTexture.pixelInset.height) / 2;
+        guiTexture.pixelInset = inset;
     }
     #endregion
     #region SizePopOut
     public virtual void SizePopOut()
     {
+        Rect inset;
         if (!GoOut)
         {
             return;
@@ -255,42 +244,34 @@ public class ani_stuff_pop : MonoBehaviour
         {
             GoOut = false;
             CancelInvoke("SizePopOut");
-            var la = -Screen.height;
-            var d = guiTexture.pixelInset;
-            d.y = la;
-            guiTexture.pixelInset = d;
-            var f0 = -Screen.width;
-            var e = guiTexture.pixelInset;
-            e.x = f0;
-            guiTexture.pixelInset = e;
-            var gg = 0;
-            var doo = guiTexture.pixelInset;
-            doo.height = gg;
-            guiTexture.pixelInset = doo;
-            var be = 0;
-            var w = guiTexture.pixelInset;
-            w.width = be;
-            guiTexture.pixelInset = w;
+            inset = guiTexture.pixelInset;
+            inset.y = -Screen.height;
+            guiTexture.pixelInset = inset;
+            inset = guiTexture.pixelInset;
+            inset.x = -Screen.width;
+            guiTexture.pixelInset = inset;
+            inset = guiTexture.pixelInset;
+            inset.height = 0;
+            guiTexture.pixelInset = inset;
+            inset = guiTexture.pixelInset;
+            inset.width = 0;
+            guiTexture.pixelInset = inset;
         }
         else
         {
-            var sg = Mathf.Lerp(guiTexture.pixelInset.width, Screen.width * ScreenSizePopOut, Time.deltaTime * Speed);
-            var q = guiTexture.pixelInset;
-            q.width = sg;
-            guiTexture.pixelInset = q;
-            var px = Ratexy * guiTexture.pixelInset.width;
-            var y = guiTexture.pixelInset;
-            y.height = px;
-            guiTexture.pixelInset = y;
+            inset = guiTexture.pixelInset;
+            inset.width = Mathf.Lerp(guiTexture.pixelInset.width, Screen.width * ScreenSizePopOut, Time.deltaTime * Speed);
+            guiTexture.pixelInset = inset;
+            inset = guiTexture.pixelInset;
+            inset.height = Ratexy * guiTexture.pixelInset.width;
+            guiTexture.pixelInset = inset;
             Speed += SpeedX;
-            var wy = (Screen.width - guiTexture.pixelInset.width) / 2;
-            var i = guiTexture.pixelInset;
-            i.x = wy;
-            guiTexture.pixelInset = i;
-            var hv = (Screen.height - guiTexture.pixelInset.height) / M;
-            var zx = guiTexture.pixelInset;
-            zx.y = hv;
-            guiTexture.pixelInset = zx;
+            inset = guiTexture.pixelInset;
+            inset.x = (Screen.width - guiTexture.pixelInset.width) / 2;
+            guiTexture.pixelInset = inset;
+            inset = guiTexture.pixelInset;
+            inset.y = (Screen.height - guiTexture.pixelInset.height) / M;
+            guiTexture.pixelInset = inset;
         }
     }
     #endregion
