@@ -76,17 +76,15 @@ public class AnistuffGrowF : UnityEngine.MonoBehaviour
         if (HideShowPosOnly)
         {
             float divisorX = default(float);
-            float divisorY = default(float);
-            // In 2 of the 6 outcomes, the X divisor gets +5 and the Y divisor keeps posY2.
+            float divisorY = posY2;
+            // In 2 of the 6 outcomes, the X divisor gets +5.
             if (UnityEngine.Random.Range(0, 6) > 1)
             {
                 divisorX = posX2;
-                divisorY = posY2;
             }
             else
             {
                 divisorX = posX2 + 5;
-                divisorY = posY2;
             }
             float posX = (UnityEngine.Screen.width - guiTexture.pixelInset.width) / divisorX;
             inset = guiTexture.pixelInset;
