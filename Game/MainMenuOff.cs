@@ -654,8 +654,11 @@ public class MainMenuOff : MonoBehaviour
 		
 		PlayerPrefs.SetString("23", DeEnCryp.Md5XSum("23", CoinB.ToString()));
 		
-		PlayerPrefs.SetString ("122", DeEnCryp.Md5XSum ("122", "0"));
-		PlayerPrefs.SetString ("19", DeEnCryp.Md5XSum ("19", "0"));
+		// The fee keys are kept for the fight when a room is joined (the reload that loads it).
+		if (PhotonNetwork.room == null) {
+			PlayerPrefs.SetString ("122", DeEnCryp.Md5XSum ("122", "0"));
+			PlayerPrefs.SetString ("19", DeEnCryp.Md5XSum ("19", "0"));
+		}
 		
 		// no use:
 		if (Int32.Parse(DeEnCryp.DeMd5XXSum (PlayerPrefs.GetString ("159")))>0){

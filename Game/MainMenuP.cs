@@ -280,14 +280,17 @@ public class MainMenuP : MonoBehaviour {
 
 		PlayerPrefs.SetString("23",DeEnCryp.Md5XSum("23",CoinB.ToString()));
 		
-		// These keys are zeroed on every entry to this screen. The create and join paths write
-		// them again just before a room is created or joined.
-		PlayerPrefs.SetString("122",DeEnCryp.Md5XSum("122","0"));
+		// These keys are zeroed on every entry to this screen but the reload that loads a fight (the
+		// room is then joined), whose fight reads them. The create and join paths write them again
+		// just before a room is created or joined.
+		if(PhotonNetwork.room==null){
+			PlayerPrefs.SetString("122",DeEnCryp.Md5XSum("122","0"));
 
-		PlayerPrefs.SetString("19",DeEnCryp.Md5XSum("19","0"));
-		PlayerPrefs.SetString("17",DeEnCryp.Md5XSum("17","0"));
-		PlayerPrefs.SetString("89",DeEnCryp.Md5XSum("89","0"));
-		PlayerPrefs.SetString("88",DeEnCryp.Md5XSum("88","0"));
+			PlayerPrefs.SetString("19",DeEnCryp.Md5XSum("19","0"));
+			PlayerPrefs.SetString("17",DeEnCryp.Md5XSum("17","0"));
+			PlayerPrefs.SetString("89",DeEnCryp.Md5XSum("89","0"));
+			PlayerPrefs.SetString("88",DeEnCryp.Md5XSum("88","0"));
+		}
 
 		IntRound=3;
 

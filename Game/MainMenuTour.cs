@@ -703,9 +703,11 @@ public class MainMenuTour : MonoBehaviour
         }
 
 
-        // Clears the level-up marker on every entry. It is set again only when a fight starts with
-        // the level-up header active.
-        PlayerPrefs.SetString("89", DeEnCryp.Md5XSum("89", "0"));
+        // Clears the level-up marker on every entry but the reload that loads a fight (the room is then
+        // joined), whose fight reads it. It is set again only when a fight starts with the level-up
+        // header active.
+        if (PhotonNetwork.room == null)
+            PlayerPrefs.SetString("89", DeEnCryp.Md5XSum("89", "0"));
         // Triples scaled time for this scene. The InvokeRepeating interval and the WaitForSeconds
         // in DataPUN both run on scaled time.
         Time.timeScale = 3;
@@ -766,9 +768,13 @@ public class MainMenuTour : MonoBehaviour
         PlayerPrefs.SetString("22", DeEnCryp.Md5XSum("22", "0"));
         PlayerPrefs.SetString("23", DeEnCryp.Md5XSum("23", CoinB.ToString()));
 
-        PlayerPrefs.SetString("122", DeEnCryp.Md5XSum("122", "0"));
-        PlayerPrefs.SetString("19", DeEnCryp.Md5XSum("19", "0"));
-        PlayerPrefs.SetString("17", DeEnCryp.Md5XSum("17", "0"));
+        // The fee and bonus keys are kept for the fight when a room is joined (the reload that loads it).
+        if (PhotonNetwork.room == null)
+        {
+            PlayerPrefs.SetString("122", DeEnCryp.Md5XSum("122", "0"));
+            PlayerPrefs.SetString("19", DeEnCryp.Md5XSum("19", "0"));
+            PlayerPrefs.SetString("17", DeEnCryp.Md5XSum("17", "0"));
+        }
         IntRound = 1;
 
         y = LevelOrg(Opp);

@@ -76,7 +76,8 @@ namespace Tests
                 byte[] served = new WWW("http://media.example/snd/gohome.mp3").bytes, kept = System.IO.File.ReadAllBytes(Application.persistentDataPath + "/BBVS_snd/gohome.wav");
                 Assert.Equal(BitConverter.ToInt32(served, 24), BitConverter.ToInt32(kept, 24));
                 Assert.Equal(served.Skip(44).Select(b => b - 128), Enumerable.Range(0, (kept.Length - 44) / 2).Select(i => (int)Math.Round(BitConverter.ToInt16(kept, 44 + 2 * i) / 256.0)));
-                Assert.Contains("Coins (c.): " + (coins - 1), Run.Until(s, "VERSION:"));
+                // The 2-minute fight's fee (1 c.) and the stopped A.I. (1 c.).
+                Assert.Contains("Coins (c.): " + (coins - 2), Run.Until(s, "VERSION:"));
                 Assert.DoesNotContain(s.Screen.Log, l => l.StartsWith("ERROR"));
             }
         }

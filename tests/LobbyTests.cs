@@ -61,6 +61,9 @@ namespace Tests
                     new[] { room.name.Substring(0, 4), room.customProperties["player"], room.customProperties["stage"], room.customProperties["round"], room.customProperties["bonus"], room.customProperties["type"] });
                 Assert.Contains(room.name + "\n", screen);
                 Assert.Contains("[FIGHT -", screen);
+                // The lobby reloaded under the stage keeps the challenge's fee and win bonus for the fight.
+                Assert.Equal(new[] { "2", "5" }, new[] { Run.Decoded("19"), Run.Decoded("17") });
+                Assert.Contains("BONUS: 5+0 c.", screen);
 
                 s.Do("type 1 " + room.name);
                 Assert.Contains("Can't join, because you can not fight with yourself in online mode", s.Do("click FIGHT BY ID"));

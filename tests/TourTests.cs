@@ -51,8 +51,12 @@ namespace Tests
                 s.Do("click GO TO: J1");
                 Assert.Equal("bbTourNow", Application.loadedLevelName);
                 Assert.Contains("TOURNAMENT ''SPR01''; Fight #1/3", s.Do("wait 1"));
-                Assert.Contains("scene loaded: bbE02 (additive)", s.Do("click CREATE A CHALLENGE +5 c."));
+                string fight = s.Do("click CREATE A CHALLENGE +5 c.");
+                Assert.Contains("scene loaded: bbE02 (additive)", fight);
                 Assert.Equal("2", PhotonNetwork.room.customProperties["type"]);
+                // The host's +5 c. and the win bonus are kept for the fight.
+                Assert.Contains("BONUS: 10+0 c.", fight);
+                Assert.Equal("-5", Run.Decoded("19"));
 
                 // The fight waits for an opponent, who never comes here; its end is the fight's own report
                 // (AB.Clock.cs WWWTourNow): a KO win over Tom at 30 s with 80 points.
