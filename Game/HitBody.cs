@@ -323,7 +323,6 @@ public class HitBody : MonoBehaviour {
 								}
 							}
 							else {GObj.SendMessage("HitWaitX",HitParam.TorqueX.ToString()+"~"+gameObject.tag);
-									GObj.SendMessage("HitWaitX",HitParam.TorqueX.ToString()+"~"+gameObject.tag);
 							}
 						}
 						
